@@ -1,0 +1,14 @@
+using System;
+
+namespace RallaTo.Engine.Media
+{
+    /// <summary>
+    /// Raises muteChangeEvent when the muted state changes.
+    /// </summary>
+    public interface IMuteable
+    {
+        event Action<IMuteable> muteChangeEvent;
+
+        bool muted { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace RallaTo.Motion.Easing
+{
+	public class Linear
+	{
+		
+		// method references
+		
+		public static EasyFunction easeNone = delegate(double k) {
+            return k;
+        };
+	}
+}

@@ -1,0 +1,7 @@
+namespace RallaTo.Platforms
+{
+    public class DeviceOrientation
+    {
+		public static bool isPortrait = true;
+    }
+}

@@ -1,0 +1,12 @@
+using Melrelix.Location.Abstracts;
+
+namespace Melrelix.Location.Elements.Car
+{
+	/// <summary>
+	/// Base state giving typed access to the owning car.
+	/// </summary>
+	class CarState:ActorState
+	{
+		public CarEntity carEntity { get { return (CarEntity)parent; } }
+	}
+}
