@@ -5,25 +5,20 @@ using Lightomania.Abstracts;
 using RallaTo.UserInterface;
 using Lightomania.UserInterface.Screens;
 using Lightomania.UserInterface.Screens.Transitions;
-using Lightomania.UserInterface.Screens.Proggressives;
 using Lightomania.UserInterface.Debug;
 using RallaTo.Engine.Resources;
 using Lightomania.Location;
 using RallaTo.Common.Utils;
 using Lightomania.Data;
-using Lightomania.Location.MovieComponents.Components;
 using Lightomania.UserInterface.Dialogs;
 using Lightomania.Services;
-using Lightomania.GameConfigNs;
 using RallaTo.Platforms;
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Net;
 using Android.Content.PM;
 using Android.Content;
 using Android.Net;
-using Flurry;
 
 namespace Lightomania
 {

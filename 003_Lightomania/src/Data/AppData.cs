@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using RallaTo.Common.Data;
 using RallaTo.Common.Utils;
 using RallaTo.Engine.Resources;
 using RallaTo.Platforms;

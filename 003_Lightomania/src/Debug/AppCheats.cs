@@ -1,9 +1,7 @@
 using RallaTo.Common.Utils;
 using RallaTo.Display;
 using RallaTo.Engine.Core;
-using RallaTo.Engine.Recording;
 using RallaTo.Engine.Resources;
-using RallaTo.Logger;
 using RallaTo.Platforms;
 using RallaTo.Profiler;
 using RallaTo.Projects.Debug;

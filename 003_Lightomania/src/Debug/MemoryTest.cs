@@ -4,17 +4,8 @@ using RallaTo.Motion.Easing;
 using System.Diagnostics;
 using RallaTo.Display;
 using Lightomania.Bundles;
-using Lightomania.Core.Abstracts;
-using Lightomania.Core.Analytics;
-using Lightomania.Core.Common;
-using Lightomania.Core.Data;
-using Lightomania.Core.IAP;
-using Lightomania.Core.Views;
-using Lightomania.Core.Views.Visitor;
 using RallaTo.Common.Logging;
 using Microsoft.Xna.Framework;
-using Lightomania.Core.Bundles;
-using Lightomania.Core.Audio;
 
 namespace Lightomania.Debug {
 	/// <summary>

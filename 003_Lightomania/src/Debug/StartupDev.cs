@@ -1,20 +1,9 @@
-using Lightomania.Core.Bundles;
 using RallaTo.Engine.Resources;
 using RallaTo.Motion;
 using RallaTo.Motion.Easing;
 using System;
 using Lightomania.Abstracts;
-using Lightomania.Abstracts.Bundles;
-using Lightomania.Core;
-using Lightomania.Core.Abstracts;
-using Lightomania.Core.Abstracts.Data;
-using Lightomania.Core.Audio;
-using Lightomania.Core.Common;
-using Lightomania.Core.Common.Other;
-using Lightomania.Core.Views;
 using RallaTo.Common.Logging;
-using Lightomania.Core.Audio.Player.Media;
-using Lightomania.Core.Analytics;
 
 namespace Lightomania.Debug {
 	/// <summary>

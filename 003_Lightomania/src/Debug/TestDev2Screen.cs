@@ -1,12 +1,5 @@
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
-using Lightomania.Core;
-using Lightomania.Core.Abstracts;
-using Lightomania.Core.Abstracts.Data;
-using Lightomania.Core.Bundles;
-using Lightomania.Core.Common;
-using Lightomania.Core.Common.Other;
-using Lightomania.Core.Views.Common;
 using RallaTo.Display;
 using RallaTo.Engine.Resources;
 using Microsoft.Xna.Framework.Graphics;

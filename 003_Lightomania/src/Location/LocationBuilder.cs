@@ -5,9 +5,7 @@ using RallaTo.Engine.Core;
 using RallaTo.Platforms;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
-using Lightomania.Convertors.ResolutionTools;
 using Lightomania.Data;
-using Lightomania.Location._Engine.Content;
 using Lightomania.Location.Components;
 using Lightomania.Location.Controllers;
 using Lightomania.Location.Data;
@@ -32,7 +30,6 @@ using Lightomania.Location.Elements.Tin;
 using Lightomania.Location.Input;
 using Lightomania.Location.Shadow;
 using Lightomania.Location.Tips;
-using Lightomania.Particles;
 
 namespace Lightomania.Location
 {

@@ -3,14 +3,13 @@ using System.Xml.Linq;
 using System.Linq;
 using RallaTo.Engine.Core;
 using RallaTo.Engine.Data;
-using RallaTo.Engine.Display;
 using Lightomania.Abstracts;
 using Lightomania.Location.Elements;
 using Lightomania.Location.Shadow;
 using Lightomania.Physics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using Application = Lightomania.Abstracts.Application;
+using Application = Lightomania.Application;
 using System;
 using RallaTo.Display;
 namespace Lightomania.Location

@@ -1,10 +1,8 @@
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Contacts;
-using Lightomania.Chip;
 using Lightomania.Location.Elements;
 using Lightomania.Physics;
 using Lightomania.Physics.Collision;
-using Lightomania.Physics.Contacts;
 
 
 namespace Lightomania.Utils

@@ -1,5 +1,4 @@
 using Lightomania.Physics;
-using Lightomania.Physics.Contacts;
 using Microsoft.Xna.Framework;
 using System;
 

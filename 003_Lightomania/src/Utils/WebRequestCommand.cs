@@ -89,7 +89,7 @@ namespace Lightomania.Utils
         {
             // A command cancelled while the request was in flight completes silently and raises no
             // event.
-            if (executionState == ExecutionState.CANCELLED) return;
+            if (executionState == ExecutionState.CANCELED) return;
 
             var statusCode = ( int )response.StatusCode;
 

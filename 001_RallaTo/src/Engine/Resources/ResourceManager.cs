@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using RallaTo.Common.Logging;
 using RallaTo.Common.Utils;
-using RallaTo.Engine.Text;
 using RallaTo.Platforms;
 using System.Linq;
 using Microsoft.Xna.Framework;

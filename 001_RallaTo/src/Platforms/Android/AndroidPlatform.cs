@@ -8,9 +8,7 @@ using Android.Widget;
 using RallaTo.Common.Logging;
 using RallaTo.Display;
 using AndroidProvider = Android.Provider;
-using Android.Content.Res;
 using Android.Views;
-using Android.Media;
 using Microsoft.Xna.Framework;
 using Environment = System.Environment;
 

@@ -1,5 +1,4 @@
-using RallaTo.Common.Properties;
-
+using RallaTo.Common.Data;
 namespace Lightomania.Data.Localization
 {
     /// <summary>

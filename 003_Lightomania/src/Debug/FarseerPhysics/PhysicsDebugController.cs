@@ -1,14 +1,7 @@
 using RallaTo.Display;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Joints;
-using Lightomania.Abstracts.Data;
 using Lightomania.Location.Abstracts;
-using Lightomania.Location.Common;
-using Lightomania.Location.Display.Objects;
-using Lightomania.Location.Json.Common;
-using Lightomania.Location.Json.Data;
-using Lightomania.Location.Json.Views;
-using lightomania_farseer_dm;
 using Microsoft.Xna.Framework;
 
 namespace Lightomania.Debug.FarseerPhysics {

@@ -6,7 +6,6 @@ using Lightomania.Data;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Elements;
 using Lightomania.Location.Input;
-using Lightomania.Location.Walkthrough;
 
 namespace Lightomania.Location.Actions
 {

@@ -1,4 +1,3 @@
-using FarseerPhysics.Common.PhysicsLogic;
 
 namespace Lightomania.Location.Data
 {

@@ -1,12 +1,10 @@
 using Lightomania.Abstracts;
 using Lightomania.Location.Data;
-using Lightomania.Location.Elements.Door;
 using Lightomania.Physics;
 using Lightomania.Utils;
 using RallaTo.Engine.Core;
 using FarseerPhysics.Dynamics;
 using System;
-using RallaTo.Utils;
 using RallaTo.Display;
 
 namespace Lightomania.Location.Elements

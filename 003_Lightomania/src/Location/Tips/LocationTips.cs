@@ -1,5 +1,4 @@
 using RallaTo.Engine.Resources;
-using RallaTo.Utils.Generics;
 using Lightomania.Abstracts;
 using Microsoft.Xna.Framework;
 using System.Collections.Generic;

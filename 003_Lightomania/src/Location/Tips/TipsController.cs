@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RallaTo.Display;
-using RallaTo.DataStructures.Lists;
 using RallaTo.Engine.Core;
 
 using Microsoft.Xna.Framework;
@@ -9,7 +8,6 @@ using Lightomania.Location.Abstracts;
 using Lightomania.Location.Elements.Char;
 using RallaTo.Motion;
 using RallaTo.Display.Utils;
-using Lightomania.Location.Plugins.Deprecated;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Lightomania.Location.Tips

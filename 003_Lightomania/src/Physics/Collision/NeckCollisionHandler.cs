@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RallaTo.Engine.Core;
-using Lightomania.UserInterface.Components.BrokebleComponents;
 using FarseerPhysics.Dynamics;
-using Lightomania.Location.Components.BoxComponents.PhysicsComponents;
 using FarseerPhysics.Dynamics.Contacts;
 using RallaTo.Common.Utils;
 using Microsoft.Xna.Framework;

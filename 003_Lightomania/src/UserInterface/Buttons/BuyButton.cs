@@ -49,7 +49,7 @@ namespace Lightomania.UserInterface.Buttons
             _priceLabel.position = V(0, button.size.Y * 0.5f - 5f);
             _priceLabel.color = FontColor.SHOP_YELLOW;
             _priceLabel.hAlignment = HAlign.CENTER;
-            _priceLabel.vAlignment = VAlign.CENTER;
+            _priceLabel.vAlignment = VAlign.MIDDLE;
             _priceLabel.parent = this;
 
             validateLayout();

@@ -1,7 +1,6 @@
 using System;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
-using RallaTo.Display.XNA;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using RallaTo.UserInterface.Controls;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
-using RallaTo.Display.XNA;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.UserInterface.Buttons;

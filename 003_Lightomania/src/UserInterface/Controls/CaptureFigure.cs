@@ -1,6 +1,5 @@
 using System;
 using RallaTo.Display;
-using RallaTo.Display.XNA;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using RallaTo.Common.Utils;

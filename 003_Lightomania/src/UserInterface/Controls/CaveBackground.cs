@@ -1,4 +1,3 @@
-using RallaTo.Display.XNA;
 using Lightomania.Abstracts;
 using Microsoft.Xna.Framework;
 using Lightomania.Bundles;

@@ -1,6 +1,5 @@
 using RallaTo.Display;
 using Lightomania.Abstracts;
-using RallaTo.Display.XNA;
 using Lightomania.Bundles;
 using RallaTo.Display.Utils;
 using RallaTo.Motion;

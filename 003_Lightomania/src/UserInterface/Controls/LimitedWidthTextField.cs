@@ -1,7 +1,6 @@
 using System;
 using RallaTo.Display;
 using RallaTo.UserInterface.Controls;
-using RallaTo.Display.XNA;
 
 namespace Lightomania.UserInterface.Controls
 {

@@ -1,6 +1,5 @@
 using System;
 using RallaTo.Common.Utils;
-using RallaTo.Controls;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
 using Lightomania.Abstracts;

@@ -12,7 +12,6 @@ using Lightomania.Bundles;
 using Lightomania.Data;
 using Lightomania.Location;
 using Lightomania.Location.Actions;
-using Lightomania.MetaGame;
 using Lightomania.Utils;
 using Microsoft.Xna.Framework;
 using Lightomania.UserInterface.Buttons;

@@ -1,6 +1,4 @@
 using RallaTo.Display;
-using RallaTo.Display.Events;
-using RallaTo.Display.Realigners;
 using RallaTo.Motion;
 using RallaTo.Motion.Properties;
 using RallaTo.UserInterface.Controls;
@@ -29,7 +27,7 @@ namespace Lightomania.UserInterface.Controls
 			textLabel.parent = this;
 			textLabel.text = AppControl.messages.restorePurchases;
 			textLabel.hAlignment = HAlign.LEFT;
-			textLabel.vAlignment = VAlign.CENTER;
+			textLabel.vAlignment = VAlign.MIDDLE;
 			// The panel width follows the caption text: 24 left margin, 20 gap, and the rest
 			// leaves room for the button. Its height is twice the background sprite's.
 			slice9Panel.size = DisplayObject.V(textLabel.textWidth + 220f, (float)(CommonBundle.black_panel_bg.height * 2));

@@ -1,7 +1,4 @@
 using RallaTo.Display;
-using RallaTo.Display.Events;
-using RallaTo.Display.Realigners;
-using RallaTo.Display.Text;
 using RallaTo.Engine.Resources;
 using RallaTo.Motion;
 using RallaTo.Motion.Properties;
@@ -60,7 +57,7 @@ namespace Lightomania.UserInterface.Controls
 			this._caption.color = FontColor.YELLOW;
 			this._caption.text = AppControl.messages.greate;
 			this._caption.textField.hAlignment = HAlign.CENTER;
-			this._caption.textField.vAlignment = VAlign.CENTER;
+			this._caption.textField.vAlignment = VAlign.MIDDLE;
 			this._caption.textField.shadowColor = FontColor.LEVEL_COMPLETE_CAPTION_SHADOW;
 			this._caption.textField.shadowOffset = DisplayObject.V(0f, -5f);
 			this._caption.position = DisplayObject.V(0f, 5f);

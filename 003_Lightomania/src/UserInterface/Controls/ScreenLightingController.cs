@@ -1,4 +1,3 @@
-using RallaTo.Common.Utils.Logging;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
 using RallaTo.Motion.Properties;

@@ -1,12 +1,8 @@
 using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using RallaTo.Common.Types;
 using RallaTo.Common.Utils;
-using RallaTo.InputKit.Controls.TouchableHandlers;
-using RallaTo.InputKit.Controls;
 using RallaTo.Display;
-using RallaTo.Display.Util.DisplayLoader;
 using RallaTo.Display.Utils;
 using Lightomania.Bundles;
 using Lightomania.Utils;
@@ -72,7 +68,7 @@ namespace Lightomania.UserInterface.Controls
 			_label = new TextLabel(_font);
 			_label.parent = _graphicsContainer;
 			_label.hAlignment = HAlign.CENTER;
-			_label.vAlignment = VAlign.CENTER;
+			_label.vAlignment = VAlign.MIDDLE;
 			_label.shadowColor = FontColor.BLUE_SHADOW;
 			_label.shadowOffset = DisplayObject.V(3, 3);
 
@@ -81,7 +77,7 @@ namespace Lightomania.UserInterface.Controls
 				_additionalLabel = new TextLabel(_font);
 				_additionalLabel.parent = _graphicsContainer;
 				_additionalLabel.hAlignment = HAlign.RIGHT;
-				_additionalLabel.vAlignment = VAlign.CENTER;				
+				_additionalLabel.vAlignment = VAlign.MIDDLE;				
 				_additionalLabel.shadowColor = FontColor.BLUE_SHADOW;
 				_additionalLabel.shadowOffset = DisplayObject.V(3, 3);
 				_additionalLabel.text = _iconText;

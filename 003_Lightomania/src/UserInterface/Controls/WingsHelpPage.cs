@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
 using Lightomania.Bundles;
-using RallaTo.Time;
 using Lightomania.Abstracts;
 using Lightomania.Location;
 using RallaTo.Display.Utils;

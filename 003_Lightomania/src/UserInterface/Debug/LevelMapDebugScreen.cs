@@ -8,8 +8,8 @@ using RallaTo.UserInterface.Controls;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.Data;
-using Lightomania.Events;
 using Lightomania.Location;
+using Lightomania.UserInterface.Controls.Scroll;
 using Lightomania.Utils;
 
 namespace Lightomania.UserInterface.Debug

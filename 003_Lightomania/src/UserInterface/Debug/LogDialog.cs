@@ -6,15 +6,11 @@ using Lightomania.Location;
 using Lightomania.UserInterface.Controls.Scroll;
 using Lightomania.UserInterface.Dialogs;
 using Lightomania.UserInterface.Buttons;
-using Lightomania.Location.Modificators;
 using Lightomania.Location.Elements;
-using Lightomania.Location.Skins;
 using Lightomania.Utils;
 using Lightomania.Data.Repository;
 using System.Timers;
 using Lightomania.Bundles;
-using Lightomania.Location.Jump;
-using Lightomania.Events;
 
 namespace Lightomania.UserInterface.Debug
 {

@@ -39,7 +39,7 @@ namespace Lightomania.UserInterface.Dialogs
             // their width.
             titleField.position = DisplayObject.V(-titleField.size.X * 0.5f, 30);
             titleField.text = messages.buyFullVersionQuestion;
-            titleField.hAlignment = HAlign.Center;
+            titleField.hAlignment = HAlign.CENTER;
 
             Action confirmClick = () =>
             {

@@ -67,7 +67,7 @@ namespace Lightomania.UserInterface.Dialogs
             bg.position = DisplayObject.V(-275, 0);
 
             TextField titleField = new TextField(AppFont.FONT_50);
-            titleField.hAlignment = HAlign.Center;
+            titleField.hAlignment = HAlign.CENTER;
             titleField.color = FontColor.YELLOW;
             titleField.shadowColor = FontColor.BLUE_SHADOW;
             titleField.shadowOffset = DisplayObject.V(0, 4);
@@ -100,22 +100,22 @@ namespace Lightomania.UserInterface.Dialogs
             TextLabel choiceMsg = new TextLabel(AppFont.FONT_35);
             choiceMsg.position = DisplayObject.V(0, dy + 60);
             choiceMsg.text = messages.touchTheMsg;
-            choiceMsg.hAlignment = HAlign.Center;
-            choiceMsg.vAlignment = VAlign.Top;
+            choiceMsg.hAlignment = HAlign.CENTER;
+            choiceMsg.vAlignment = VAlign.TOP;
 
             TextLabel titleObjMsg = new TextLabel(AppFont.FONT_35);
             titleObjMsg.position = DisplayObject.V(0, choiceMsg.y + choiceMsg.textHeight + 5);
             // The word shown is the localized name of the chosen shape, found through its key.
             titleObjMsg.text = messages.getMessage(_figuresStrings[_rightAnswer]);
-            titleObjMsg.hAlignment = HAlign.Center;
-            titleObjMsg.vAlignment = VAlign.Top;
+            titleObjMsg.hAlignment = HAlign.CENTER;
+            titleObjMsg.vAlignment = VAlign.TOP;
             titleObjMsg.color = FontColor.YELLOW;
 
             TextLabel counterMsg = new TextLabel(AppFont.FONT_35);
             counterMsg.position = DisplayObject.V(0, titleObjMsg.y + titleObjMsg.textHeight + 5);
             counterMsg.text = messages.for2SecondsMsg;
-            counterMsg.hAlignment = HAlign.Center;
-            counterMsg.vAlignment = VAlign.Top;
+            counterMsg.hAlignment = HAlign.CENTER;
+            counterMsg.vAlignment = VAlign.TOP;
 
             size = DisplayObject.V(550, counterMsg.position.Y + counterMsg.textHeight + 40);
             bg.size = size;

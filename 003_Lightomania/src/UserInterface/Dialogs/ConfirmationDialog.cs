@@ -62,8 +62,8 @@ namespace Lightomania.UserInterface.Dialogs
             if (_caption.Any())
             {
                 var titleField = new TextField(AppFont.FONT_70) {
-                    hAlignment = HAlign.Center,
-                    vAlignment = VAlign.Top,
+                    hAlignment = HAlign.CENTER,
+                    vAlignment = VAlign.TOP,
                     color = FontColor.YELLOW,
                     shadowColor = FontColor.BLUE_SHADOW,
                     shadowOffset = DisplayObject.V(0, 4),
@@ -84,8 +84,8 @@ namespace Lightomania.UserInterface.Dialogs
                     size = new Vector2(400),
                     position = DisplayObject.V(-400 * 0.5f, dy - 10),
                     text = _message,
-                    hAlignment = HAlign.Center,
-                    vAlignment = VAlign.Top,
+                    hAlignment = HAlign.CENTER,
+                    vAlignment = VAlign.TOP,
                 };
                 textField.parent = this;
                 dy = 25 + textField.position.Y + textField.textHeight;

@@ -1,4 +1,3 @@
-using RallaTo.Common.Signals;
 using RallaTo.Display;
 using RallaTo.UserInterface.Controls;
 using Lightomania.Bundles;

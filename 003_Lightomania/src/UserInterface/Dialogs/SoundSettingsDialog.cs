@@ -2,7 +2,6 @@ using System;
 using RallaTo.Display;
 using RallaTo.Engine.Media;
 using RallaTo.UserInterface.Controls;
-using RallaTo.UserInterface.Controls.Checkboxes;
 using Lightomania.Bundles;
 using Lightomania.Location;
 using Lightomania.UserInterface.Buttons;

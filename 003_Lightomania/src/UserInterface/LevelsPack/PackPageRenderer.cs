@@ -69,7 +69,7 @@ namespace Lightomania.UserInterface.LevelsPack
 			_packNameLabel.textField.shadowOffset = V(0, 4);
 			
 			_packNameLabel.textField.hAlignment = HAlign.CENTER;
-			_packNameLabel.textField.vAlignment = VAlign.CENTER;
+			_packNameLabel.textField.vAlignment = VAlign.MIDDLE;
 			_packNameLabel.width = _panelBg.size.X - 40;
 			_packNameLabel.x = _panelSize.X * 0.5f;
 			_packNameLabel.y = 70;

@@ -156,7 +156,7 @@ namespace Lightomania.UserInterface.Screens
 			textField.shadowColor = FontColor.BLUE_SHADOW;
 			textField.shadowOffset = DisplayObject.V(3, 4);
 			textField.hAlignment = HAlign.CENTER;
-			textField.vAlignment = VAlign.CENTER;
+			textField.vAlignment = VAlign.MIDDLE;
 
 			MovieClip mcConfetti = new MovieClip(CommonBundle.mcWinScreenConfetti);
 			mcConfetti.parent = this;

@@ -8,7 +8,6 @@ using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.Data;
 using Lightomania.Display.Effects;
-using Lightomania.Engine.Services.Advertisement;
 using Lightomania.Location;
 using Lightomania.Location.Elements;
 using Lightomania.Location.Shadow;

@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using RallaTo.Console;
 using RallaTo.Display;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
@@ -9,40 +8,16 @@ using Lightomania.UserInterface.Controls;
 using Lightomania.UserInterface.Controls.Scroll;
 using Lightomania.UserInterface.Dialogs;
 using Lightomania.UserInterface.Buttons;
-using Lightomania.UserInterface.Exclusions;
-using Lightomania.UserInterface.Maps;
 using System.Collections.Generic;
 using System;
-using RallaTo.Assets;
-using Lightomania.Abstracts.Screens;
-using Lightomania.Generators;
 using Lightomania.Data;
-using Lightomania.Solution;
 using RallaTo.Engine.Particles;
 using RallaTo.Motion;
-using Lightomania.Engine;
-using RallaTo.Room.Tiles;
-using Lightomania.Widgets;
-using RallaTo.Display.PivotContainer;
-using Lightomania.Location.Surfaces;
 using RallaTo.Motion.Properties;
-using RallaTo.Room;
 using RallaTo.Engine.Data;
-using Lightomania.Data.Commons;
-using RallaTo.Common.Res;
 using RallaTo.Display.Utils;
 using RallaTo.Common.Data;
-using RallaTo.Assets.Loaders;
-using RallaTo.Room.Sprites;
-using Lightomania.Abstracts.Dialogs;
-using Lightomania.Generators.Things;
-using Lightomania.Location.Things;
 using RallaTo.Engine.Core;
-using RallaTo.Location.Actions;
-using RallaTo.Lib.Common;
-using RallaTo.Flow.Creators;
-using Lightomania.Assets;
-using Lightomania.Assets.Bundles;
 
 namespace Lightomania.UserInterface.Screens
 {
@@ -115,7 +90,7 @@ namespace Lightomania.UserInterface.Screens
 			TextLabel privacyText = new TextLabel (AppFont.FONT_25);
 			privacyText.color = FontColor.SHOP_YELLOW;
 			privacyText.hAlignment = HAlign.CENTER;
-			privacyText.vAlignment = VAlign.CENTER;
+			privacyText.vAlignment = VAlign.MIDDLE;
 			privacyText.parent = this;
 			privacyText.text = messages.privacyPolicy;
 			// The button is sized from the measured label, 15 pixels on each side, so the label

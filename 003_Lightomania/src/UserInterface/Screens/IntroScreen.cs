@@ -4,7 +4,6 @@ using RallaTo.Display.Utils;
 using RallaTo.Motion;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
-using Lightomania.Assets.Bundles;
 using Lightomania.UserInterface.Buttons;
 
 namespace Lightomania.UserInterface.Screens

@@ -1,6 +1,7 @@
 using Lightomania.Bundles;
 using Lightomania.Data;
 using Lightomania.Display;
+using Lightomania.Location;
 using Lightomania.Location.Components;
 using Lightomania.Location.Elements;
 using Lightomania.Location.Shadow;

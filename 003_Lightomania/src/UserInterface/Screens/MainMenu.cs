@@ -1,7 +1,6 @@
 namespace Lightomania.UserInterface.Screens {
    using RallaTo.Display;
    using RallaTo.Engine.Particles;
-   using RallaTo.Hardware;
    using RallaTo.Motion;
    using RallaTo.Platforms;
    using RallaTo.UserInterface.Controls;

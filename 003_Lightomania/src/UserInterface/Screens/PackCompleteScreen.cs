@@ -1,5 +1,4 @@
 using Lightomania.Data;
-using Lightomania.Graphics;
 using Lightomania.Location;
 using Lightomania.Location.Shadow;
 using Lightomania.UserInterface.Controls;

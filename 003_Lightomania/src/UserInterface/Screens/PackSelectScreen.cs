@@ -5,7 +5,6 @@ using RallaTo.Motion;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.Data;
-using Lightomania.Graphics;
 using Lightomania.Location;
 using Lightomania.Location.Elements;
 using Lightomania.Location.Shadow;

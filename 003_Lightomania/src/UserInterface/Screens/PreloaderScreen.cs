@@ -2,13 +2,8 @@ using RallaTo.Display;
 using RallaTo.Engine;
 using RallaTo.Engine.Resources;
 using RallaTo.UserInterface.Controls;
-using GameEngine.Core;
-using GameEngine.Resources;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
-using Lightomania.Global;
-using Lightomania.Interface;
-using Lightomania.Navigation;
 using Microsoft.Xna.Framework;
 using RallaTo.Motion;
 

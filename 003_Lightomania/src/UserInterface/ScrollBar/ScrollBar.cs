@@ -5,7 +5,6 @@ using RallaTo.Common.Utils;
 using RallaTo.Display;
 using RallaTo.Motion;
 using RallaTo.UserInterface;
-using RallaTo.UserInterface.Assets;
 using RallaTo.UserInterface.Controls;
 
 namespace Lightomania.UserInterface.ScrollBar {

@@ -3,9 +3,7 @@ using RallaTo.Display;
 using RallaTo.Engine;
 using RallaTo.Motion;
 using RallaTo.UserInterface;
-using RallaTo.UserInterface.Assets;
 using RallaTo.UserInterface.Controls;
-using RallaTo.UserInterface.Storage;
 using System;
 
 

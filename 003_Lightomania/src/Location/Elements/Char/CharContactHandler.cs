@@ -1,6 +1,4 @@
-using RallaTo.Common.Utils.Contact;
 using RallaTo.Engine.Core;
-using RallaTo.Physics;
 using Lightomania.Physics;
 using Lightomania.Physics.Collision;
 namespace Lightomania.Location.Elements.Char {

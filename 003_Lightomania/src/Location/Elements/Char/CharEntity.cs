@@ -1,17 +1,12 @@
 using System;
-using RallaTo.Algorithm;
-using RallaTo.Algorithm.StateMachine;
 using RallaTo.Common.Utils;
 using RallaTo.Display;
 using RallaTo.Engine.Core;
 using RallaTo.Engine.Data;
-using RallaTo.Engine.Data.Relative;
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;
-using FarseerPhysics.Common;
 using FarseerPhysics.Dynamics;
 using Lightomania.Location.Abstracts;
-using Lightomania.Location.Components.Particle;
 using Lightomania.Location.Controllers;
 using Lightomania.Location.Data;
 using Lightomania.Location.Elements.Char.Components;

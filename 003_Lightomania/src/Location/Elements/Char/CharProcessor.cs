@@ -7,7 +7,6 @@ using Lightomania.Location.Elements.Char.Components;
 using Lightomania.Physics;
 using Microsoft.Xna.Framework;
 using Lightomania.Location.Elements.DecorElemets.Butterfly;
-using Lightomania.Location.Elements.LampElemets;
 using Lightomania.Location.Abstracts;
 
 namespace Lightomania.Location.Elements.Char

@@ -1,17 +1,14 @@
 using Lightomania.Analytics;
 using Lightomania.Bundles;
-using Lightomania.Event;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Data;
 using Lightomania.Location.Elements.Char.Components;
 using Lightomania.Location.Elements.Char.Renderers;
 using Lightomania.Location.Elements.DecorElemets.Butterfly;
-using Lightomania.Location.Elements.LampElemets;
 using Lightomania.Physics.Collision;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
 using RallaTo.Engine.Resources;
-using RallaTo.Engine.Sounds;
 using RallaTo.Display;
 using RallaTo.Engine.Core;
 

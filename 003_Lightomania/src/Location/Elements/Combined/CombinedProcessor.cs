@@ -1,5 +1,4 @@
 using System;
-using RallaTo.Extensions.Tiled.Core;
 using Lightomania.Abstracts;
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;

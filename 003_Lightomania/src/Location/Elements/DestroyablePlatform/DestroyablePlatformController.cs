@@ -11,7 +11,6 @@ using Lightomania.Physics;
 using Lightomania.Physics.Collision;
 using Lightomania.Utils;
 using Microsoft.Xna.Framework;
-using Lightomania.Location.Helpers;
 
 namespace Lightomania.Location.Elements.DestroyablePlatform
 {

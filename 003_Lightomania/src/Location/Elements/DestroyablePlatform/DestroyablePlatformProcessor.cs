@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Lightomania.Bundles;
 using Lightomania.Location.Data;
-using Lightomania.Location.Elements.Parkour;
 using Lightomania.Physics;
 using RallaTo.Engine.Renderers;
-using Lightomania.Physics.Factory;
 using Microsoft.Xna.Framework;
 using Lightomania.Location.Controllers;
 

@@ -4,7 +4,6 @@ using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Data;
-using Lightomania.Location.Dispatcher;
 using Lightomania.Location.Elements.Effects;
 using Lightomania.Physics;
 using Microsoft.Xna.Framework;

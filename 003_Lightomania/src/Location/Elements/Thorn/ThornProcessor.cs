@@ -1,6 +1,5 @@
 using System;
 using RallaTo.Engine.Core;
-using RallaTo.Engine.Prototype;
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;
 using Lightomania.Abstracts;

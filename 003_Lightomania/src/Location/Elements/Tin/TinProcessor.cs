@@ -1,4 +1,3 @@
-using RallaTo.Engine.Prototype;
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;
 using Lightomania.Location.Abstracts;

@@ -2,25 +2,23 @@ using System;
 using RallaTo.Engine.Core;
 using RallaTo.Engine.Resources;
 using RallaTo.Display;
-using RallaTo.Dependency;
 using RallaTo.Motion;
 using RallaTo.Display.Utils;
-using Melrelix.Abstracts;
-using Melrelix.Builders;
-using Melrelix.Data;
-using Melrelix.Bundles;
-using Melrelix.Display;
-using Melrelix.Display.Effects;
-using Melrelix.Location;
-using Melrelix.Location.Actions;
-using Melrelix.Location.Controllers;
-using Melrelix.UserInterface.Buttons;
-using Melrelix.UserInterface.Controls;
-using Melrelix.UserInterface.Dialogs;
+using Lightomania.Abstracts;
+using Lightomania.Data;
+using Lightomania.Bundles;
+using Lightomania.Display;
+using Lightomania.Display.Effects;
+using Lightomania.Location;
+using Lightomania.Location.Actions;
+using Lightomania.Location.Controllers;
+using Lightomania.UserInterface.Buttons;
+using Lightomania.UserInterface.Controls;
+using Lightomania.UserInterface.Dialogs;
 using Microsoft.Xna.Framework;
 using RallaTo.Common.Logging;
 
-namespace Melrelix.UserInterface.Screens
+namespace Lightomania.UserInterface.Screens
 {
     /// <summary>
     /// Screen that hosts one level of a pack, in play, tutorial-replay or tutorial-record mode
@@ -50,15 +48,15 @@ namespace Melrelix.UserInterface.Screens
 
         private DisplayContainer _dialogsContainer;
         private DisplayContainer _buttonsContainer;
-        private MelrelixIconButton _pauseButton;
+        private LightomaniaIconButton _pauseButton;
 
         private DisplayContainer _pausePanelBackContainer;
 
         private DisplayContainer _locationContainer;
 
-        private MelrelixIconButton _replayLevelBtn;
+        private LightomaniaIconButton _replayLevelBtn;
 
-        private MelrelixIconButton _btnSkipTutorial;
+        private LightomaniaIconButton _btnSkipTutorial;
 
         private TutorialMovieButton _tutorialMovieButton;
 
@@ -430,7 +428,7 @@ namespace Melrelix.UserInterface.Screens
 
             addChild(_pausePanelBackContainer = new DisplayContainer());
 
-            _pauseButton = new MelrelixIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_pause);
+            _pauseButton = new LightomaniaIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_pause);
             _pauseButton.clickAction = () => { togglePause(); };
             _pauseButton.scaleXY = LocConstants.UI_BUTTONS_SCALE;
             _pauseButton.parent = this;
@@ -438,7 +436,7 @@ namespace Melrelix.UserInterface.Screens
             // The touch area reaches 20 pixels past the button to the left and top and 40 pixels
             // past it to the right and bottom, so the small corner button is easier to hit.
             _pauseButton.hitArea = new Rectangle(-20, -20, (int)(LocBundle.loc_button_back.width * LocConstants.UI_BUTTONS_SCALE) + 60, (int)(LocBundle.loc_button_back.height * LocConstants.UI_BUTTONS_SCALE) + 60);
-            _replayLevelBtn = new MelrelixIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_reset);
+            _replayLevelBtn = new LightomaniaIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_reset);
             _replayLevelBtn.clickAction = () => { this.enabled = false; this.loc.deactivate(); Navigation.replayLevel(Navigation.Transitions.QUICK); };
             _replayLevelBtn.scaleXY = LocConstants.UI_BUTTONS_SCALE;
 
@@ -461,7 +459,7 @@ namespace Melrelix.UserInterface.Screens
                 offsetX += 1f + @object.width;
             }
 
-            _btnSkipTutorial = new MelrelixIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_skip);
+            _btnSkipTutorial = new LightomaniaIconButton(LocBundle.loc_button_back, LocBundle.loc_icon_skip);
             _btnSkipTutorial.clickAction = exitFromTutorial;
             _btnSkipTutorial.scaleXY = LocConstants.UI_BUTTONS_SCALE;
             _btnSkipTutorial.position = V(

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using RallaTo.Common.Utils;
-using RallaTo.Controls;
 using RallaTo.Display;
-using RallaTo.Helpers;
 using RallaTo.Motion;
 using RallaTo.Motion.Properties;
 using Lightomania.Abstracts;

@@ -6,13 +6,11 @@ using RallaTo.UserInterface;
 using RallaTo.UserInterface.Controls;
 using Lightomania.Abstracts;
 using Lightomania.Bundles;
-using Lightomania.Global;
 using Lightomania.Location.Actions;
 using Microsoft.Xna.Framework;
 
 using System;
 
-using Lightomania.Interface;
 
 namespace Lightomania.UserInterface.Screens.Transitions
 {
@@ -53,7 +51,7 @@ namespace Lightomania.UserInterface.Screens.Transitions
             txtLoading.text = appData.messages.loading;
             txtLoading.color = FontColor.WHITE;
             txtLoading.position = appSize * 0.5f;
-            txtLoading.vAlignment = RallaTo.Display.VAlign.CENTER;
+            txtLoading.vAlignment = RallaTo.Display.VAlign.MIDDLE;
             txtLoading.hAlignment = RallaTo.Display.HAlign.CENTER;
             _txtLoading = txtLoading;
         }

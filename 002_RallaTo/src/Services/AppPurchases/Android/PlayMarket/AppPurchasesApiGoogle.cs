@@ -7,7 +7,6 @@ using RallaTo.Display;
 using RallaTo.Platforms.Android;
 using RallaTo.Services.AppPurchases;
 using Xamarin.InAppBilling;
-using Xamarin.InAppBilling.Utilities;
 using Result = Android.App.Result;
 
 namespace RallaTo.Services.AppPurchases.Android.PlayMarket

@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using Lightomania.Auth;
 using Lightomania.Location.Abstracts;
 using RallaTo.Display;
 using Lightomania.Bundles;

@@ -1,23 +1,15 @@
 using System;
-using RallaTo.Display.Filters;
-using RallaTo.Engine.Animators;
-using RallaTo.Engine.Animators.EasingFunctions;
 using Lightomania;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Data;
 using Lightomania.Location.Elements.Char.Renderers;
 using Lightomania.Location.Elements.Char.States;
-using Lightomania.Location.Trajectories;
 using Lightomania.Physics;
-using Lightomania.Trajectories.TrajectoryModifiers;
-using Lightomania.Trajectories.TrajectoryModifiers.Collisions;
 using Lightomania.Utils;
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
-using RallaTo.Display.Input;
 using RallaTo.Common.Utils;
 using Lightomania.Bundles;
-using RallaTo.Engine.Sounds;
 using RallaTo.Engine.Core;
 
 namespace Lightomania.Location.Elements.Char.Components

@@ -1,10 +1,8 @@
 using Lightomania.Bundles;
-using Lightomania.Level;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Data;
 using Lightomania.Physics.Collision;
 using RallaTo.Engine.Resources;
-using RallaTo.Engine.Sounds;
 using RallaTo.Common.Utils;
 using RallaTo.Display;
 using System;

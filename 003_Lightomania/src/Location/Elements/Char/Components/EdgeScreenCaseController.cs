@@ -5,6 +5,7 @@ namespace Lightomania.Location.Elements.Char.Components
     using Lightomania.Physics;
     using Microsoft.Xna.Framework;
     using System;
+    using AppContext = Lightomania.Abstracts.AppContext;
 
     /// <summary>
     /// Pushes a grounded character away from a screen edge it gets within 40 units of. This fires

@@ -5,6 +5,7 @@ namespace Lightomania.Location.Elements.Char.Components
     using Lightomania.Location.Abstracts;
     using Microsoft.Xna.Framework;
     using System;
+    using AppContext = Lightomania.Abstracts.AppContext;
 
     /// <summary>
     /// Fires leaveScreenEvent on every frame the character's screen X lies more than 10 units

@@ -1,13 +1,12 @@
-using Melrelix.Utils.Controllers;
 using System;
-using Melrelix.Location.Abstracts;
-using Melrelix.Physics.Collision;
+using Lightomania.Location.Abstracts;
+using Lightomania.Physics.Collision;
 using RallaTo.Common.Utils;
-using Melrelix.Utils;
-using Melrelix.Location.Data;
-using Melrelix.Location.Controllers;
+using Lightomania.Utils;
+using Lightomania.Location.Data;
+using Lightomania.Location.Controllers;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Listens for contacts on one ladder part, plays a throttled collision sound and raises
@@ -94,7 +93,7 @@ namespace Melrelix.Location.Elements.Car
             }
         }
 
-        private bool approveBody(Melrelix.Physics.PhysicsBody body)
+        private bool approveBody(Lightomania.Physics.PhysicsBody body)
         {
             // A body with a null name is never approved.
             return body.name != null && body.name.Equals(PhysicsTag.COMMON);

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using RallaTo.Display;
-using Melrelix.Physics;
-using Melrelix.Physics.Joints;
+using Lightomania.Physics;
+using Lightomania.Physics.Joints;
 using RallaTo.Engine.Core;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Holds the cab, the three ladder parts in order base, middle, tip, and every joint that links

@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
-using Melrelix.Physics.Joints;
+using Lightomania.Physics.Joints;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Layout with the ladder lying horizontally along the cab.

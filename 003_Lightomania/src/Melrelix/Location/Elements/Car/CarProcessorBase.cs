@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using FarseerPhysics.Factories;
-using Melrelix.Physics;
-using Melrelix.Physics.Joints;
-using Melrelix.Location.Data;
+using Lightomania.Physics;
+using Lightomania.Physics.Joints;
+using Lightomania.Location.Data;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Builds the car: the cab, three ladder parts, their joints and controllers; subclasses choose
@@ -50,7 +50,7 @@ namespace Melrelix.Location.Elements.Car
             cab.uid = data.uid;
             cab.layer = loc.frontElementsLayer;
             cab.isDynamic = true;
-            cab.body = Melrelix.Physics.PhysicsBodyFactory.CreateRectangle(loc.world, 200f, 80f, cab.position.vector, Melrelix.Abstracts.AppContext.appData.config.materials["carfire"]);
+            cab.body = Lightomania.Physics.PhysicsBodyFactory.CreateRectangle(loc.world, 200f, 80f, cab.position.vector, Lightomania.Abstracts.AppContext.appData.config.materials["carfire"]);
             // Pushes the entity's position and rotation into the physics body before fixtures are
             // added.
             cab.body.applyPosition();
@@ -96,7 +96,7 @@ namespace Melrelix.Location.Elements.Car
         private PhysicsPrismaticJoint createCabJoint(PhysicsEntity cab)
         {
             // A massless sensor body that only lets the cab's horizontal travel be measured.
-            var sensoredBlock = PhysicsBodyFactory.CreateCircle(loc.world, 1, cab.body.worldCenter, new Melrelix.Physics.Material(0, 0, 0));
+            var sensoredBlock = PhysicsBodyFactory.CreateCircle(loc.world, 1, cab.body.worldCenter, new Lightomania.Physics.Material(0, 0, 0));
             sensoredBlock.isSensor = true;
             // Slides along x; the translation measures how far the cab has rolled.
             return new PhysicsPrismaticJoint(loc.world, cab.body, sensoredBlock, new Microsoft.Xna.Framework.Vector2(), new Microsoft.Xna.Framework.Vector2(), new Microsoft.Xna.Framework.Vector2(1, 0), false);
@@ -134,7 +134,7 @@ namespace Melrelix.Location.Elements.Car
             // Base and middle go on the sticky front layer, the tip on the elements layer.
             arrowPart.layer = index != 3 ? loc.stickyFrontLayer : loc.elementsLayer;
             arrowPart.isDynamic = true;
-            arrowPart.body = Melrelix.Physics.PhysicsBodyFactory.CreateRectangle(loc.world, 160f, 27f, arrowPart.position.vector, Melrelix.Abstracts.AppContext.appData.config.materials["carfire"]);
+            arrowPart.body = Lightomania.Physics.PhysicsBodyFactory.CreateRectangle(loc.world, 160f, 27f, arrowPart.position.vector, Lightomania.Abstracts.AppContext.appData.config.materials["carfire"]);
             arrowPart.body.name = "car_arrow";
             // Bullet mode keeps the thin, fast-moving ladder parts from passing through other
             // bodies.
@@ -170,7 +170,7 @@ namespace Melrelix.Location.Elements.Car
             arrowPart.body.setFixtureData(PhysicsTag.COMMON, "metal");
             if (index == 3)
             {
-                var touchAreaFixtureData = new Melrelix.Physics.FixtureData();
+                var touchAreaFixtureData = new Lightomania.Physics.FixtureData();
                 touchAreaFixtureData.tag = PhysicsTag.TOUCH_AREA;
                 // A larger sensor circle near one end of the tip makes it easier to grab by touch.
                 var touchArea = FixtureFactory.AttachCircle(1.5f, 1f, arrowPart.body.boxBody, new Microsoft.Xna.Framework.Vector2(-2.1f, 0), touchAreaFixtureData);

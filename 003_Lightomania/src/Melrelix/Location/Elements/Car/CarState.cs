@@ -1,6 +1,6 @@
-using Melrelix.Location.Abstracts;
+using Lightomania.Location.Abstracts;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
 	/// <summary>
 	/// Base state giving typed access to the owning car.

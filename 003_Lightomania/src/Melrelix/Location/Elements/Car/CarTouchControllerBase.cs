@@ -1,18 +1,17 @@
-using Melrelix.Utils;
-using Melrelix.Utils.Constants;
-using Melrelix.Location.Abstracts;
-using Melrelix.Physics.Joints;
-using Melrelix.Location.Input;
-using Melrelix.Bundles;
-using Melrelix.Physics;
+using Lightomania.Utils;
+using Lightomania.Location.Abstracts;
+using Lightomania.Physics.Joints;
+using Lightomania.Location.Input;
+using Lightomania.Bundles;
+using Lightomania.Physics;
 using Microsoft.Xna.Framework;
-using Melrelix.Physics.Collision;
-using Melrelix.Location.Data;
+using Lightomania.Physics.Collision;
+using Lightomania.Location.Data;
 using RallaTo.Common.Utils;
 using Microsoft.Xna.Framework.Input.Touch;
 using RallaTo.Engine.Resources;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
 	/// <summary>
 	/// Drags a body by touch with a mouse joint; while the body is not dragged it is welded to a

@@ -1,8 +1,8 @@
 using RallaTo.Display;
-using Melrelix.Location.Abstracts;
-using Melrelix.Physics.Joints;
+using Lightomania.Location.Abstracts;
+using Lightomania.Physics.Joints;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Spins a wheel sprite according to how far the cab has moved along its joint.

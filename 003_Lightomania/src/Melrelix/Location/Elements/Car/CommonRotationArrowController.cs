@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using RallaTo.Engine.Core;
 using RallaTo.Engine.Data;
-using Melrelix.Utils;
+using Lightomania.Utils;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Sets the drawn rotation of one ladder part from the line through the base and tip centres.

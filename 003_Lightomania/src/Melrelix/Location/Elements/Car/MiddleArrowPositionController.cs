@@ -3,7 +3,7 @@ using RallaTo.Engine.Core;
 using RallaTo.Engine.Data;
 using Microsoft.Xna.Framework;
 
-namespace Melrelix.Location.Elements.Car
+namespace Lightomania.Location.Elements.Car
 {
     /// <summary>
     /// Draws the middle ladder part halfway between the outer parts, whatever its physics position.

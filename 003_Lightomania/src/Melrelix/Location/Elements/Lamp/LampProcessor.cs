@@ -2,21 +2,20 @@ using RallaTo.Engine.Core;
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;
 using RallaTo.Display;
-using Melrelix.Location.Elements.Char;
-using Melrelix.Physics.Joints;
-using Melrelix.Physics;
-using Melrelix.Bundles;
-using Melrelix.Abstracts;
-using Melrelix.Location.Display;
-using Melrelix.Location.Elements.Char.States;
-using Melrelix.Location.Data;
-using Melrelix.Location.Components;
+using Lightomania.Location.Elements.Char;
+using Lightomania.Physics.Joints;
+using Lightomania.Physics;
+using Lightomania.Bundles;
+using Lightomania.Abstracts;
+using Lightomania.Location.Elements.Char.States;
+using Lightomania.Location.Data;
+using Lightomania.Location.Components;
 using Microsoft.Xna.Framework;
-using Melrelix.Location.Abstracts;
+using Lightomania.Location.Abstracts;
 using RallaTo.Engine.Data;
 
 
-namespace Melrelix.Location.Elements.Lamp
+namespace Lightomania.Location.Elements.Lamp
 {
     class LampProcessor: ProcessorBase
     {

@@ -1,17 +1,15 @@
-using RallaTo.Display.Geom;
 
 using RallaTo.Display;
 using FarseerPhysics.Dynamics.Joints;
-using Melrelix.Abstracts;
-using Melrelix.Display;
-using Melrelix.Location.Display;
-using Melrelix.Location.Elements.Char;
-using Melrelix.Location.Elements.Char.States;
-using Melrelix.Physics.Joints;
+using Lightomania.Abstracts;
+using Lightomania.Display;
+using Lightomania.Location.Elements.Char;
+using Lightomania.Location.Elements.Char.States;
+using Lightomania.Physics.Joints;
 using Microsoft.Xna.Framework;
 
 
-namespace Melrelix.Location.Elements.Lamp
+namespace Lightomania.Location.Elements.Lamp
 {
     /// <summary>
     /// Draws the lamp rope and, once the level reaches the goal state, extends the drawn line to

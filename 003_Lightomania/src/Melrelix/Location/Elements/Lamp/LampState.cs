@@ -1,11 +1,10 @@
-using RallaTo.Display.Geom;
 using RallaTo.Display.Utils;
 
 using RallaTo.Display;
-using Melrelix.Location.Abstracts;
+using Lightomania.Location.Abstracts;
 
 
-namespace Melrelix.Location.Elements.Lamp
+namespace Lightomania.Location.Elements.Lamp
 {
     /// <summary>
     /// Switches the lamp picture between lit and unlit by jumping the renderer's frame animation.

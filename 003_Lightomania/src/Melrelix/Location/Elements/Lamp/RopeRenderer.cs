@@ -2,12 +2,12 @@ using System.Collections.Generic;
 
 using RallaTo.Display;
 using RallaTo.Engine.Renderers;
-using Melrelix.Display;
-using Melrelix.Physics.Joints;
+using Lightomania.Display;
+using Lightomania.Physics.Joints;
 using Microsoft.Xna.Framework;
 
 
-namespace Melrelix.Location.Elements.Lamp
+namespace Lightomania.Location.Elements.Lamp
 {
     public class RopeRenderer: DisplayContainerRenderer
     {

@@ -1,16 +1,15 @@
 using System;
 using RallaTo.Common.Utils;
 
-using RallaTo.Display.Geom;
 using RallaTo.Display;
 using RallaTo.Engine.Resources;
-using Melrelix.Location.Abstracts;
-using Melrelix.Location.Input;
+using Lightomania.Location.Abstracts;
+using Lightomania.Location.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework;
 
 
-namespace Melrelix.Location.Elements.Laser
+namespace Lightomania.Location.Elements.Laser
 {
     /// <summary>
     /// An arrow button drawn on a laser router, raising pressEvent when tapped while active.

@@ -2,19 +2,18 @@ using System;
 using System.Collections.Generic;
 using RallaTo.Common.Utils;
 
-using RallaTo.Display.Geom;
 using RallaTo.Display.Utils;
 using RallaTo.Display;
 using RallaTo.Engine.Data;
 using RallaTo.Engine.Renderers;
-using Melrelix.Location.Abstracts;
-using Melrelix.Location.Input;
-using Melrelix.Bundles;
+using Lightomania.Location.Abstracts;
+using Lightomania.Location.Input;
+using Lightomania.Bundles;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input.Touch;
 
 
-namespace Melrelix.Location.Elements.Laser
+namespace Lightomania.Location.Elements.Laser
 {
     /// <summary>
     /// State for a laser router: holds the chosen beam direction (0 to 7), shows arrows for the

@@ -1,10 +1,10 @@
 using RallaTo.Engine.Renderers;
-using Melrelix.Physics;
-using Melrelix.Bundles;
-using Melrelix.Abstracts;
+using Lightomania.Physics;
+using Lightomania.Bundles;
+using Lightomania.Abstracts;
 
 
-namespace Melrelix.Location.Elements.Laser
+namespace Lightomania.Location.Elements.Laser
 {
     class LaserRouterProcessor: ProcessorBase
     {

@@ -1,11 +1,11 @@
 using RallaTo.Engine.Renderers;
 using RallaTo.Engine.Resources;
 
-using Melrelix.Location.Abstracts;
-using Melrelix.Bundles;
+using Lightomania.Location.Abstracts;
+using Lightomania.Bundles;
 
 
-namespace Melrelix.Location.Elements.Laser
+namespace Lightomania.Location.Elements.Laser
 {
     /// <summary>
     /// Sensor state: shows the safe look until the beam is lost once, then the unsafe look.

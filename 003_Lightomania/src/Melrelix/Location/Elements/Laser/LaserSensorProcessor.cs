@@ -1,9 +1,9 @@
-using Melrelix.Physics;
-using Melrelix.Location.Data;
-using Melrelix.Abstracts;
+using Lightomania.Physics;
+using Lightomania.Location.Data;
+using Lightomania.Abstracts;
 
 
-namespace Melrelix.Location.Elements.Laser
+namespace Lightomania.Location.Elements.Laser
 {
     class LaserSensorProcessor: ProcessorBase
     {

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using RallaTo.Engine.Core;
 using RallaTo.Display;
-using RallaTo.Bundles;
 using RallaTo.Motion;
 using RallaTo.Motion.Properties;
 using RallaTo.Engine.Renderers;
