@@ -42,7 +42,7 @@ namespace RallaTo.Platforms
 
         static AppPlatform()
         {
-			instance = new AndroidPlatform();
+			instance = OperatingSystem.IsAndroid() ? new AndroidPlatform() : OperatingSystem.IsMacOS() ? new Mac.MacPlatform() : new Windows.WindowsPlatform();
 			instance.initialize();
         }
 

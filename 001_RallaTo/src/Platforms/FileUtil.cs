@@ -8,14 +8,14 @@ namespace RallaTo.Platforms
     {
 		public static string getDocPath(string localPath)
 		{
-			var path      = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+			var path      = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create);
 			var localPath_ = normalizeSeparator(localPath);
 			return Path.Combine(path, localPath_);
 		}
 
         public static string getLibPath(string localPath)
 		{
-			var path      = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
+			var path      = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create);
 			var localPath_ = normalizeSeparator(localPath);
 			return Path.Combine(path, localPath_);
 		}

@@ -1,0 +1,82 @@
+// Stands in for Com.Flurry.Android (the Flurry Analytics agent for Android): records the session and the events it is given.
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+
+namespace Com.Flurry.Android
+{
+	public static class FlurryAgent
+	{
+		/// <summary>Each event as "name", "name {k=v, ...}", with " (timed)", " (ended)" or "error id: message" as given.</summary>
+		public static readonly List<string> events = new List<string>();
+
+		public static string apiKey { get; private set; }
+		public static bool sessionActive { get; private set; }
+		public static bool logEnabled { get; private set; }
+		public static int logLevel { get; private set; }
+		public static bool logEvents { get; private set; }
+		public static bool captureUncaughtExceptions { get; private set; }
+
+		public static void SetLogEnabled(bool enabled)
+		{
+			logEnabled = enabled;
+		}
+
+		public static void SetLogLevel(int level)
+		{
+			logLevel = level;
+		}
+
+		public static void SetLogEvents(bool enabled)
+		{
+			logEvents = enabled;
+		}
+
+		public static void SetCaptureUncaughtExceptions(bool enabled)
+		{
+			captureUncaughtExceptions = enabled;
+		}
+
+		public static void OnStartSession(Context context, string key)
+		{
+			apiKey = key;
+			sessionActive = true;
+		}
+
+		public static void OnEndSession(Context context)
+		{
+			sessionActive = false;
+		}
+
+		public static void LogEvent(string eventName, bool timed)
+		{
+			LogEvent(eventName, null, timed);
+		}
+
+		public static void LogEvent(string eventName, IDictionary<string, string> parameters, bool timed)
+		{
+			record(eventName + format(parameters) + (timed ? " (timed)" : ""));
+		}
+
+		public static void EndTimedEvent(string eventName, IDictionary<string, string> parameters)
+		{
+			record(eventName + format(parameters) + " (ended)");
+		}
+
+		public static void OnError(string errorId, string message, string errorClass)
+		{
+			record(string.Format("error {0}: {1} ({2})", errorId, message, errorClass));
+		}
+
+		private static string format(IDictionary<string, string> parameters)
+		{
+			return parameters == null ? "" : " {" + string.Join(", ", parameters.Select(p => p.Key + "=" + p.Value)) + "}";
+		}
+
+		private static void record(string text)
+		{
+			lock (events)
+				events.Add(text);
+		}
+	}
+}
