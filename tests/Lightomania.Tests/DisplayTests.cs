@@ -1,0 +1,127 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using RallaTo.Display;
+using RallaTo.Display.Utils;
+using Xunit;
+
+namespace Lightomania.Tests {
+	public class DisplayTests {
+		/// <summary>
+		/// A solid rectangle of the given size, drawn through DisplayObject's texture path.
+		/// </summary>
+		class Box : DisplayObject {
+			static Texture2D _white;
+			readonly Point _size;
+
+			public Box(int width, int height, Color color) {
+				_size = new Point(width, height);
+				this.color = color;
+			}
+
+			public override Rectangle internalBounds {
+				get { return new Rectangle(0, 0, _size.X, _size.Y); }
+			}
+
+			public override void draw() {
+				if (_white == null) {
+					_white = new Texture2D(Stage.graphicsDevice, 1, 1);
+					_white.SetData(new[] { Color.White });
+				}
+				draw(_white, 1f, new Rectangle(0, 0, 1, 1), position, rotation, scale * _size.ToVector2(), anchor, ColorUtil.multiply(compositeColor, color), TextureFlip.NONE);
+			}
+		}
+
+		static Color pixelAfterDraw(int x, int y) {
+			var target = new RenderTarget2D(Stage.graphicsDevice, Stage.size.X, Stage.size.Y);
+			Stage.graphicsDevice.SetRenderTarget(target);
+			Stage.graphicsDevice.Clear(Color.Black);
+			Stage.draw();
+			Stage.graphicsDevice.SetRenderTarget(null);
+			var data = new Color[1];
+			target.GetData(0, new Rectangle(x, y, 1, 1), data, 0, 1);
+			target.Dispose();
+			return data[0];
+		}
+
+		[Fact]
+		public void mouseClickReachesHitAreaThroughNestedContainers() {
+			int presses = 0, releases = 0;
+			HitArea area = null;
+			TestHost.run(() => {
+				var outer = new DisplayContainer { position = new Vector2(100, 50), scaleXY = 2f };
+				var inner = new DisplayContainer { position = new Vector2(10, 10) };
+				area = new HitArea { size = new Vector2(20, 20) };
+				area.pressEvent += a => presses++;
+				area.releaseEvent += a => releases++;
+				inner.addChild(area);
+				outer.addChild(inner);
+				Stage.root.addChild(outer);
+			});
+			try {
+				// The area covers (120..160, 70..110) on screen.
+				TestHost.click(new Vector2(165, 90));
+				Assert.Equal(0, presses);
+				TestHost.click(new Vector2(140, 90));
+				Assert.Equal(1, presses);
+				Assert.Equal(1, releases);
+				Assert.Null(Stage.pressedButton);
+			} finally {
+				TestHost.run(() => area.parent.parent.detachFromContainer());
+			}
+		}
+
+		[Fact]
+		public void laterChildrenDrawOnTop() {
+			TestHost.run(() => {
+				var layer = new DisplayContainer();
+				var red = new Box(50, 50, Color.Red);
+				var blue = new Box(50, 50, Color.Blue) { position = new Vector2(25, 25) };
+				layer.addChild(red);
+				layer.addChild(blue);
+				Stage.root.addChild(layer);
+				try {
+					Assert.Equal(Color.Blue, pixelAfterDraw(40, 40));
+					Assert.Equal(Color.Red, pixelAfterDraw(10, 10));
+					layer.setChildIndex(blue, 0);
+					Assert.Equal(Color.Red, pixelAfterDraw(40, 40));
+					layer.alpha = 0f;
+					Assert.Equal(Color.Black, pixelAfterDraw(40, 40));
+				} finally {
+					layer.detachFromContainer();
+				}
+			});
+		}
+
+		[Fact]
+		public void transformsComposeThroughRotatedAndScaledParents() {
+			var outer = new DisplayContainer { position = new Vector2(100, 0), rotation = MathHelper.PiOver2 };
+			var inner = new DisplayContainer { position = new Vector2(10, 0), scaleXY = 3f, anchor = new Vector2(1, 0) };
+			var leaf = new HitArea { position = new Vector2(2, 0) };
+			outer.addChild(inner);
+			inner.addChild(leaf);
+
+			// leaf (0,0) -> inner (2,0) -> ((2-1)*3, 0) + (10,0) = (13,0) -> turned 90°: (0,13) -> (100,13).
+			var global = leaf.localToGlobal(Vector2.Zero);
+			Assert.Equal(100f, global.X, 3);
+			Assert.Equal(13f, global.Y, 3);
+			var back = leaf.globalToLocal(global);
+			Assert.Equal(0f, back.X, 3);
+			Assert.Equal(0f, back.Y, 3);
+		}
+
+		[Fact]
+		public void eventsPostedFromOtherThreadsRunOnTheGameThread() {
+			TestHost.ensureStarted();
+			var gameThread = TestHost.run(() => Thread.CurrentThread);
+			Thread ranOn = null;
+			var done = new ManualResetEventSlim();
+			Task.Run(() => Stage.addEvent(() => { ranOn = Thread.CurrentThread; done.Set(); })).Wait();
+			Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
+			Assert.Same(gameThread, ranOn);
+			Assert.NotSame(Thread.CurrentThread, ranOn);
+		}
+	}
+}

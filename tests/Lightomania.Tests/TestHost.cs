@@ -1,0 +1,143 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Threading;
+using Microsoft.Xna.Framework;
+using RallaTo.Display;
+
+namespace Lightomania.Tests
+{
+	/// <summary>
+	/// The one Stage (MonoGame game, window, graphics device) of the test process, started on
+	/// first use on its own thread; needs a display (xvfb-run). run() executes an action on the
+	/// game thread and waits; click() presses the real X pointer over the window.
+	/// </summary>
+	public static class TestHost
+	{
+		private static readonly object _lock = new object();
+		private static Thread _gameThread;
+		private static Exception _startError;
+
+		/// <summary>
+		/// Starts the stage once per process; later calls return at once.
+		/// </summary>
+		public static void ensureStarted()
+		{
+			lock (_lock)
+			{
+				if (_gameThread != null)
+				{
+					if (_startError != null)
+						throw new InvalidOperationException("Stage failed to start", _startError);
+					return;
+				}
+				Environment.SetEnvironmentVariable("ALSOFT_DRIVERS", "null");
+				var ready = new ManualResetEventSlim();
+				_gameThread = new Thread(() =>
+				{
+					try
+					{
+						Stage.initialize(DisplayOrientation.Portrait);
+						Stage.run(ready.Set);
+					}
+					catch (Exception e)
+					{
+						_startError = e;
+						ready.Set();
+					}
+				});
+				_gameThread.IsBackground = true;
+				_gameThread.Start();
+				ready.Wait();
+				if (_startError != null)
+					throw new InvalidOperationException("Stage failed to start", _startError);
+			}
+		}
+
+		/// <summary>
+		/// Runs action on the game thread at the start of the next tick and waits for it;
+		/// an exception is rethrown here.
+		/// </summary>
+		public static void run(Action action)
+		{
+			ensureStarted();
+			Exception error = null;
+			var done = new ManualResetEventSlim();
+			Stage.addEvent(() =>
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					error = e;
+				}
+				done.Set();
+			});
+			if (!done.Wait(TimeSpan.FromSeconds(30)))
+				throw new TimeoutException("The game thread did not run the action");
+			if (error != null)
+				throw new Exception("Game thread action failed", error);
+		}
+
+		public static T run<T>(Func<T> func)
+		{
+			T result = default(T);
+			run(() => { result = func(); });
+			return result;
+		}
+
+		/// <summary>
+		/// Waits until count more ticks have run.
+		/// </summary>
+		public static void waitTicks(int count)
+		{
+			for (int i = 0; i < count; i++)
+				run(() => { });
+		}
+
+		/// <summary>
+		/// Moves the X pointer to stage pixel point, presses the left button for a few ticks and
+		/// releases it, as a user would.
+		/// </summary>
+		public static void click(Vector2 point)
+		{
+			ensureStarted();
+			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			if (display == IntPtr.Zero)
+				throw new InvalidOperationException("No X display");
+			try
+			{
+				XTestFakeMotionEvent(display, -1, bounds.X + (int)point.X, bounds.Y + (int)point.Y, 0);
+				XFlush(display);
+				waitTicks(2);
+				XTestFakeButtonEvent(display, 1, true, 0);
+				XFlush(display);
+				waitTicks(3);
+				XTestFakeButtonEvent(display, 1, false, 0);
+				XFlush(display);
+				waitTicks(3);
+			}
+			finally
+			{
+				XCloseDisplay(display);
+			}
+		}
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+
+		[DllImport("libX11.so.6")]
+		private static extern int XCloseDisplay(IntPtr display);
+
+		[DllImport("libX11.so.6")]
+		private static extern int XFlush(IntPtr display);
+
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool isPress, ulong delay);
+	}
+}
