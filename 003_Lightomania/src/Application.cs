@@ -192,6 +192,14 @@ namespace Lightomania {
 			PackList.setPlatformPackSetting();
 			saveNow();
 		}
+		/// <summary>
+		/// The cheats' reset, from any screen: the same reset as the user's, then the main menu,
+		/// so no screen keeps showing the old progress.
+		/// </summary>
+		public void cheatsResetGame() {
+			userResetGame();
+			Navigation.gotoMainMenu(false, Navigation.Transitions.NONE);
+		}
 		public void saveNow() {
 			_persister.saveNow();
 		}

@@ -10,7 +10,8 @@ namespace Lightomania
         CFG_RELEASE,
         CFG_PROFILING,
         CFG_AD_HOC,
-        CFG_APP_STORE
+        CFG_APP_STORE,
+        UNDEFINED
     }
 
     static class VersionInfo

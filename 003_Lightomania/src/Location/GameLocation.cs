@@ -294,13 +294,13 @@ namespace Lightomania.Location
 		}
 		
 		/// <summary>
-		/// Misses are counted only in GAMEPLAY on the same level as appData.lastPlayedLevel. Moving
+		/// Misses are counted only in GAME_PLAY on the same level as appData.lastPlayedLevel. Moving
 		/// to another level resets the counter. On the third miss the counter goes back to 0 and
 		/// the event is raised, so the tip fires once every three misses.
 		/// </summary>
 		public void onLaserMissRouter()
 		{
-			if (appData.lastPlayedLevel == _levelNum && _behaviour == LocationBehaviour.GAMEPLAY)
+			if (appData.lastPlayedLevel == _levelNum && _behaviour == LocationBehaviour.GAME_PLAY)
 			{
 				appData.triesInLevelForLaserTip++;
 			}

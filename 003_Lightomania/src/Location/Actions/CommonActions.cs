@@ -12,7 +12,7 @@ namespace Lightomania.Location.Actions
 	/// </summary>
 	class CommonActions : LocContext
 	{
-		public static readonly Action<ElementBase> removeElement = element => element.removeSelf();
+		public static readonly Action<Component> removeElement = element => element.removeSelf();
 		public static readonly Action<Object> detachDisplayObject = it => ((DisplayObject)it).detachFromContainer();
 		public static readonly Action<Object> hideDisplayObject = it => ((DisplayObject)it).visible = false;
 		public static readonly Action<Object> showDisplyObject = it => ((DisplayObject)it).visible = true;

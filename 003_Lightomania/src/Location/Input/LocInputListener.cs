@@ -51,9 +51,9 @@ namespace Lightomania.Location.Input
 		public Vector2 touchPosition {
 			get 
 			{
-                // Only GAMEPLAY and TUTORIAL_WRITE map the touch into content space. Other
+                // Only GAME_PLAY and TUTORIAL_WRITE map the touch into content space. Other
                 // behaviours return raw screen coordinates.
-                if ((loc.behaviour == LocationBehaviour.GAMEPLAY) ||
+                if ((loc.behaviour == LocationBehaviour.GAME_PLAY) ||
                     (loc.behaviour == LocationBehaviour.TUTORIAL_WRITE))
 				{
 					return loc.content.globalToLocal(touchLocation.Position);

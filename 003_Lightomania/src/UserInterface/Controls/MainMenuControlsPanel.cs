@@ -325,7 +325,7 @@ namespace Lightomania.UserInterface.Controls
 				TweenUtil.removeSelfTweens(button);
 				TweenUtil.tweenSelf(button, delay)
 				         .tween(500)
-						 .easing(RallaTo.Motion.Easing.Elastic.easeOutWith(amplitude: 7, period: 10))
+						 .easing(RallaTo.Motion.Easing.Elastic.easeOutWith(7, 10))
 						 .add(DisplayObject.POSITION, endPosition);
 
                 delay += 100;
@@ -342,7 +342,7 @@ namespace Lightomania.UserInterface.Controls
 				TweenUtil.removeSelfTweens(button);
 				TweenUtil.tweenSelf(button, delay)
 				         .tween(500)
-				         .easing(RallaTo.Motion.Easing.Elastic.easeOutWith(amplitude: 7, period: 10))
+				         .easing(RallaTo.Motion.Easing.Elastic.easeOutWith(7, 10))
 				         .add(DisplayObject.POSITION, endPosition);
 
                 delay += 100;

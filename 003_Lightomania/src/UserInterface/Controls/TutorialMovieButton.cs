@@ -51,6 +51,19 @@ namespace Lightomania.UserInterface.Controls
 			alpha = _walkthroughConfig.isEmpty ? 0.5f : 1f;
 		}
 
+		/// <summary>
+		/// Shows the tip beside the button, then fades it out; a forced tip (the first offer of a
+		/// walkthrough) stays longer.
+		/// </summary>
+		public void showTipsMessage(bool forced)
+		{
+			TweenUtil.removeSelfTweens(_tipClip);
+			_tipClip.alpha = 1f;
+			_tipClip.parent = this;
+			AnimationUtil.play(_tipClip);
+			TweenUtil.tweenSelf(_tipClip, forced ? 6000 : 4000).onComplete(hideTipMessage);
+		}
+
 		void hideTipMessage()
 		{
 			// After the fade the clip is detached and made visible again, so it can be reused.

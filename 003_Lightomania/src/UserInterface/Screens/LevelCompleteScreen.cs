@@ -414,7 +414,7 @@ namespace Lightomania.UserInterface.Screens
 
 			// The super bonus selects the larger caption tape; the placeholder text is replaced in
 			// continueEffects.
-			_caption = new ResultLabel(!_levelData.superBonusCollected ? ResultLabel.TapeType.BIG : ResultLabel.TapeType.SUPERBIG);
+			_caption = new ResultLabel(!_levelData.superBonusCollected ? ResultLabel.TapeType.BLUE : ResultLabel.TapeType.PURPLE);
 			_caption.text = messages.greate;
 			_caption.position = V(size.X * 0.5, centerY - 340);
 			_caption.parent = this;

@@ -42,8 +42,8 @@ namespace Lightomania.Location.Elements.Car
 			float speed = Math.Abs(carEntity.cabEntity.body.boxBody.LinearVelocity.Length());
 			
 			// Once played, the sound is blocked for 30 updates. It plays only while the game is in
-			// START_GAME.
-			if (speed > 10 && loc.gameState == GameStates.START_GAME && _soundTime < 0)
+			// ACTIVE.
+			if (speed > 10 && loc.gameState == GameState.ACTIVE && _soundTime < 0)
 			{
 				SoundHelper.playShort(SoundRes.car_rides);
 				_soundTime = 30;

@@ -34,8 +34,8 @@ namespace Lightomania.Location.Elements.Car
 
 			carEntity.touchController.removeSelf();
 			
-			// A break counts as a level failure only while the game is in START_GAME.
-			if (loc.gameState == GameStates.START_GAME)
+			// A break counts as a level failure only while the game is ACTIVE.
+			if (loc.gameState == GameState.ACTIVE)
 			{
 				LevelFailAction.execute();
 			}

@@ -106,7 +106,7 @@ namespace Lightomania.Location.Elements.Char {
         protected override void onInitialize() {
             // Components that need the location, such as the input listener, are added on
             // initialize rather than in the constructor.
-            input = Lightomania.Location.Abstracts.LocController.loc.input.getListener(LocInputListener.SAME_SIDE);
+            input = GameLocation.instance.input.getListener(Joints.LocTouchPriority.CHAR);
 
             addComponent(touchHandler = new CharTouchHandler());
             addComponent(bodyState = new BodyStateListener());

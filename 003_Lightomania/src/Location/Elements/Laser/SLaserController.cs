@@ -519,7 +519,7 @@ namespace Lightomania.Location.Elements.Laser
 		{
 			// Fail is only raised while the game is still running and the fail action has not
 			// started, so alarm and report happen once.
-			if (loc.gameState == GameState.DEFAULT)
+			if (loc.gameState == GameState.ACTIVE)
 			{
 				if (!loc.actorsPool.levelFailAction.isInitialized)
 				{

@@ -80,13 +80,13 @@ namespace Lightomania.Location.Elements.SecurityCamera
 
         /// <summary>
         /// Blinking starts after 400 ms. The level fails only once, and only while the game is in
-        /// START.
+        /// ACTIVE.
         /// </summary>
         private void alarm(CharEntity detectedChar)
         {
             _alarmTurnedOn = true;
             engine.tweenManager.tween(_clip).duration(400).onComplete(playFailAnimation);
-            if ((loc.gameState == GameState.START) && (!loc.actorsPool.levelFailAction.isInitialized))
+            if ((loc.gameState == GameState.ACTIVE) && (!loc.actorsPool.levelFailAction.isInitialized))
             {
                 LevelFailAction.execute();
                 detectedChar.dispatchDetectedByCameraEvent();

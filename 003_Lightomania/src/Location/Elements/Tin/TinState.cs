@@ -27,7 +27,7 @@ namespace Lightomania.Location.Elements.Tin
 		private void onCollision(PhysicsContact contact)
 		{
 			// Only hits during play count toward the achievement.
-			if(loc.behaviour!= LocationBehaviour.Play)
+			if(loc.behaviour!= LocationBehaviour.GAME_PLAY)
 				return;
 
 			var entity = findContactEntity(contact);

@@ -99,7 +99,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
 
             loc.flashCount++;
 
-            if (loc.behaviour == LocBehaviour.GAMING) {
+            if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                 app.data.achievements.collectFlash();
             }
         }
@@ -143,15 +143,15 @@ namespace Lightomania.Location.Elements.Char.Actions {
             charEntity.renderer.layer = loc.frontElementsLayer;
             // Lighting switches to the goal look even when the level was already lost, so a late
             // lamp hit still lights up.
-            if (loc.gameState == GameState.PLAY || loc.gameState == GameState.LOSE) {
+            if (loc.gameState == GameState.ACTIVE || loc.gameState == GameState.LOSE) {
                 if (loc.lightingController != null) loc.lightingController.goal();
             }
             // Only a level still in PLAY is won; a failure already pending is cancelled first.
-            if (loc.gameState == GameState.PLAY && loc.gameState != GameState.LOSE) {
+            if (loc.gameState == GameState.ACTIVE && loc.gameState != GameState.LOSE) {
                 LevelFailAction.cancel();
                 LevelCompleteAction.execute();
 
-                if (loc.behaviour == LocBehaviour.GAMING) {
+                if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                     app.data.achievements.gotLamp(loc);
                 }
             }
@@ -160,7 +160,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
         public static void contactSaucepan(CharEntity charEntity, PhysicsContact contact) {
             charEntity.charState.rendererController.play(CharAnims.char_an_fly_rebound);
 
-            if (loc.behaviour == LocBehaviour.GAMING) {
+            if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                 app.data.achievements.useSaucepan();
             }
         }
@@ -187,7 +187,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
         public static void contactChar(CharEntity charEntity, PhysicsContact contact) {
             // Rebounds between characters happen only during play, never in thorned or goal
             // states.
-            if (loc.gameState != GameState.PLAY) return;
+            if (loc.gameState != GameState.ACTIVE) return;
 
             CharEntity otherCharEntity = (CharEntity) ContactUtil.findContactBody(charEntity, contact).parent;
             CharState state = (CharState) charEntity.state;
@@ -208,7 +208,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
 
             SoundHelper.playShort(SoundRes.char_hits_char);
 
-            if (loc.behaviour == LocBehaviour.GAMING) {
+            if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                 if (charEntity.type == CharType.RED) {
                     app.data.achievements.reboundRed();
                 } else {
@@ -260,13 +260,13 @@ namespace Lightomania.Location.Elements.Char.Actions {
             charEntity.state = charEntity.stickedState;
             charEntity.stickedState.addComponent(joint);
     
-            if (loc.gameState == GameState.PLAY) {
+            if (loc.gameState == GameState.ACTIVE) {
                 if (linearVelocity > 0.01) {
                     addParticles(loc.world.fromBoxVector(charEntity.body.boxBody.Position), linearVelocity);
                 }
             }
 
-            if (loc.behaviour == LocBehaviour.GAMING) {
+            if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                 app.data.achievements.sticky();
             }
         }
@@ -279,7 +279,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
             StickyEntity stickyEntity = findSticky(charEntity, contact);
             stickyEntity.stickyRenderer.processCharCollision(charEntity.body.boxBody.LinearVelocity);
             
-            if (loc.gameState == GameState.PLAY) {
+            if (loc.gameState == GameState.ACTIVE) {
                 SoundHelper.playShort(SoundRes.sticky, false);
                 SoundHelper.playShort(SoundRes.sticky_fall);
             }
@@ -386,7 +386,7 @@ namespace Lightomania.Location.Elements.Char.Actions {
                 
                     loc.dispatchCharShootEvent(charEntity);
 
-                    if (loc.behaviour == LocBehaviour.GAMING) {
+                    if (loc.behaviour == LocationBehaviour.GAME_PLAY) {
                         if (charEntity.type == CharType.RED) {
                             app.data.achievements.redJump();
                         } else {

@@ -29,7 +29,7 @@ namespace Lightomania.Location.Elements.Char.Components
 
         protected override void onUpdate()
         {
-            if (LocController.loc.gameState != LocGameState.PLAYING)
+            if (LocController.loc.gameState != GameState.ACTIVE)
             {
                 return;
             }
@@ -48,7 +48,7 @@ namespace Lightomania.Location.Elements.Char.Components
 
         private void onTouchBegin(TouchLocation touch)
         {
-            if (LocController.loc.gameState != LocGameState.PLAYING)
+            if (LocController.loc.gameState != GameState.ACTIVE)
             {
                 return;
             }

@@ -190,7 +190,7 @@ namespace Lightomania.Location.Elements.Char.States {
 
 		internal override void onLeaveScreen() {
 			// The fail timer starts only during play and only once per off-screen trip.
-			if (loc.gameState == GameState.PLAY && !_checkFailStarted) {
+			if (loc.gameState == GameState.ACTIVE && !_checkFailStarted) {
 				_checkFailStarted = true;
 				_delayFail = new DelayActivity(1500);
 			}

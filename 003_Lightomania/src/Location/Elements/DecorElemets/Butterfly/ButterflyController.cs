@@ -100,7 +100,7 @@ namespace Lightomania.Location.Elements.DecorElemets.Butterfly
             loc.lamp.body.boxBody.ApplyLinearImpulse(vector);
 
             // Effects and sound only play during gameplay; the push on the lamp always happens.
-            if (loc.gameState == LocGameState.Play)
+            if (loc.gameState == GameState.ACTIVE)
             {
                 loc.showParticleEffect(LocParticles.lamp_reaction, loc.lamp.position, loc.bugsLayer);
                 SoundHelper.playShort(SoundRes.insect_hits_lamp);

@@ -40,9 +40,9 @@ namespace Lightomania.Location.Elements.DecorElemets.Butterfly
 
         public ButterflyEntity(LocationBehaviour behaviour)
         {
-            // Only Easy includes goToLamp in the random pool. In Easy the weights total 70, so
+            // Only GAME_PLAY includes goToLamp in the random pool. In GAME_PLAY the weights total 70, so
             // biteChar has 15/70. Otherwise the total is 60.
-            if (behaviour == LocationBehaviour.Easy)
+            if (behaviour == LocationBehaviour.GAME_PLAY)
             {
                 statesPool = new WeightPool<ButterflyState>(
                     new Dictionary<ButterflyState, int>

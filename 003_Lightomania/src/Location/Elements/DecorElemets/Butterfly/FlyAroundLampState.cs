@@ -56,9 +56,9 @@ namespace Lightomania.Location.Elements.DecorElemets.Butterfly
 
             if (_flightTime < 0)
             {
-                // On Easy the butterfly then flies into the lamp. Elsewhere it goes back to random
+                // In GAME_PLAY the butterfly then flies into the lamp. Elsewhere it goes back to random
                 // flight, since hitting the lamp is absent there.
-                if (loc.behaviour == LocationBehaviour.Easy)
+                if (loc.behaviour == LocationBehaviour.GAME_PLAY)
                 {
                     dispatchButterflyComplete(butterfly.goToLamp);
                 }

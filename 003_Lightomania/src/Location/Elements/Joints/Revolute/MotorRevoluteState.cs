@@ -32,7 +32,7 @@ namespace Lightomania.Location.Elements.Joints.Revolute
         {
             // Sound plays only while the game is in PLAY and the angle changed since the last
             // frame by more than epsilon, so a stalled joint stays silent.
-            if(_timer.tick && loc.gameState == GameState.PLAY && Math.Abs(_joint.boxJoint.JointAngle - _jointAngle ) > LocConstants.ZERO_EPSILON)
+            if(_timer.tick && loc.gameState == GameState.ACTIVE && Math.Abs(_joint.boxJoint.JointAngle - _jointAngle ) > LocConstants.ZERO_EPSILON)
                 SoundHelper.playShort(SoundRes.revolute_always_twists);
             
             _jointAngle = _joint.boxJoint.JointAngle;

@@ -154,7 +154,7 @@ namespace Lightomania.Location.Elements.Joints.Revolute
             if (center.Y > forcePoint.Y && _soundPhase)
             {
                 _soundPhase = false;
-                if (Math.Abs(_body.angularVelocity) > 2 && loc.gameState == GameState.PLAY)
+                if (Math.Abs(_body.angularVelocity) > 2 && loc.gameState == GameState.ACTIVE)
                         SoundHelper.playShort(SoundRes.revolute_turn);
             }
             if (center.Y < forcePoint.Y && !_soundPhase)

@@ -43,7 +43,7 @@ namespace Lightomania.Location.Elements.Laser
 
         protected override void onInitialize()
         {
-            _input = loc.input.getListener(UserInput.T60);
+            _input = loc.input.getListener(Joints.LocTouchPriority.LASER_ARROW);
             _input.touchBeginEvent += onButtonPress;
         }
 

@@ -84,7 +84,7 @@ namespace Lightomania.Location.Elements.Laser
 
             // Listener T50 is assumed to sit below the arrow buttons' T60, so a swallowed arrow
             // tap does not also count as a router tap.
-            _input = loc.input.getListener(UserInput.T50);
+            _input = loc.input.getListener(Joints.LocTouchPriority.LASER_ROUTER);
             _input.touchBeginEvent += onRouterPress;
         }
 
