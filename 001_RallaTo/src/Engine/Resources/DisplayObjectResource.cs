@@ -1,3 +1,4 @@
+using System;
 using RallaTo.Display;
 
 namespace RallaTo.Engine.Resources
@@ -11,7 +12,10 @@ namespace RallaTo.Engine.Resources
         {
         }
 
-        public abstract DisplayObject createDisplayObject();
+        public virtual DisplayObject createDisplayObject()
+        {
+            throw new NotSupportedException("no display object for " + path);
+        }
 
         public virtual DisplayObject getFromPool()
         {
