@@ -3,6 +3,10 @@ using FarseerPhysics.Common;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Joints;
 using FarseerPhysics.Factories;
+using Lightomania.Physics;
+using Lightomania.Physics.Joints;
+using RallaTo.Engine.Core;
+using RallaTo.Engine.Data;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -99,6 +103,93 @@ namespace Lightomania.Tests {
 			Assert.Equal(1, (int)joint.JointTranslation);
 			Assert.InRange(joint.JointTranslation, 1, 1.001f);
 			Assert.InRange(slider.Position.Y, -0.01f, 0.01f);
+		}
+	
+		// Through the game's wrappers, in display units (worldScale 30).
+		static readonly Material wood = new Material(1, 0.6f, 0);
+		readonly PhysicsWorld physics = new PhysicsWorld { gravity = new Vector2(0, 20) };
+
+		PhysicsBody body(string tag, Vector2 position, float radius = 0, string type = null) {
+			var b = new PhysicsBody(physics);
+			if (radius > 0) b.addCircle(Vector2.Zero, radius, wood);
+			else b.addPolygon(new List<Vector2> { new Vector2(-150, -15), new Vector2(150, -15), new Vector2(150, 15), new Vector2(-150, 15) }, wood, null, type);
+			b.setFixtureData(tag);
+			b.position = Position.fromVector(position);
+			b.applyPosition();
+			return b;
+		}
+
+		void steps(int n) { for (int i = 0; i < n; i++) physics.doForceStep(); }
+
+		[Fact]
+		public void wrappedCharLandsAndItsTagPairHearsOneContact() {
+			body("common", new Vector2(0, 300));
+			PhysicsBody ball = body("char_red", Vector2.Zero, 15);
+			ball.type = BodyType.Dynamic;
+			int contacts = 0;
+			physics.getContactListener("char_red", "common").onContact += c => contacts++;
+			steps(120);
+			Assert.Equal(1, contacts);
+			Assert.Equal(Vector2.Zero, ball.linearVelocity);
+			Assert.InRange(ball.worldCenter.Y, 269.5f, 270.5f);
+		}
+
+		[Fact]
+		public void wrappedSensorHearsTheCharPassThrough() {
+			body("cameraView", new Vector2(0, 300), 0, "sensor");
+			PhysicsBody ball = body("char_red", Vector2.Zero, 15);
+			ball.type = BodyType.Dynamic;
+			int contacts = 0;
+			physics.getContactListener("cameraView", "char_red").onContact += c => contacts++;
+			steps(120);
+			Assert.Equal(1, contacts);
+			Assert.True(ball.worldCenter.Y > 400);
+		}
+
+		[Fact]
+		public void wrappedRayCastFindsTheNearestFixtureFirst() {
+			body("laser", Vector2.Zero, 20);
+			body("far", new Vector2(300, 0), 20);
+			body("near", new Vector2(150, 0), 20);
+			var tags = new List<string>();
+			physics.rayCast((fixture, point, normal, fraction) => { tags.Add(fixture.getTag()); return -1; }, Vector2.Zero, new Vector2(600, 0));
+			Assert.Equal(new List<string> { "near", "far" }, tags);
+			Assert.Null(physics.testPoint(new Vector2(75, 0)).boxFixture);
+		}
+
+		[Fact]
+		public void weldedBodyFollowsItsStaticAnchorMovedThroughItsPosition() {
+			var engine = new Engine(null);
+			PhysicsBody ceiling = body("common", new Vector2(0, 0));
+			PhysicsBody lamp = body("lamp", new Vector2(0, 60), 15);
+			lamp.type = BodyType.Dynamic;
+			engine.addComponent(physics);
+			engine.addComponent(ceiling);
+			engine.addComponent(new PhysicsWeldJoint(physics, ceiling, lamp, Vector2.Zero));
+			engine.start();
+			ceiling.position.vector = new Vector2(90, 0);
+			engine.doStepsForce(60);
+			Assert.InRange(lamp.worldCenter.X, 89, 91);
+			Assert.InRange(lamp.worldCenter.Y, 59, 61);
+			engine.stop();
+		}
+
+		[Fact]
+		public void weldBreaksAboveItsBreakpointAndLeavesTheWorld() {
+			PhysicsBody pad = body("sticky", Vector2.Zero);
+			PhysicsBody ball = body("char_red", new Vector2(0, -60), 45);
+			ball.type = BodyType.Dynamic;
+			var joint = new PhysicsWeldJoint(physics, ball, pad, ball.worldCenter, ball.worldCenter);
+			physics.boxWorld.AddJoint(joint.baseBoxJoint);
+			joint.boxJoint.Breakpoint = 4000;
+			int broke = 0;
+			joint.boxJoint.Broke += (j, force) => broke++;
+			steps(60);
+			Assert.Equal(0, broke);
+			ball.linearVelocity = new Vector2(0, -900);
+			steps(1);
+			Assert.Equal(1, broke);
+			Assert.DoesNotContain(joint.baseBoxJoint, physics.boxWorld.JointList);
 		}
 	}
 }
