@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using RallaTo.Platforms;
+using RallaTo.Platforms.Android;
+using RallaTo.Platforms.Windows;
+using RallaTo.Services.AppPurchases;
+using RallaTo.Services.AppPurchases.Android.PlayMarket;
+using RallaTo.Services.LocalNotifications;
+using RallaTo.Services.LocalNotifications.And;
+using Xamarin.InAppBilling;
+using Xunit;
+
+namespace Lightomania.Tests {
+	public class PlatformTests {
+		[Fact]
+		public void linuxRunsOnTheWindowsPlatform() {
+			Assert.IsType<WindowsPlatform>(AppPlatform.instance);
+		}
+
+		[Fact]
+		public void signedSaveReadsBackAndATamperedOneReadsAsNull() {
+			var key = "platform-test-" + Guid.NewGuid().ToString("N");
+			var path = FileUtil.getDocPath("_secure_key_" + key);
+			PersistenceProvider.instance.writeSecureData(key, "<save wings=\"7\"/>");
+
+			Assert.True(Path.IsPathRooted(path));
+			Assert.Equal("<save wings=\"7\"/>", PersistenceProvider.instance.readSecureData(key));
+
+			File.WriteAllText(path, File.ReadAllText(path).Replace("7", "9"));
+			Assert.Null(PersistenceProvider.instance.readSecureData(key));
+			PersistenceProvider.instance.deleteSecureData(key);
+		}
+
+		[Fact]
+		public void localNotificationIsDeliveredWhenDue() {
+			var activity = new AndroidActivityBase();
+			var notifications = (NotificationManager)activity.GetSystemService(Context.NotificationService);
+			LocalNotificationSettings.bindIcon(41, 1);
+
+			LocalNotificationApi.schedule(41, "The lamps miss you", DateTime.Now.AddMilliseconds(500));
+			Assert.False(notifications.posted.ContainsKey(41));
+
+			var clock = Stopwatch.StartNew();
+			while (!notifications.posted.ContainsKey(41) && clock.ElapsedMilliseconds < 5000)
+				Thread.Sleep(20);
+			Assert.Equal("The lamps miss you", notifications.posted[41].text);
+		}
+
+		[Fact]
+		public void purchaseOnTheStandInStoreLeavesTheProductUnowned() {
+			var handler = new PurchaseLog();
+			var product = new Product { ProductId = "walkthrough_0", Price = "$1.99" };
+			BillingHandler.products.Add(product);
+			try {
+				TestHost.run(() => {
+					AppPurchasesApiGoogle.initialize(new AndroidActivityBase(), "key");
+					AppPurchasesApi.setPurchaseHandler(handler);
+					AppPurchasesApi.requestProductData();
+				});
+				TestHost.waitTicks(2);
+				Assert.Equal("walkthrough_0", Assert.Single(handler.products).productId);
+
+				TestHost.run(() => AppPurchasesApi.purchaseProduct("walkthrough_0"));
+				TestHost.waitTicks(2);
+				Assert.Equal(2, handler.ownedLists.Count);
+				Assert.Empty(handler.ownedLists[1]);
+				Assert.Equal(0, handler.completed);
+			} finally {
+				BillingHandler.products.Remove(product);
+			}
+		}
+
+		class PurchaseLog : IPurchaseHandler {
+			public List<ProductInfo> products;
+			public readonly List<List<ProductInfo>> ownedLists = new List<List<ProductInfo>>();
+			public int completed;
+
+			public List<string> getProductIds() { return new List<string> { "walkthrough_0" }; }
+			public void handleProductInfo(List<ProductInfo> products) { this.products = products; }
+			public void handlePurchasedProducts(List<ProductInfo> purchased) { ownedLists.Add(purchased); }
+			public void handleTransactionComplete(TransactionData data) { completed++; }
+			public void handleTransactionBegin() {}
+			public void handleTransactionFail(bool isCanceled) {}
+			public void handleRestoreComplete(List<TransactionData> dataList) {}
+			public void handleConsumeComplete(TransactionData data) {}
+			public void handleConsumeFailed(TransactionData data) {}
+			public void handleRestoreFail(bool isCanceled) {}
+		}
+	}
+}
