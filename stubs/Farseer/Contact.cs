@@ -1,5 +1,6 @@
 // Stands in for Farseer Physics' contacts (FarseerPhysics.Dynamics.Contacts): one touching fixture pair, its normal and point.
 using System;
+using System.Linq;
 using Microsoft.Xna.Framework;
 using FarseerPhysics.Collision.Shapes;
 
@@ -17,8 +18,12 @@ namespace FarseerPhysics.Dynamics.Contacts {
 		public readonly Manifold Manifold = new Manifold();
 		public bool IsTouching { get; internal set; }
 
-		internal Vector2 normal, point; // world, A to B
-		internal float separation, normalImpulse, tangentImpulse, bounce;
+		internal Vector2 normal;                        // world, A to B
+		internal Vector2[] points = new Vector2[2];     // world; a face resting on a face gives two
+		internal int pointCount;
+		internal float separation;
+		internal float[] gaps = new float[2];           // how far each point still is from touching
+		internal float[] normalImpulse = new float[2], tangentImpulse = new float[2], bounce = new float[2];
 
 		internal Contact(Fixture a, Fixture b) { FixtureA = a; FixtureB = b; }
 
@@ -27,27 +32,30 @@ namespace FarseerPhysics.Dynamics.Contacts {
 		// Recomputes the geometry; true while the pair overlaps within the skin.
 		internal bool update() {
 			FixtureA.sync(); FixtureB.sync();
-			collide(FixtureA, FixtureB, out normal, out point, out separation);
+			pointCount = 1;
+			gaps[1] = 0;
+			collide(FixtureA, FixtureB, out normal, out separation);
+			gaps[0] = separation; gaps[1] += separation;
 			Body a = FixtureA.Body;
 			Manifold.LocalNormal = Body.rotate(normal, -a.Rotation);
-			Manifold.LocalPoint = a.GetLocalPoint(point);
+			Manifold.LocalPoint = a.GetLocalPoint(pointCount == 1 ? points[0] : (points[0] + points[1]) / 2);
 			return separation < Skin;
 		}
 
 		static float cross(Vector2 a, Vector2 b) => PolygonShape.cross(a, b);
 
-		static void collide(Fixture a, Fixture b, out Vector2 n, out Vector2 p, out float sep) {
+		void collide(Fixture a, Fixture b, out Vector2 n, out float sep) {
 			CircleShape ca = a.circle, cb = b.circle;
 			if (ca != null && cb != null) {
 				Vector2 d = b.center - a.center;
 				float dist = d.Length();
 				n = dist > 1e-6f ? d / dist : Vector2.UnitY;
 				sep = dist - ca.Radius - cb.Radius;
-				p = a.center + n * (ca.Radius + sep / 2);
+				points[0] = a.center + n * (ca.Radius + sep / 2);
 			} else if (cb != null) {
-				polygonCircle(a.verts, b.center, cb.Radius, out n, out p, out sep);
+				polygonCircle(a.verts, b.center, cb.Radius, out n, out points[0], out sep);
 			} else {
-				polygons(a.hull, b.hull, out n, out p, out sep);
+				polygons(a.hull, b.hull, out n, out sep);
 			}
 		}
 
@@ -69,8 +77,9 @@ namespace FarseerPhysics.Dynamics.Contacts {
 			sep = inside ? -dist - r : dist - r;
 		}
 
-		// Separating axes over both convex hulls; the point is the deepest vertex (or face middle) of the other hull.
-		static void polygons(Vector2[] a, Vector2[] b, out Vector2 n, out Vector2 p, out float sep) {
+		// Separating axes over both convex hulls; the points are the other hull's deepest vertex and the next one
+		// when it is nearly as deep.
+		void polygons(Vector2[] a, Vector2[] b, out Vector2 n, out float sep) {
 			sep = float.MinValue; n = Vector2.UnitY;
 			bool flip = false;
 			for (int k = 0; k < 2; k++) {
@@ -87,11 +96,12 @@ namespace FarseerPhysics.Dynamics.Contacts {
 			Vector2[] inc = flip ? a : b;
 			Vector2 dir = -n; // into the reference hull
 			if (flip) n = -n;
-			float deepest = float.MinValue;
-			foreach (var v in inc) deepest = Math.Max(deepest, Vector2.Dot(dir, v));
-			Vector2 sum = Vector2.Zero; int count = 0;
-			foreach (var v in inc) if (Vector2.Dot(dir, v) > deepest - 0.01f) { sum += v; count++; }
-			p = sum / count;
+			var depths = Array.ConvertAll(inc, v => Vector2.Dot(dir, v));
+			int first = Array.IndexOf(depths, depths.Max()), second = -1;
+			for (int i = 0; i < inc.Length; i++)
+				if (i != first && depths[i] > depths[first] - 0.05f && (second < 0 || depths[i] > depths[second])) second = i;
+			points[0] = inc[first];
+			if (second >= 0) { points[1] = inc[second]; gaps[1] = depths[first] - depths[second]; pointCount = 2; }
 		}
 	}
 }

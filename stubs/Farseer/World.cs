@@ -95,10 +95,13 @@ namespace FarseerPhysics.Dynamics {
 
 			var solid = ContactList.Where(c => c.solid && c.FixtureA.alive && c.FixtureB.alive).ToList();
 			foreach (var c in solid) {
-				c.normalImpulse = c.tangentImpulse = 0;
-				float vn = Vector2.Dot(c.FixtureB.Body.LinearVelocity - c.FixtureA.Body.LinearVelocity, c.normal);
+				Body a = c.FixtureA.Body, b = c.FixtureB.Body;
 				float e = Math.Max(c.FixtureA.Restitution, c.FixtureB.Restitution);
-				c.bounce = vn < -1 ? -e * vn : 0;
+				for (int k = 0; k < c.pointCount; k++) {
+					c.normalImpulse[k] = c.tangentImpulse[k] = 0;
+					float vn = Vector2.Dot(relativeVelocity(a, b, c.points[k] - a.WorldCenter, c.points[k] - b.WorldCenter), c.normal);
+					c.bounce[k] = c.gaps[k] > 0 ? -c.gaps[k] / dt : vn < -1 ? -e * vn : 0;
+				}
 			}
 			for (int i = 0; i < Iterations; i++) foreach (var c in solid) solveVelocity(c);
 
@@ -122,25 +125,39 @@ namespace FarseerPhysics.Dynamics {
 			}
 		}
 
+		// Normal and friction impulses at the contact point, accumulated over the iterations.
 		static void solveVelocity(Contact c) {
 			Body a = c.FixtureA.Body, b = c.FixtureB.Body;
-			float w = a.invMass + b.invMass;
-			if (w <= 0) return;
 			Vector2 n = c.normal, t = new Vector2(-n.Y, n.X);
-			float jn = -(Vector2.Dot(b.LinearVelocity - a.LinearVelocity, n) - c.bounce) / w;
-			float old = c.normalImpulse;
-			c.normalImpulse = Math.Max(old + jn, 0);
-			apply(a, b, n * (c.normalImpulse - old));
-			float maxF = MathF.Sqrt(c.FixtureA.Friction * c.FixtureB.Friction) * c.normalImpulse;
-			float jt = -Vector2.Dot(b.LinearVelocity - a.LinearVelocity, t) / w;
-			old = c.tangentImpulse;
-			c.tangentImpulse = MathHelper.Clamp(old + jt, -maxF, maxF);
-			apply(a, b, t * (c.tangentImpulse - old));
+			for (int k = 0; k < c.pointCount; k++) {
+				Vector2 ra = c.points[k] - a.WorldCenter, rb = c.points[k] - b.WorldCenter;
+				float jn = -(Vector2.Dot(relativeVelocity(a, b, ra, rb), n) - c.bounce[k]) / massAlong(a, b, ra, rb, n);
+				float old = c.normalImpulse[k];
+				c.normalImpulse[k] = Math.Max(old + jn, 0);
+				apply(a, b, ra, rb, n * (c.normalImpulse[k] - old));
+				float maxF = MathF.Sqrt(c.FixtureA.Friction * c.FixtureB.Friction) * c.normalImpulse[k];
+				float jt = -Vector2.Dot(relativeVelocity(a, b, ra, rb), t) / massAlong(a, b, ra, rb, t);
+				old = c.tangentImpulse[k];
+				c.tangentImpulse[k] = MathHelper.Clamp(old + jt, -maxF, maxF);
+				apply(a, b, ra, rb, t * (c.tangentImpulse[k] - old));
+			}
 		}
 
-		static void apply(Body a, Body b, Vector2 p) {
+		static float cross(Vector2 a, Vector2 b) => a.X * b.Y - a.Y * b.X;
+
+		static Vector2 relativeVelocity(Body a, Body b, Vector2 ra, Vector2 rb) =>
+			b.LinearVelocity + b.AngularVelocity * new Vector2(-rb.Y, rb.X) - a.LinearVelocity - a.AngularVelocity * new Vector2(-ra.Y, ra.X);
+
+		static float massAlong(Body a, Body b, Vector2 ra, Vector2 rb, Vector2 d) {
+			float rna = cross(ra, d), rnb = cross(rb, d);
+			return a.invMass + b.invMass + a.invI * rna * rna + b.invI * rnb * rnb;
+		}
+
+		static void apply(Body a, Body b, Vector2 ra, Vector2 rb, Vector2 p) {
 			a.LinearVelocity -= p * a.invMass;
+			a.AngularVelocity -= a.invI * cross(ra, p);
 			b.LinearVelocity += p * b.invMass;
+			b.AngularVelocity += b.invI * cross(rb, p);
 		}
 
 		static void solvePosition(Contact c, float dt) {
