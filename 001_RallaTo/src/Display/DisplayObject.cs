@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RallaTo.Display.Utils;
+using RallaTo.Engine.Resources;
 using RallaTo.Motion.Properties;
 
 namespace RallaTo.Display
@@ -30,6 +31,7 @@ namespace RallaTo.Display
 		public event Action<DisplayObject> removedFromStageEvent;
 
 		public DrawOptions drawOptions;
+		public string name;
 
 		private Vector2 _position;
 		private Vector2 _scale = Vector2.One;
@@ -303,6 +305,16 @@ namespace RallaTo.Display
 			get { return _compositeMatrix; }
 		}
 
+		internal Vector2 compositeScale
+		{
+			get { return _compositeScale; }
+		}
+
+		internal float compositeRotation
+		{
+			get { return _compositeRotation; }
+		}
+
 		#endregion
 
 		#region Display list
@@ -335,6 +347,39 @@ namespace RallaTo.Display
 		/// </summary>
 		internal virtual void onDetached()
 		{
+		}
+
+		/// <summary>
+		/// Back to a fresh object's state, for reuse from a pool.
+		/// </summary>
+		internal void resetDisplayObject()
+		{
+			_position = Vector2.Zero;
+			_scale = Vector2.One;
+			_rotation = 0f;
+			_anchor = Vector2.Zero;
+			_alpha = 1f;
+			_brightness = 1f;
+			_color = Color.White;
+			_visible = true;
+			drawOptions = null;
+			name = null;
+			addedToStageEvent = null;
+			removedFromStageEvent = null;
+			_enterFrame = null;
+		}
+
+		/// <summary>
+		/// The resource this object shows (null for plain objects).
+		/// </summary>
+		public virtual IResource getResource()
+		{
+			return null;
+		}
+
+		public virtual void setResource(IResource resource)
+		{
+			throw new NotSupportedException(GetType().Name + " has no resource");
 		}
 
 		#endregion

@@ -52,6 +52,11 @@ namespace RallaTo.Display
 		public static Color fillColor = Color.Black;
 		public static bool useFillColor;
 
+		/// <summary>
+		/// The frame a Sprite without a resource shows.
+		/// </summary>
+		public static SheetFrame pixel;
+
 		static Stage()
 		{
 			_root._isOnStage = true;
