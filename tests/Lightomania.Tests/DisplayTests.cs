@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input.Touch;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
 using Xunit;
@@ -50,7 +51,10 @@ namespace Lightomania.Tests {
 		public void mouseClickReachesHitAreaThroughNestedContainers() {
 			int presses = 0, releases = 0;
 			HitArea area = null;
+			var touches = new System.Collections.Generic.List<TouchLocation>();
 			TestHost.run(() => {
+				Stage.input.touchBeginEvent += touches.Add;
+				Stage.input.touchEndEvent += touches.Add;
 				var outer = new DisplayContainer { position = new Vector2(100, 50), scaleXY = 2f };
 				var inner = new DisplayContainer { position = new Vector2(10, 10) };
 				area = new HitArea { size = new Vector2(20, 20) };
@@ -68,8 +72,15 @@ namespace Lightomania.Tests {
 				Assert.Equal(1, presses);
 				Assert.Equal(1, releases);
 				Assert.Null(Stage.pressedButton);
+				Assert.Equal(new[] { TouchLocationState.Pressed, TouchLocationState.Released, TouchLocationState.Pressed, TouchLocationState.Released },
+					touches.ConvertAll(t => t.State));
+				Assert.Equal(new Vector2(140, 90), touches[3].Position);
 			} finally {
-				TestHost.run(() => area.parent.parent.detachFromContainer());
+				TestHost.run(() => {
+					Stage.input.touchBeginEvent -= touches.Add;
+					Stage.input.touchEndEvent -= touches.Add;
+					area.parent.parent.detachFromContainer();
+				});
 			}
 		}
 
@@ -110,6 +121,25 @@ namespace Lightomania.Tests {
 			var back = leaf.globalToLocal(global);
 			Assert.Equal(0f, back.X, 3);
 			Assert.Equal(0f, back.Y, 3);
+		}
+
+		[Fact]
+		public void pooledSpriteReturnsFreshWhenItLeavesItsContainer() {
+			// On the game thread, where the pool is used.
+			TestHost.run(() => {
+				var layer = new DisplayContainer();
+				var first = Sprite.getFromPool(null);
+				layer.addChild(first);
+				first.alpha = 0.5f;
+				first.flipHorizontal = true;
+				first.detachFromContainer();
+
+				var second = Sprite.getFromPool(null);
+				Assert.Same(first, second);
+				Assert.Equal(1f, second.alpha);
+				Assert.False(second.flipHorizontal);
+				Assert.NotSame(second, Sprite.getFromPool(null));
+			});
 		}
 
 		[Fact]
