@@ -94,12 +94,15 @@ namespace Lightomania.Tests {
 				layer.addChild(blue);
 				Stage.root.addChild(layer);
 				try {
+					layer.visible = false;
+					var background = pixelAfterDraw(40, 40);
+					layer.visible = true;
 					Assert.Equal(Color.Blue, pixelAfterDraw(40, 40));
 					Assert.Equal(Color.Red, pixelAfterDraw(10, 10));
 					layer.setChildIndex(blue, 0);
 					Assert.Equal(Color.Red, pixelAfterDraw(40, 40));
 					layer.alpha = 0f;
-					Assert.Equal(Color.Black, pixelAfterDraw(40, 40));
+					Assert.Equal(background, pixelAfterDraw(40, 40));
 				} finally {
 					layer.detachFromContainer();
 				}
