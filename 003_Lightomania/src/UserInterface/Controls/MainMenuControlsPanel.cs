@@ -12,7 +12,6 @@ namespace Lightomania.UserInterface.Controls
 	using Location;
 	using Microsoft.Xna.Framework;
 	using Services;
-	using UIUtils;
 	using UserInterface.Buttons;
 	using Utils;
 

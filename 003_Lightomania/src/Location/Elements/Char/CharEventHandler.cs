@@ -1,4 +1,3 @@
-using AnalyticsV2;
 using Lightomania.Bundles;
 using Lightomania.Location.Abstracts;
 using Lightomania.Location.Data;
