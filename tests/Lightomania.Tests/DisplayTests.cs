@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Xna.Framework;
@@ -6,10 +7,22 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using RallaTo.Display;
 using RallaTo.Display.Utils;
+using RallaTo.Engine.Resources;
 using Xunit;
 
 namespace Lightomania.Tests {
 	public class DisplayTests {
+		public class ClipTestBundle : ContentBundle {
+			public static readonly SpriteResource dot = new SpriteResource("ui/ClipTestBundle/dot");
+			public static readonly MovieClipResource clip = new MovieClipResource("ui/ClipTestBundle/clip") { depends = () => new object[] { dot } };
+		}
+
+		const string CLIP_BUNDLE_XML = "<bundle><res path=\"ui/ClipTestBundle/dot\" scale=\"1\"><frame x=\"0\" y=\"0\" w=\"2\" h=\"2\" ax=\"0\" ay=\"0\"/></res>" +
+			"<res path=\"ui/ClipTestBundle/clip\" scale=\"1\"><instance name=\"a\" res=\"0\"/><instance name=\"b\" res=\"0\"/>" +
+			"<clipFrame><place x=\"0\" y=\"0\"/><place x=\"5\" y=\"0\"/></clipFrame>" +
+			"<clipFrame><place x=\"1\" y=\"0\"/><place x=\"6\" y=\"0\"/></clipFrame>" +
+			"<clipFrame><place x=\"2\" y=\"0\" r=\"1\"/><place x=\"7\" y=\"3\" sx=\"2\" sy=\"2\"/></clipFrame></res></bundle>";
+
 		/// <summary>
 		/// A solid rectangle of the given size, drawn through DisplayObject's texture path.
 		/// </summary>
@@ -124,6 +137,73 @@ namespace Lightomania.Tests {
 			var back = leaf.globalToLocal(global);
 			Assert.Equal(0f, back.X, 3);
 			Assert.Equal(0f, back.Y, 3);
+		}
+
+		/// <summary>
+		/// Runs body with ClipTestBundle loaded from a temporary content root.
+		/// </summary>
+		static void withClipBundle(Action body) {
+			var root = Path.Combine(Path.GetTempPath(), "display-test-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(root, "graphics"));
+			File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
+			var bundle = new ClipTestBundle();
+			try {
+				TestHost.run(() => {
+					using (var texture = new Texture2D(Stage.graphicsDevice, 2, 2))
+					using (var stream = File.Create(Path.Combine(root, "graphics/ClipTestBundle.png")))
+						texture.SaveAsPng(stream, 2, 2);
+					// The root is swapped only while the bundle loads, so other tests keep theirs.
+					var oldRoot = ResourceManager.contentRoot;
+					ResourceManager.contentRoot = root;
+					try {
+						ResourceManager.addBundle(bundle, () => {});
+					} finally {
+						ResourceManager.contentRoot = oldRoot;
+					}
+				});
+				body();
+			} finally {
+				TestHost.run(() => ResourceManager.removeBundle(bundle));
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
+		public void clipFramesPlaceChildrenAndClampPastTheEnds() {
+			withClipBundle(() => TestHost.run(() => {
+				var clip = new MovieClip(ClipTestBundle.clip);
+				Assert.Equal(3, clip.totalFrames);
+				Assert.Equal(new[] { "a", "b" }, clip.children.ConvertAll(c => c.name));
+				Assert.Equal(new Vector2(5, 0), clip.getChildAt(1).position);
+
+				clip.currentFrame = 99;
+				Assert.Equal(2, clip.currentFrame);
+				Assert.Equal(new Vector2(7, 3), clip.getChildAt(1).position);
+				Assert.Equal(new Vector2(2, 2), clip.getChildAt(1).scale);
+				Assert.Equal(1f, clip.getChildAt(0).rotation);
+
+				clip.currentFrame = -4;
+				Assert.Equal(0, clip.currentFrame);
+				Assert.Equal(Vector2.Zero, clip.getChildAt(0).position);
+			}));
+		}
+
+		[Fact]
+		public void playToEndStopsOnTheLastFrameAndReportsOnce() {
+			withClipBundle(() => {
+				MovieClip clip = null;
+				int completes = 0;
+				TestHost.run(() => {
+					clip = new MovieClip(ClipTestBundle.clip) { ticksPerFrame = 1 };
+					clip.onPlayComplete(() => completes++);
+					Stage.root.addChild(clip);
+					clip.playToEnd();
+				});
+				TestHost.waitTicks(6);
+				TestHost.run(() => clip.detachFromContainer());
+				Assert.Equal(2, clip.currentFrame);
+				Assert.Equal(1, completes);
+			});
 		}
 
 		[Fact]
