@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RallaTo.Display.Controllers;
+using RallaTo.Platforms;
 
 namespace RallaTo.Display
 {
@@ -63,24 +64,19 @@ namespace RallaTo.Display
 		}
 
 		/// <summary>
-		/// Makes the game and its device manager; the window is the device size of the platform.
+		/// Makes the game and its device manager; the window has the platform's device size.
 		/// </summary>
 		public static void initialize(DisplayOrientation orientation)
 		{
 			_game = new StageGame();
 			_graphicsDeviceManager = new GraphicsDeviceManager(_game);
 			_graphicsDeviceManager.SupportedOrientations = orientation;
-			Point size = preferredSize;
+			Point size = AppPlatform.instance.deviceSize;
 			_graphicsDeviceManager.PreferredBackBufferWidth = size.X;
 			_graphicsDeviceManager.PreferredBackBufferHeight = size.Y;
 			_game.IsMouseVisible = true;
 			frameRate = _frameRate;
 		}
-
-		/// <summary>
-		/// Window size used by initialize.
-		/// </summary>
-		internal static Point preferredSize = new Point(768, 1024);
 
 		/// <summary>
 		/// Runs the game loop (returns when the game exits); onReady is called on the game thread
@@ -154,7 +150,8 @@ namespace RallaTo.Display
 		}
 
 		/// <summary>
-		/// The back buffer size; before the device exists, the size initialize asks for.
+		/// The back buffer size; before the device exists, the platform's device size, which
+		/// initialize asks for.
 		/// </summary>
 		public static Point size
 		{
@@ -163,7 +160,7 @@ namespace RallaTo.Display
 				var device = graphicsDevice;
 				if (device != null)
 					return new Point(device.PresentationParameters.BackBufferWidth, device.PresentationParameters.BackBufferHeight);
-				return preferredSize;
+				return AppPlatform.instance.deviceSize;
 			}
 		}
 
