@@ -11,7 +11,26 @@ namespace RallaTo.Display
 	public class DisplayContainer : DisplayObject
 	{
 		private readonly List<DisplayObject> _children = new List<DisplayObject>();
-		public bool enabled = true;
+		private bool _enabled = true;
+
+		/// <summary>
+		/// A disabled container takes no input; onEnabledChange runs when this changes.
+		/// </summary>
+		public bool enabled
+		{
+			get { return _enabled; }
+			set
+			{
+				if (_enabled == value)
+					return;
+				_enabled = value;
+				onEnabledChange();
+			}
+		}
+
+		protected virtual void onEnabledChange()
+		{
+		}
 
 		public DisplayContainer()
 		{
