@@ -20,7 +20,10 @@ namespace Lightomania.Services
         // ----------------------------------
         //  ID
 
-        public const String SERVER_URL = "http://promo-bonus.example";
+        /// <summary>
+        /// Environment variable holding the promo server's address; while it is unset no claim is sent.
+        /// </summary>
+        public const String SERVER_URL_VARIABLE = "LIGHTOMANIA_PROMO_URL";
 
         public const String DATA_ID = "Lightomania.Services.CampaignService";
 
@@ -42,11 +45,14 @@ namespace Lightomania.Services
 
         private void sendRequest()
         {
+            String serverUrl = Environment.GetEnvironmentVariable(SERVER_URL_VARIABLE);
+            if (String.IsNullOrEmpty(serverUrl)) return;
+
             RestRequest request = new RestRequest("google_play_ads/add_bonus");
             request.AddParameter("uid", AppPlatform.instance.deviceUid);
             request.AddParameter("game_id", app.gameConfig.appBundleId);
 
-            WebRequestCommand command = new WebRequestCommand(SERVER_URL, request);
+            WebRequestCommand command = new WebRequestCommand(serverUrl, request);
             _logger.info("Sending request");
             _logger.info(command.getUrl());
             command.onSuccess(onResponse).execute();

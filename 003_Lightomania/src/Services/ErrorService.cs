@@ -73,11 +73,19 @@ namespace Lightomania.Services
         }
 
         /// <summary>
-        /// The async flag does not affect the result, so every path gets a new reporter.
+        /// The async flag does not affect the result, so every path gets a new reporter. Its service
+        /// address and account come from environment variables; with no address nothing is sent.
         /// </summary>
         private JiraErrorReporter getReporter(Boolean async = true)
         {
-            return new JiraErrorReporter();
+            return new JiraErrorReporter
+            {
+                serviceUrl = Environment.GetEnvironmentVariable("LIGHTOMANIA_ERROR_REPORT_URL") ?? String.Empty,
+                username = Environment.GetEnvironmentVariable("LIGHTOMANIA_ERROR_REPORT_USER") ?? String.Empty,
+                password = Environment.GetEnvironmentVariable("LIGHTOMANIA_ERROR_REPORT_PASSWORD") ?? String.Empty,
+                projectId = Environment.GetEnvironmentVariable("LIGHTOMANIA_ERROR_REPORT_PROJECT") ?? String.Empty,
+                assigneeId = Environment.GetEnvironmentVariable("LIGHTOMANIA_ERROR_REPORT_ASSIGNEE") ?? String.Empty,
+            };
         }
     }
 }
