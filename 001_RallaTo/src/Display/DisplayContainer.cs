@@ -100,6 +100,16 @@ namespace RallaTo.Display
 			return child;
 		}
 
+		/// <summary>
+		/// Inserts child just below before, a child of this container.
+		/// </summary>
+		public DisplayObject addChildBefore(DisplayObject before, DisplayObject child)
+		{
+			if (child._parent == this)
+				removeChild(child);
+			return addChildAt(child, _children.IndexOf(before));
+		}
+
 		public void removeChild(DisplayObject child)
 		{
 			int index = _children.IndexOf(child);

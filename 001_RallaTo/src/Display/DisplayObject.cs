@@ -19,6 +19,7 @@ namespace RallaTo.Display
 		public static readonly VectorProperty<DisplayObject> POSITION = new VectorProperty<DisplayObject>(o => o.position, (o, v) => o.position = v);
 		public static readonly FloatProperty<DisplayObject> SCALE_XY = new FloatProperty<DisplayObject>(o => o.scaleXY, (o, v) => o.scaleXY = v);
 		public static readonly FloatProperty<DisplayObject> WIDTH = new FloatProperty<DisplayObject>(o => o.width, (o, v) => o.width = v);
+		public static readonly FloatProperty<DisplayObject> X = new FloatProperty<DisplayObject>(o => o.x, (o, v) => o.x = v);
 		public static readonly FloatProperty<DisplayObject> Y = new FloatProperty<DisplayObject>(o => o.y, (o, v) => o.y = v);
 		public static readonly FloatProperty<DisplayObject> ROTATION = new FloatProperty<DisplayObject>(o => o.rotation, (o, v) => o.rotation = v);
 
@@ -52,6 +53,11 @@ namespace RallaTo.Display
 		public static Vector2 V(float x, float y)
 		{
 			return new Vector2(x, y);
+		}
+
+		public static Vector2 V(double x, double y)
+		{
+			return new Vector2((float)x, (float)y);
 		}
 
 		private static Rectangle rectFromCorners(Vector2 min, Vector2 max)

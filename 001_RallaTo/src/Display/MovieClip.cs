@@ -183,6 +183,19 @@ namespace RallaTo.Display
 			animation.onPlayComplete(action);
 		}
 
+		public void onPlayComplete(Action<DisplayObject> action)
+		{
+			animation.onPlayComplete(() => action(this));
+		}
+
+		/// <summary>
+		/// The first child with this name, or null.
+		/// </summary>
+		public DisplayObject this[string name]
+		{
+			get { return children.Find(child => child.name == name); }
+		}
+
 		public void setFrameAction(int frame, Action action)
 		{
 			animation.setFrameAction(frame, action);

@@ -20,6 +20,10 @@ namespace RallaTo.Engine.Data
 			this.y = y;
 		}
 
+		public Position(double x, double y) : this((float)x, (float)y)
+		{
+		}
+
 		public Vector2 vector
 		{
 			get { return new Vector2(x, y); }
