@@ -1,4 +1,3 @@
-using System;
 using RallaTo.Display;
 
 namespace RallaTo.Engine.Resources
@@ -12,10 +11,7 @@ namespace RallaTo.Engine.Resources
         {
         }
 
-        public virtual DisplayObject createDisplayObject()
-        {
-            throw new NotSupportedException("no display object for " + path);
-        }
+        public abstract DisplayObject createDisplayObject();
 
         public virtual DisplayObject getFromPool()
         {

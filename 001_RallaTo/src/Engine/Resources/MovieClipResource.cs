@@ -120,5 +120,15 @@ namespace RallaTo.Engine.Resources
         {
             return (DisplayObjectResource)depends()[resourceNum];
         }
+
+        public override DisplayObject createDisplayObject()
+        {
+            return new MovieClip(this);
+        }
+
+        public override DisplayObject getFromPool()
+        {
+            return MovieClip.getFromPool(this);
+        }
     }
 }
