@@ -9,7 +9,6 @@ using Lightomania.Abstracts;
 using Lightomania.Bundles;
 using Lightomania.Data;
 using Lightomania.Location;
-using Lightomania.UserInterface.Controls.Scroll;
 using Lightomania.Utils;
 
 namespace Lightomania.UserInterface.Debug
