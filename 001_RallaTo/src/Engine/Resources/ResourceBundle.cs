@@ -9,7 +9,7 @@ namespace RallaTo.Engine.Resources
 {
     /// <summary>
     /// A named set of resources that ResourceManager loads and unloads together. Content loaded
-    /// through loadContent is cached by asset name and disposed on unload.
+    /// through loadContent is cached by asset name and dropped on unload.
     /// </summary>
     public class ResourceBundle
     {
@@ -100,8 +100,13 @@ namespace RallaTo.Engine.Resources
                     resource.isLoaded = false;
                 }
             }
+            // A sound's pooled instances outlive a reload (SoundResource), so its SoundEffect
+            // stays alive for them and is left to the collector.
             foreach (var content in _content.Values)
-                (content as IDisposable)?.Dispose();
+            {
+                if (!(content is SoundEffect))
+                    (content as IDisposable)?.Dispose();
+            }
             _content.Clear();
         }
 
