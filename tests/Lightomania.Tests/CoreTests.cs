@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 using RallaTo.Display;
 using RallaTo.Engine.Core;
+using RallaTo.Engine.Data;
+using RallaTo.Engine.Renderers;
 using RallaTo.Motion;
 using RallaTo.Motion.Easing;
 using RallaTo.Motion.Properties;
@@ -167,6 +170,34 @@ namespace Lightomania.Tests {
 			TestHost.run(() => engine.stop());
 			Assert.Equal(1, runs);
 			Assert.Equal(6, poller.ticks.Count);
+		}
+
+		[Fact]
+		public void rendererShowsItsSpriteInItsLayerAtTheSharedPositionAndRotation() {
+			var engine = new Engine(null);
+			var layer = new DisplayContainer();
+			var entity = new Entity();
+			var position = new Position(10, 20);
+			var rotation = new Rotation(0.5);
+			var renderer = TestHost.run(() => new SpriteRenderer { renderPosition = position, renderRotation = rotation, layer = layer });
+			entity.addComponent(renderer);
+			TestHost.run(() => {
+				Assert.Null(renderer.sprite.parent);
+				engine.addComponent(entity);
+				engine.start();
+				Assert.Same(layer, renderer.sprite.parent);
+				Assert.Equal(new Vector2(10, 20), renderer.sprite.position);
+				position.x = 50;
+				rotation.angle = 1;
+			});
+			TestHost.waitTicks(2);
+			TestHost.run(() => {
+				Assert.Equal(new Vector2(50, 20), renderer.sprite.position);
+				Assert.Equal(1f, renderer.sprite.rotation);
+				entity.removeComponent(renderer);
+				Assert.Null(renderer.sprite.parent);
+				engine.stop();
+			});
 		}
 	}
 }

@@ -57,7 +57,7 @@ namespace RallaTo.Engine.Core
 			}
 		}
 
-		internal void initialize(Engine engine)
+		internal virtual void initialize(Engine engine)
 		{
 			this.engine = engine;
 			isDisposed = false;
@@ -69,7 +69,7 @@ namespace RallaTo.Engine.Core
 			}
 		}
 
-		internal void dispose()
+		internal virtual void dispose()
 		{
 			if (!isInitialized)
 			{
@@ -85,7 +85,7 @@ namespace RallaTo.Engine.Core
 			engine = null;
 		}
 
-		internal void update()
+		internal virtual void update()
 		{
 			if (isUpdatable)
 			{

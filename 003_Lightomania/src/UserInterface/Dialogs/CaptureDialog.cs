@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Lightomania.UserInterface.Controls;
 using RallaTo.Display;
+using RallaTo.UserInterface.Controls;
 using Microsoft.Xna.Framework;
 using RallaTo.Common.Utils;
 using Lightomania.UserInterface.Buttons;

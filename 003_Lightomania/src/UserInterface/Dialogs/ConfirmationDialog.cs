@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using RallaTo.Display;
+using RallaTo.UserInterface.Controls;
 using RallaTo.Display.Utils;
 using Lightomania.UserInterface.Controls;
 using Microsoft.Xna.Framework;
