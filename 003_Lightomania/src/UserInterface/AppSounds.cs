@@ -11,7 +11,7 @@ namespace Lightomania.UserInterface
     /// </summary>
     public class AppSounds
     {
-        private const int FADE_OUT_DURATION = 400;
+        public const int FADE_OUT_DURATION = 400;
 
         public event Action<AppSounds> muteChangeEvent;
 

@@ -36,7 +36,7 @@ namespace RallaTo.Engine.Media
             _maxSounds = maxSounds;
         }
 
-        public void play(SoundResource resource, bool loop = false)
+        public void play(SoundResource resource, bool loop = false, float pitch = 0)
         {
             if (resource == null || !ResourceManager.soundsEnabled || resource.soundEffect == null)
                 return;
@@ -50,6 +50,7 @@ namespace RallaTo.Engine.Media
 
             var sound = new PlayingSound { resource = resource, instance = resource.instancesPool.getObject() };
             sound.instance.IsLooped = loop;
+            sound.instance.Pitch = pitch;
             sound.instance.Volume = volumeOf(resource);
             sound.instance.Play();
             _sounds.Add(sound);
