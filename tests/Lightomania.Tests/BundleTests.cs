@@ -43,6 +43,11 @@ namespace Lightomania.Tests
 					Assert.True(CommonBundle.icon_lamp.points.ContainsKey("p_lampBlick"));
 					Assert.True(LocBundle.thorn_4.points.ContainsKey("p_socket"));
 					Assert.NotNull(MainMenuBundle.button_play.frames[0].texture);
+					var router = new MovieClip(LocBundle.mcLaserRouter);
+					Assert.IsType<MovieClip>(router["mcArrow7"]);
+					Assert.IsType<MovieClip>(router["mcSelectedMark7"]);
+					Assert.NotNull(router["mcAvailableMark7"]);
+					Assert.IsType<MovieClip>(new MovieClip(CommonBundle.mcVolumeSlider)["btnScroller"]);
 
 					ResourceManager.removeBundles(all);
 					Assert.All(all, it => Assert.False(it.isLoaded, it.name));
