@@ -39,7 +39,7 @@ namespace Lightomania.Location.Tips
         {
             // Tips still waiting to be shown. Entries are removed as their movies are created, so
             // each tip is shown at most once.
-            _currentLevelTips = LocationTips.getData(loc.levelNum, Data.PackList.patchVersionPackNum(loc.packNum,loc.levelNum));
+            _currentLevelTips = LocationTips.getData(loc.levelNum, PackList.patchVersionPackNum(loc.packNum,loc.levelNum));
 
             // With no tips for this level, nothing is subscribed and charSleepEnabled is left
             // unchanged.

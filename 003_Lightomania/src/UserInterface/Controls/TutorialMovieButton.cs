@@ -1,5 +1,6 @@
 using System;
 using RallaTo.Display;
+using RallaTo.Display.Utils;
 using RallaTo.Motion;
 using Lightomania.Bundles;
 using Lightomania.UserInterface.Controls.Scroll;

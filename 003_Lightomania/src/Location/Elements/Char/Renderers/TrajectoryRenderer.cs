@@ -24,16 +24,16 @@ namespace Lightomania.Location.Elements.Char.Renderers {
 			Color color = new Color(255, 255, 255, 255);
 			_trajectoryShape = new TrajectoryPathShape(
 				_controller.trajectoryPath,
-				new Color(color.R, color.G, color.B, 0), new Color(color.R, color.G, color.B, 200)
+				new Color(color.R, color.G, color.B, (byte)0), new Color(color.R, color.G, color.B, (byte)200)
 				, 10, 3, 3
 			);
 			_reboundTrajectoryShape = new PathGradientLineShape(
 				_controller.reboundTrajectoryPath,
-				new Color(color.R, color.G, color.B, 0), new Color(color.R, color.G, color.B, 200),
+				new Color(color.R, color.G, color.B, (byte)0), new Color(color.R, color.G, color.B, (byte)200),
 				10, 3, 3
 			);
 
-			_shoulderShape = new CircleShape(10, new Color(color.R, color.G, color.B, 255), 2, 10);
+			_shoulderShape = new CircleShape(10, new Color(color.R, color.G, color.B, (byte)255), 2, 10);
 		}
 
 		protected override void onInitialize() {
