@@ -13,6 +13,11 @@ namespace Lightomania.Location.Elements.Sticky
 	/// </summary>
 	public class StickyRenderer : LocController
 	{
+		/// <summary>
+		/// Radius of the round pad's sticky circle.
+		/// </summary>
+		public const float RADIUS = 30;
+
 		private readonly SpriteResource _backResource;
 		private readonly SpriteResource _frontResource;
 		private readonly SpriteResource _additionalFrontResource;
