@@ -68,6 +68,9 @@ namespace RallaTo.Display
 		/// </summary>
 		public static void initialize(DisplayOrientation orientation)
 		{
+			// A stage already made (the tests' host) is kept.
+			if (_game != null)
+				return;
 			_game = new StageGame();
 			_graphicsDeviceManager = new GraphicsDeviceManager(_game);
 			_graphicsDeviceManager.SupportedOrientations = orientation;
@@ -84,6 +87,12 @@ namespace RallaTo.Display
 		/// </summary>
 		public static void run(Action onReady)
 		{
+			// On a stage already running (the tests' host), onReady runs at the next tick.
+			if (_drawBatch != null)
+			{
+				addEvent(onReady);
+				return;
+			}
 			_onReady = onReady;
 			_game.Run();
 		}
