@@ -195,7 +195,7 @@ namespace Lightomania.Tests {
 				int completes = 0;
 				TestHost.run(() => {
 					clip = new MovieClip(ClipTestBundle.clip) { ticksPerFrame = 1 };
-					clip.onPlayComplete(() => completes++);
+					clip.onPlayComplete(c => completes++);
 					Stage.root.addChild(clip);
 					clip.playToEnd();
 				});

@@ -101,13 +101,19 @@ namespace RallaTo.Display
 		}
 
 		/// <summary>
-		/// Inserts child just below before, a child of this container.
+		/// Inserts child just below reference (a child of this container).
 		/// </summary>
-		public DisplayObject addChildBefore(DisplayObject before, DisplayObject child)
+		public DisplayObject addChildBefore(DisplayObject reference, DisplayObject child)
 		{
+			int index = _children.IndexOf(reference);
+			if (index < 0)
+				throw new ArgumentException("Not a child of this container");
 			if (child._parent == this)
-				removeChild(child);
-			return addChildAt(child, _children.IndexOf(before));
+			{
+				setChildIndex(child, _children.IndexOf(child) < index ? index - 1 : index);
+				return child;
+			}
+			return addChildAt(child, index);
 		}
 
 		public void removeChild(DisplayObject child)

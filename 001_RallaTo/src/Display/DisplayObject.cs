@@ -37,7 +37,10 @@ namespace RallaTo.Display
 		private Vector2 _position;
 		private Vector2 _scale = Vector2.One;
 		private float _rotation;
-		private Vector2 _anchor;
+		/// <summary>
+		/// The local point that sits at position and that rotation and scale turn around.
+		/// </summary>
+		public Vector2 anchor;
 		private float _alpha = 1f;
 		private float _brightness = 1f;
 		private Color _color = Color.White;
@@ -49,11 +52,6 @@ namespace RallaTo.Display
 		private Vector2 _compositeScale = Vector2.One;
 		private float _compositeRotation;
 		private Color _compositeColor = Color.White;
-
-		public static Vector2 V(float x, float y)
-		{
-			return new Vector2(x, y);
-		}
 
 		public static Vector2 V(double x, double y)
 		{
@@ -120,12 +118,6 @@ namespace RallaTo.Display
 			set { _rotation = value; }
 		}
 
-		public Vector2 anchor
-		{
-			get { return _anchor; }
-			set { _anchor = value; }
-		}
-
 		public float alpha
 		{
 			get { return _alpha; }
@@ -168,13 +160,22 @@ namespace RallaTo.Display
 			}
 		}
 
+		/// <summary>
+		/// The frame shown; a plain object has the one frame 0. Sprite and MovieClip have more.
+		/// </summary>
+		public virtual int currentFrame
+		{
+			get { return 0; }
+			set { }
+		}
+
 		public bool isOnStage
 		{
 			get { return _isOnStage; }
 		}
 
 		/// <summary>
-		/// Content bounds in this object's own space (anchor applied, not scaled). Empty here.
+		/// Content bounds in this object's own space, before anchor and scale. Empty here.
 		/// </summary>
 		public virtual Rectangle internalBounds
 		{
@@ -187,8 +188,8 @@ namespace RallaTo.Display
 		public Rectangle getLocalBounds()
 		{
 			Rectangle b = internalBounds;
-			Vector2 min = _position + new Vector2(b.Left - _anchor.X, b.Top - _anchor.Y) * _scale;
-			Vector2 max = _position + new Vector2(b.Right - _anchor.X, b.Bottom - _anchor.Y) * _scale;
+			Vector2 min = _position + new Vector2(b.Left - anchor.X, b.Top - anchor.Y) * _scale;
+			Vector2 max = _position + new Vector2(b.Right - anchor.X, b.Bottom - anchor.Y) * _scale;
 			return rectFromCorners(min, max);
 		}
 
@@ -252,7 +253,7 @@ namespace RallaTo.Display
 		{
 			get
 			{
-				return Matrix.CreateTranslation(-_anchor.X, -_anchor.Y, 0f) * Matrix.CreateScale(_scale.X, _scale.Y, 1f)
+				return Matrix.CreateTranslation(-anchor.X, -anchor.Y, 0f) * Matrix.CreateScale(_scale.X, _scale.Y, 1f)
 					* Matrix.CreateRotationZ(_rotation) * Matrix.CreateTranslation(_position.X, _position.Y, 0f);
 			}
 		}
@@ -276,6 +277,19 @@ namespace RallaTo.Display
 		public Vector2 globalToLocal(Vector2 point)
 		{
 			return Vector2.Transform(point, Matrix.Invert(getGlobalMatrix()));
+		}
+
+		/// <summary>
+		/// The box around a screen rectangle's corners, in this object's space.
+		/// </summary>
+		public Rectangle globalToLocal(Rectangle rect)
+		{
+			Matrix m = Matrix.Invert(getGlobalMatrix());
+			Vector2 a = Vector2.Transform(new Vector2(rect.Left, rect.Top), m);
+			Vector2 b = Vector2.Transform(new Vector2(rect.Right, rect.Bottom), m);
+			Vector2 c = Vector2.Transform(new Vector2(rect.Right, rect.Top), m);
+			Vector2 d = Vector2.Transform(new Vector2(rect.Left, rect.Bottom), m);
+			return rectFromCorners(Vector2.Min(Vector2.Min(a, b), Vector2.Min(c, d)), Vector2.Max(Vector2.Max(a, b), Vector2.Max(c, d)));
 		}
 
 		public Vector2 localToLocal(Vector2 point, DisplayObject target)
@@ -363,7 +377,7 @@ namespace RallaTo.Display
 			_position = Vector2.Zero;
 			_scale = Vector2.One;
 			_rotation = 0f;
-			_anchor = Vector2.Zero;
+			anchor = Vector2.Zero;
 			_alpha = 1f;
 			_brightness = 1f;
 			_color = Color.White;

@@ -86,6 +86,14 @@ namespace RallaTo.Display
 			}
 		}
 
+		/// <summary>
+		/// The first child with this name, or null.
+		/// </summary>
+		public DisplayObject this[string name]
+		{
+			get { return children.Find(child => child.name == name); }
+		}
+
 		public override IResource getResource()
 		{
 			return _resource;
@@ -120,7 +128,7 @@ namespace RallaTo.Display
 		/// <summary>
 		/// A frame past either end is clamped to the first or last.
 		/// </summary>
-		public int currentFrame
+		public override int currentFrame
 		{
 			get { return _currentFrame; }
 			set
@@ -178,22 +186,12 @@ namespace RallaTo.Display
 			currentFrame = RandomUtil.randomInt(0, totalFrames - 1);
 		}
 
-		public void onPlayComplete(Action action)
-		{
-			animation.onPlayComplete(action);
-		}
-
+		/// <summary>
+		/// action gets this clip when play reaches the end.
+		/// </summary>
 		public void onPlayComplete(Action<DisplayObject> action)
 		{
 			animation.onPlayComplete(() => action(this));
-		}
-
-		/// <summary>
-		/// The first child with this name, or null.
-		/// </summary>
-		public DisplayObject this[string name]
-		{
-			get { return children.Find(child => child.name == name); }
 		}
 
 		public void setFrameAction(int frame, Action action)

@@ -127,7 +127,7 @@ namespace RallaTo.Display
 		/// <summary>
 		/// A frame past either end is clamped to the first or last.
 		/// </summary>
-		public int currentFrame
+		public override int currentFrame
 		{
 			get { return _currentFrame; }
 			set { _currentFrame = MathHelper.Clamp(value, 0, totalFrames - 1); }

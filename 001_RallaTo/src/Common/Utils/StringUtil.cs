@@ -17,7 +17,7 @@ namespace RallaTo.Common.Utils
 		/// <summary>
 		/// Appends value in the given base (2..16), left-padded with padChar to padAmount digits.
 		/// </summary>
-		public static StringBuilder AppendNum(this StringBuilder sb, long value, uint padAmount, char padChar, uint baseVal)
+		public static StringBuilder AppendNum(this StringBuilder sb, long value, uint padAmount = 0, char padChar = '0', uint baseVal = 10)
 		{
 			if (value < 0)
 			{
@@ -39,7 +39,7 @@ namespace RallaTo.Common.Utils
 		/// Appends value with decimalPlaces digits after the point (rounded), the whole part padded
 		/// to padAmount digits; forceSign writes '+' before a value that is not negative.
 		/// </summary>
-		public static StringBuilder AppendNum(this StringBuilder sb, float value, uint decimalPlaces, uint padAmount, char padChar, bool forceSign)
+		public static StringBuilder AppendNum(this StringBuilder sb, float value, uint decimalPlaces, uint padAmount = 0, char padChar = '0', bool forceSign = false)
 		{
 			if (forceSign && value >= 0)
 				sb.Append('+');
