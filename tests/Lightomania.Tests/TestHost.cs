@@ -3,6 +3,10 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
+using Xunit;
+
+// One stage and game thread serve every test, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Lightomania.Tests
 {
@@ -88,12 +92,30 @@ namespace Lightomania.Tests
 		}
 
 		/// <summary>
-		/// Waits until count more ticks have run.
+		/// Waits until count more ticks have run, counted on the game thread (the first is the
+		/// tick that starts next).
 		/// </summary>
 		public static void waitTicks(int count)
 		{
-			for (int i = 0; i < count; i++)
-				run(() => { });
+			var done = new ManualResetEventSlim();
+			int left = count;
+			Action onTick = null;
+			onTick = () =>
+			{
+				if (--left > 0)
+					return;
+				Stage.enterFrameEvent -= onTick;
+				done.Set();
+			};
+			run(() =>
+			{
+				if (count > 0)
+					Stage.enterFrameEvent += onTick;
+				else
+					done.Set();
+			});
+			if (!done.Wait(TimeSpan.FromSeconds(30)))
+				throw new TimeoutException("The game did not tick");
 		}
 
 		/// <summary>
