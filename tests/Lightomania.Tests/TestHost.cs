@@ -3,10 +3,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
-using Xunit;
-
-// One stage and game thread serve every test, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Lightomania.Tests
 {
