@@ -66,7 +66,7 @@ namespace Lightomania.Location.Components {
 		}
 
 		private void updateEmitterPosition() {
-			float angle = rotation == null ? 0 : rotation.angle;
+			float angle = rotation == null ? 0 : (float)rotation.angle;
 			// The offset is rotated with the owner, so it stays fixed relative to the owner's
 			// facing.
 			Vector2 diff = Vector2.Transform( positionOffset, Matrix.CreateRotationZ( angle ) );
