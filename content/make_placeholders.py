@@ -27,7 +27,8 @@ SIZES = [
     (r"^(back|menu_back)$|^back\d\d_wall$", (768, 1024)),
     (r"^back\d\d_floor$", (768, 160)),
     (r"^back\d\d_ceiling$", (768, 100)),
-    (r"^screen_pack\d$", (600, 500)),
+    (r"^screen_pack\d$", (430, 430)),  # PackSelectScreen crops it to 430x430
+    (r"^ventilation_hole_back$", (264, 319)),  # drawn at twice its size around the pack screen
     (r"^paper_pack$", (260, 300)),
     (r"^paper_icon_pack\d$", (180, 180)),
     (r"^lock_(hole|el\d)$", (120, 120)),
