@@ -24,9 +24,11 @@ OUT = os.path.join(ROOT, "content", "Content")
 # Frame size (w, h) by field name; the first pattern that matches wins.
 SIZES = [
     (r"^pixel(_transparent)?$", (4, 4)),
-    (r"^(back|menu_back)$|^back\d\d_wall$", (768, 1024)),
-    (r"^back\d\d_floor$", (768, 160)),
-    (r"^back\d\d_ceiling$", (768, 100)),
+    (r"^(back|menu_back)$", (768, 1024)),
+    # BackgroundProcessor: two wall halves and two ceiling halves at twice their width, the floor below
+    (r"^back\d\d_wall$", (217, 400)),
+    (r"^back\d\d_floor$", (868, 180)),
+    (r"^back\d\d_ceiling$", (220, 59)),
     (r"^screen_pack\d$", (430, 430)),  # PackSelectScreen crops it to 430x430
     (r"^ventilation_hole_back$", (264, 319)),  # drawn at twice its size around the pack screen
     (r"^paper_pack$", (260, 300)),
