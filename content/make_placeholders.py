@@ -58,6 +58,13 @@ SIZES = [
 ]
 DEFAULT_SIZE = (64, 64)
 
+
+def size_of(field):
+    for pattern, size in SIZES:
+        if re.search(pattern, field):
+            return size
+    return DEFAULT_SIZE
+
 # Frame counts for sprites whose callers set currentFrame directly.
 SPRITE_FRAMES = {
     "icon_lamp": 3, "capture_figures": 3, "icon_music": 2, "icon_sound": 2, "icon_page": 2,
@@ -94,11 +101,13 @@ CLIP_FRAMES = {
 # Children of a plain clip, where not all its depends at the origin:
 # list of (name, depends entry, x, y, rotation in radians).
 def _router():
-    kids = [("laser_router_body", "laser_router_body", 0, 0, 0)]
+    # centred on the router's body (a circle around the element's position)
+    w, h = size_of("laser_router_body")
+    kids = [("laser_router_body", "laser_router_body", -w / 2, -h / 2, 0)]
     for i in range(8):
         a = i * math.pi / 4
         def at(r):
-            return 50 + r * math.cos(a), 50 + r * math.sin(a)
+            return r * math.cos(a), r * math.sin(a)
         kids.append(("mcArrow%d" % i, "mcLaserRouterArrow") + at(85) + (a,))
         kids.append(("mcSelectedMark%d" % i, "laser_router_selected_direction_mark") + at(55) + (a,))
         kids.append(("mcAvailableMark%d" % i, "laser_router_avaliable_direction_mark") + at(55) + (a,))
@@ -177,13 +186,6 @@ def count_items(text, start):
         if not ch.isspace():
             seen = True
     raise ValueError("unclosed initializer")
-
-
-def size_of(field):
-    for pattern, size in SIZES:
-        if re.search(pattern, field):
-            return size
-    return DEFAULT_SIZE
 
 
 def fmt(v):
