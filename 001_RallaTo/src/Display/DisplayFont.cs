@@ -6,8 +6,8 @@ using RallaTo.Engine.Resources;
 namespace RallaTo.Display
 {
     /// <summary>
-    /// A font resource drawn at a scale. A font named by family and size maps to the first font
-    /// loaded (FontResource.defaultFont), scaled so that its em is size px.
+    /// A font resource drawn at a scale. A font named by family and size maps to the first of the
+    /// fonts loaded (FontResource.defaultFont), scaled so that its em is size px.
     /// </summary>
     public class DisplayFont
     {
@@ -37,11 +37,10 @@ namespace RallaTo.Display
         {
             get
             {
-                if (_resource == null && family != null)
-                    _resource = FontResource.defaultFont;
-                if (_resource == null)
+                var resource = _resource ?? (family != null ? FontResource.defaultFont : null);
+                if (resource == null)
                     throw new InvalidOperationException("no font loaded for " + family);
-                return _resource;
+                return resource;
             }
             set { _resource = value; }
         }

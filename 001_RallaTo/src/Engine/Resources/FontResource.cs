@@ -21,10 +21,16 @@ namespace RallaTo.Engine.Resources
         {
         }
 
+        private static readonly List<FontResource> _loadedFonts = new List<FontResource>();
+
         /// <summary>
-        /// The first font loaded. Fonts named by family (TextField("DR Agu", 30)) use it.
+        /// The first of the fonts loaded now, or null. Fonts named by family
+        /// (TextField("DR Agu", 30)) use it.
         /// </summary>
-        internal static FontResource defaultFont { get; private set; }
+        internal static FontResource defaultFont
+        {
+            get { return _loadedFonts.Count > 0 ? _loadedFonts[0] : null; }
+        }
 
         public override void load()
         {
@@ -43,13 +49,13 @@ namespace RallaTo.Engine.Resources
                 chars.Select(it => new Vector3(0, (int)it.Attribute("adv"), 0)).ToList(),
                 string.IsNullOrEmpty(defaultChar) ? (char?)null : defaultChar[0]);
 
-            if (defaultFont == null)
-                defaultFont = this;
+            _loadedFonts.Add(this);
         }
 
         public override void unload()
         {
             _spriteFont = null;
+            _loadedFonts.Remove(this);
         }
 
         public SpriteFont spriteFont
