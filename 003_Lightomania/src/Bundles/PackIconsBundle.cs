@@ -13,5 +13,6 @@ namespace Lightomania.Bundles
 		public static readonly SpriteResource paper_icon_pack1 = new SpriteResource("ui/PackIconsBundle/paper_icon_pack1");
 		public static readonly SpriteResource paper_icon_pack2 = new SpriteResource("ui/PackIconsBundle/paper_icon_pack2");
 		public static readonly SpriteResource paper_icon_pack3 = new SpriteResource("ui/PackIconsBundle/paper_icon_pack3");
+		public static readonly SpriteResource paper_icon_pack4 = new SpriteResource("ui/PackIconsBundle/paper_icon_pack4");
 	}
 }

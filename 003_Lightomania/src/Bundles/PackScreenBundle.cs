@@ -15,5 +15,6 @@ namespace Lightomania.Bundles
 		public static readonly SpriteResource screen_pack1 = new SpriteResource("ui/PackScreenBundle/screen_pack1");
 		public static readonly SpriteResource screen_pack2 = new SpriteResource("ui/PackScreenBundle/screen_pack2");
 		public static readonly SpriteResource screen_pack3 = new SpriteResource("ui/PackScreenBundle/screen_pack3");
+		public static readonly SpriteResource screen_pack4 = new SpriteResource("ui/PackScreenBundle/screen_pack4");
 	}
 }
