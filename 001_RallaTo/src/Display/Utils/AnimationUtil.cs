@@ -1,10 +1,27 @@
+using RallaTo.Engine.Renderers;
+
 namespace RallaTo.Display.Utils
 {
 	/// <summary>
-	/// Frame playback of any IFrameAnimable (Sprite, MovieClip) through its FrameAnimation.
+	/// Frame playback of any IFrameAnimable (Sprite, MovieClip and their renderers) through its
+	/// FrameAnimation. A renderer given as DisplayObjectRenderer must be one of the animable ones.
 	/// </summary>
 	public static class AnimationUtil
 	{
+		/// <summary>
+		/// For a renderer known only as a DisplayObjectRenderer (generic, so that an animable
+		/// renderer's own type picks this one over the IFrameAnimable overload).
+		/// </summary>
+		public static void play<T>(T renderer) where T : DisplayObjectRenderer
+		{
+			play((IFrameAnimable)renderer);
+		}
+
+		public static void stop<T>(T renderer) where T : DisplayObjectRenderer
+		{
+			stop((IFrameAnimable)renderer);
+		}
+
 		public static void play(IFrameAnimable target)
 		{
 			target.animation.play();
