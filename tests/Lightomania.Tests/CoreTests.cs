@@ -155,17 +155,20 @@ namespace Lightomania.Tests {
 					runs++;
 					poller.removeSelf();
 				}
+				else if (poller.ticks.Count == 3) {
+					engine.pause();
+				}
 			};
 			TestHost.run(() => {
 				engine.addComponent(poller);
 				engine.start();
 			});
-			TestHost.waitTicks(3);
-			TestHost.run(() => engine.pause());
 			TestHost.waitTicks(10);
-			Assert.Equal(0, runs);
-
-			TestHost.run(() => engine.resume());
+			TestHost.run(() => {
+				Assert.Equal(3, poller.ticks.Count);
+				Assert.Equal(0, runs);
+				engine.resume();
+			});
 			TestHost.waitTicks(10);
 			TestHost.run(() => engine.stop());
 			Assert.Equal(1, runs);
