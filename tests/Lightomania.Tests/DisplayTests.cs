@@ -17,36 +17,15 @@ namespace Lightomania.Tests {
 			public static readonly MovieClipResource clip = new MovieClipResource("ui/ClipTestBundle/clip") { depends = () => new object[] { dot } };
 		}
 
+		public class TextTestBundle : ContentBundle {
+			public static readonly FontResource tiny = new FontResource("fonts/TextTestBundle/tiny");
+		}
+
 		const string CLIP_BUNDLE_XML = "<bundle><res path=\"ui/ClipTestBundle/dot\" scale=\"1\"><frame x=\"0\" y=\"0\" w=\"2\" h=\"2\" ax=\"0\" ay=\"0\"/></res>" +
 			"<res path=\"ui/ClipTestBundle/clip\" scale=\"1\"><instance name=\"a\" res=\"0\"/><instance name=\"b\" res=\"0\"/>" +
 			"<clipFrame><place x=\"0\" y=\"0\"/><place x=\"5\" y=\"0\"/></clipFrame>" +
 			"<clipFrame><place x=\"1\" y=\"0\"/><place x=\"6\" y=\"0\"/></clipFrame>" +
 			"<clipFrame><place x=\"2\" y=\"0\" r=\"1\"/><place x=\"7\" y=\"3\" sx=\"2\" sy=\"2\"/></clipFrame></res></bundle>";
-
-		/// <summary>
-		/// A solid rectangle of the given size, drawn through DisplayObject's texture path.
-		/// </summary>
-		class Box : DisplayObject {
-			static Texture2D _white;
-			readonly Point _size;
-
-			public Box(int width, int height, Color color) {
-				_size = new Point(width, height);
-				this.color = color;
-			}
-
-			public override Rectangle internalBounds {
-				get { return new Rectangle(0, 0, _size.X, _size.Y); }
-			}
-
-			public override void draw() {
-				if (_white == null) {
-					_white = new Texture2D(Stage.graphicsDevice, 1, 1);
-					_white.SetData(new[] { Color.White });
-				}
-				draw(_white, 1f, new Rectangle(0, 0, 1, 1), position, rotation, scale * _size.ToVector2(), anchor, ColorUtil.multiply(compositeColor, color), TextureFlip.NONE);
-			}
-		}
 
 		static Color pixelAfterDraw(int x, int y) {
 			var target = new RenderTarget2D(Stage.graphicsDevice, Stage.size.X, Stage.size.Y);
@@ -100,9 +79,14 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void laterChildrenDrawOnTop() {
 			TestHost.run(() => {
+				// Sprites without a resource are rectangles of their colour, drawn with Stage.pixel.
+				var oldPixel = Stage.pixel;
+				var white = new Texture2D(Stage.graphicsDevice, 2, 2);
+				white.SetData(new[] { Color.White, Color.White, Color.White, Color.White });
+				Stage.pixel = new SheetFrame(white, new Rectangle(0, 0, 2, 2), Point.Zero, 1f);
 				var layer = new DisplayContainer();
-				var red = new Box(50, 50, Color.Red);
-				var blue = new Box(50, 50, Color.Blue) { position = new Vector2(25, 25) };
+				var red = new Sprite { color = Color.Red, size = new Vector2(50, 50) };
+				var blue = new Sprite { color = Color.Blue, size = new Vector2(50, 50), position = new Vector2(25, 25) };
 				layer.addChild(red);
 				layer.addChild(blue);
 				Stage.root.addChild(layer);
@@ -112,12 +96,15 @@ namespace Lightomania.Tests {
 					layer.visible = true;
 					Assert.Equal(Color.Blue, pixelAfterDraw(40, 40));
 					Assert.Equal(Color.Red, pixelAfterDraw(10, 10));
+					Assert.Equal(background, pixelAfterDraw(60, 10));
 					layer.setChildIndex(blue, 0);
 					Assert.Equal(Color.Red, pixelAfterDraw(40, 40));
 					layer.alpha = 0f;
 					Assert.Equal(background, pixelAfterDraw(40, 40));
 				} finally {
 					layer.detachFromContainer();
+					Stage.pixel = oldPixel;
+					white.Dispose();
 				}
 			});
 		}
@@ -140,18 +127,16 @@ namespace Lightomania.Tests {
 		}
 
 		/// <summary>
-		/// Runs body with ClipTestBundle loaded from a temporary content root.
+		/// Loads bundle on the game thread with the content root at a new folder that write fills,
+		/// runs body, and unloads the bundle.
 		/// </summary>
-		static void withClipBundle(Action body) {
+		static void withBundle(ContentBundle bundle, Action<string> write, Action body) {
 			var root = Path.Combine(Path.GetTempPath(), "display-test-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(root, "graphics"));
-			File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
-			var bundle = new ClipTestBundle();
+			Directory.CreateDirectory(Path.Combine(root, "fonts"));
 			try {
 				TestHost.run(() => {
-					using (var texture = new Texture2D(Stage.graphicsDevice, 2, 2))
-					using (var stream = File.Create(Path.Combine(root, "graphics/ClipTestBundle.png")))
-						texture.SaveAsPng(stream, 2, 2);
+					write(root);
 					// The root is swapped only while the bundle loads, so other tests keep theirs.
 					var oldRoot = ResourceManager.contentRoot;
 					ResourceManager.contentRoot = root;
@@ -166,6 +151,23 @@ namespace Lightomania.Tests {
 				TestHost.run(() => ResourceManager.removeBundle(bundle));
 				Directory.Delete(root, true);
 			}
+		}
+
+		static void writeWhitePng(string file, int width, int height) {
+			using (var texture = new Texture2D(Stage.graphicsDevice, width, height)) {
+				var pixels = new Color[width * height];
+				Array.Fill(pixels, Color.White);
+				texture.SetData(pixels);
+				using (var stream = File.Create(file))
+					texture.SaveAsPng(stream, width, height);
+			}
+		}
+
+		static void withClipBundle(Action body) {
+			withBundle(new ClipTestBundle(), root => {
+				File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
+				writeWhitePng(Path.Combine(root, "graphics/ClipTestBundle.png"), 2, 2);
+			}, body);
 		}
 
 		[Fact]
@@ -204,6 +206,40 @@ namespace Lightomania.Tests {
 				Assert.Equal(2, clip.currentFrame);
 				Assert.Equal(1, completes);
 			});
+		}
+
+		[Fact]
+		public void textWrapsToItsBoxAndAlignsInIt() {
+			withBundle(new TextTestBundle(), root => {
+				// A: a 2x2 glyph advancing 6; space: empty, advancing 2; lines 10 high.
+				writeWhitePng(Path.Combine(root, "fonts/tiny.png"), 4, 2);
+				File.WriteAllText(Path.Combine(root, "fonts/tiny.xml"),
+					"<font lineSpacing=\"10\" spacing=\"0\" default=\"\">" +
+					"<char id=\"32\" x=\"2\" y=\"0\" w=\"0\" h=\"0\" ox=\"0\" oy=\"0\" adv=\"2\"/>" +
+					"<char id=\"65\" x=\"0\" y=\"0\" w=\"2\" h=\"2\" ox=\"0\" oy=\"0\" adv=\"6\"/></font>");
+			}, () => TestHost.run(() => {
+				var font = new DisplayFont { resource = TextTestBundle.tiny, scale = 1f };
+				var field = new TextField(font) { size = new Vector2(15, 40), text = "A A A" };
+				var label = new TextLabel(font) { size = new Vector2(15, 40), text = "A A A" };
+				Assert.Equal(new Vector2(14, 20), field.textSize);
+				Assert.Equal(new Vector2(22, 10), label.textSize);
+
+				var centered = new TextLabel(Stage.root, font) {
+					text = "A", textColor = Color.Red, size = new Vector2(100, 40), position = new Vector2(300, 300),
+					hAlignment = HAlign.CENTER, vAlignment = VAlign.MIDDLE
+				};
+				try {
+					// (100 - 6) / 2 = 47 across, (40 - 10) / 2 = 15 down.
+					Assert.Equal(Color.Red, pixelAfterDraw(348, 316));
+					Assert.NotEqual(Color.Red, pixelAfterDraw(301, 301));
+					centered.hAlignment = HAlign.RIGHT;
+					centered.vAlignment = VAlign.BOTTOM;
+					Assert.Equal(Color.Red, pixelAfterDraw(395, 331));
+					Assert.NotEqual(Color.Red, pixelAfterDraw(348, 316));
+				} finally {
+					centered.detachFromContainer();
+				}
+			}));
 		}
 
 		[Fact]

@@ -35,7 +35,7 @@ namespace RallaTo.Display
 
 	/// <summary>
 	/// Shows one frame of a SpriteResource; the frame's anchor sits at the local origin. Without a
-	/// resource it shows Stage.pixel, a rectangle of its colour. Sprites from getFromPool go back
+	/// resource it is a 1x1 rectangle of its colour (Stage.pixel stretched), sized by its scale. Sprites from getFromPool go back
 	/// to the pool when they leave their container.
 	/// </summary>
 	public class Sprite : DisplayObject, IFrameAnimable
@@ -162,9 +162,9 @@ namespace RallaTo.Display
 		{
 			get
 			{
+				if (_resource == null)
+					return new Rectangle(0, 0, 1, 1);
 				var f = frame;
-				if (f == null)
-					return Rectangle.Empty;
 				if (_scrollRect != null)
 				{
 					var shown = shownRect(f);
@@ -231,6 +231,13 @@ namespace RallaTo.Display
 				return;
 			float ts = f.textureScale;
 			Rectangle src = f.textureBounds;
+			var tint = ColorUtil.multiply(compositeColor, color);
+			if (_resource == null)
+			{
+				var texels = new Vector2(src.Width, src.Height);
+				draw(f.texture, 1f, src, position, rotation, scale / texels, anchor * texels, tint, TextureFlip.NONE);
+				return;
+			}
 			Vector2 origin;
 			if (_scrollRect != null)
 			{
@@ -253,7 +260,7 @@ namespace RallaTo.Display
 				flip |= TextureFlip.VERTICAL;
 				origin.Y = src.Height - origin.Y;
 			}
-			draw(f.texture, ts, src, position, rotation, scale, origin, ColorUtil.multiply(compositeColor, color), flip);
+			draw(f.texture, ts, src, position, rotation, scale, origin, tint, flip);
 		}
 	}
 }

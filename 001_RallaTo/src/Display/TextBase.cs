@@ -18,6 +18,10 @@ namespace RallaTo.Display
 		private readonly DisplayFont _font;
 		private string _text = "";
 		private Vector2? _boxSize;
+		private List<string> _lines;
+		private string _linesText;
+		private float _linesWidth;
+		private SpriteFont _linesFont;
 		public HAlign hAlignment = HAlign.LEFT;
 		public VAlign vAlignment = VAlign.TOP;
 		public Color textColor = Color.White;
@@ -111,6 +115,9 @@ namespace RallaTo.Display
 		private List<string> getLines()
 		{
 			var spriteFont = _font.spriteFont;
+			float maxWidth = _boxSize != null && wordWrap ? _boxSize.Value.X / drawScale : float.MaxValue;
+			if (_lines != null && (object)_linesText == _text && _linesWidth == maxWidth && _linesFont == spriteFont)
+				return _lines;
 			var clean = new StringBuilder(_text.Length);
 			foreach (char c in _text)
 			{
@@ -122,7 +129,6 @@ namespace RallaTo.Display
 					clean.Append(c);
 			}
 			var lines = new List<string>();
-			float maxWidth = _boxSize != null && wordWrap ? _boxSize.Value.X / drawScale : float.MaxValue;
 			foreach (var paragraph in clean.ToString().Split('\n'))
 			{
 				var line = "";
@@ -143,6 +149,10 @@ namespace RallaTo.Display
 			}
 			while (lines.Count > 1 && lines[lines.Count - 1].Length == 0)
 				lines.RemoveAt(lines.Count - 1);
+			_lines = lines;
+			_linesText = _text;
+			_linesWidth = maxWidth;
+			_linesFont = spriteFont;
 			return lines;
 		}
 
