@@ -352,6 +352,8 @@ namespace RallaTo.Display
 			_isOnStage = value;
 			if (value)
 			{
+				if (_enterFrame != null)
+					Stage.addEnterFrameObject(this);
 				if (addedToStageEvent != null)
 					addedToStageEvent(this);
 			}
@@ -416,7 +418,8 @@ namespace RallaTo.Display
 			add
 			{
 				_enterFrame += value;
-				Stage.addEnterFrameObject(this);
+				if (_isOnStage)
+					Stage.addEnterFrameObject(this);
 			}
 			remove { _enterFrame -= value; }
 		}

@@ -5,7 +5,7 @@ namespace RallaTo.Display
 {
 	/// <summary>
 	/// Frame playback of a Sprite or MovieClip, advanced by the stage every tick while the target
-	/// is on stage: one frame every ticksPerFrame ticks. play loops; playToEnd stops on the last
+	/// is on stage (playing resumes when it comes back): one frame every ticksPerFrame ticks. play loops; playToEnd stops on the last
 	/// frame and playReverse on the first, then the complete actions run.
 	/// </summary>
 	public class FrameAnimation
@@ -24,6 +24,13 @@ namespace RallaTo.Display
 		{
 			this.target = target;
 			_animable = (IFrameAnimable)target;
+			target.addedToStageEvent += onTargetAdded;
+		}
+
+		private void onTargetAdded(DisplayObject displayObject)
+		{
+			if (_isPlaying)
+				Stage.addAnimation(this);
 		}
 
 		public bool isPlaying
@@ -57,7 +64,8 @@ namespace RallaTo.Display
 			_loop = loop;
 			_ticks = 0;
 			_isPlaying = true;
-			Stage.addAnimation(this);
+			if (target.isOnStage)
+				Stage.addAnimation(this);
 		}
 
 		public void onPlayComplete(Action action)

@@ -274,26 +274,25 @@ namespace RallaTo.Display
 
 			for (int i = 0; i < _animations.Count; i++)
 			{
+				// Animations off stage leave the list; they come back when their target does.
 				var animation = _animations[i];
-				if (!animation.isPlaying)
+				if (!animation.isPlaying || !animation.target.isOnStage)
 				{
 					_animations.RemoveAt(i--);
 					continue;
 				}
-				if (animation.target.isOnStage)
-					animation.update();
+				animation.update();
 			}
 
 			for (int i = 0; i < _enterFrameObjects.Count; i++)
 			{
 				var displayObject = _enterFrameObjects[i];
-				if (!displayObject.hasEnterFrameListeners)
+				if (!displayObject.hasEnterFrameListeners || !displayObject.isOnStage)
 				{
 					_enterFrameObjects.RemoveAt(i--);
 					continue;
 				}
-				if (displayObject.isOnStage)
-					displayObject.dispatchEnterFrame();
+				displayObject.dispatchEnterFrame();
 			}
 
 			if (enterFrameEvent != null)
