@@ -77,6 +77,7 @@ namespace Xamarin.InAppBilling
 	{
 		public const int BUY_REQUEST_CODE = 1001;
 		public const int BILLING_RESPONSE_RESULT_ERROR = 6;
+		public const int STORE_SCREEN_TIME = 100;
 
 		public static readonly List<Product> products = new List<Product>();
 		public static readonly List<Purchase> purchases = new List<Purchase>();
@@ -104,12 +105,15 @@ namespace Xamarin.InAppBilling
 			return purchases.Remove(purchase);
 		}
 
-		/// <summary>The store's screen closes at once with an error: nothing is bought.</summary>
+		/// <summary>
+		/// The store's screen opens and, a moment after this call returns, closes with an error:
+		/// nothing is bought.
+		/// </summary>
 		public void BuyProduct(Product product)
 		{
 			var data = new Intent();
 			data.PutExtra(IntentExtensions.RESPONSE_CODE, BILLING_RESPONSE_RESULT_ERROR);
-			_activity.deliverResult(BUY_REQUEST_CODE, Result.Canceled, data);
+			Task.Delay(STORE_SCREEN_TIME).ContinueWith(_ => _activity.deliverResult(BUY_REQUEST_CODE, Result.Canceled, data));
 		}
 
 		/// <summary>A failed buy carries no purchase, so there is nothing to record.</summary>

@@ -66,7 +66,9 @@ namespace Lightomania.Tests {
 				Assert.Equal("walkthrough_0", Assert.Single(handler.products).productId);
 
 				TestHost.run(() => AppPurchasesApi.purchaseProduct("walkthrough_0"));
-				TestHost.waitTicks(2);
+				var clock = Stopwatch.StartNew();
+				while (handler.ownedLists.Count < 2 && clock.ElapsedMilliseconds < 5000)
+					TestHost.waitTicks(1);
 				Assert.Equal(2, handler.ownedLists.Count);
 				Assert.Empty(handler.ownedLists[1]);
 				Assert.Equal(0, handler.completed);
