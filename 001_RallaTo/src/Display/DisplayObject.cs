@@ -249,7 +249,7 @@ namespace RallaTo.Display
 
 		#region Transforms
 
-		public Matrix localMatrix
+		internal Matrix localMatrix
 		{
 			get
 			{
@@ -261,7 +261,7 @@ namespace RallaTo.Display
 		/// <summary>
 		/// This object's space to the screen, walking up the parents now.
 		/// </summary>
-		public Matrix getGlobalMatrix()
+		internal Matrix getGlobalMatrix()
 		{
 			Matrix m = localMatrix;
 			for (DisplayObject p = _parent; p != null; p = p._parent)
@@ -320,7 +320,7 @@ namespace RallaTo.Display
 			}
 		}
 
-		public Matrix compositeMatrix
+		internal Matrix compositeMatrix
 		{
 			get { return _compositeMatrix; }
 		}

@@ -9,7 +9,7 @@ namespace RallaTo.Display
 	/// </summary>
 	public class DrawBatch
 	{
-		public readonly SpriteBatch spriteBatch;
+		internal readonly SpriteBatch spriteBatch;
 		private readonly GraphicsDevice _device;
 		private readonly BasicEffect _basicEffect;
 		private readonly VertexPositionColorTexture[] _quadVertices = new VertexPositionColorTexture[4];

@@ -153,7 +153,7 @@ namespace RallaTo.Display
 			set { _scrollRect = value; }
 		}
 
-		public SheetFrame frame
+		internal SheetFrame frame
 		{
 			get { return _resource != null ? _resource.frames[_currentFrame] : Stage.pixel; }
 		}

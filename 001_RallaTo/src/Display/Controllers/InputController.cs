@@ -41,12 +41,7 @@ namespace RallaTo.Display.Controllers
 			get { return _touchStates; }
 		}
 
-		public bool isTouched
-		{
-			get { return _touchStates.Count > 0; }
-		}
-
-		public IButton pressedButton
+		internal IButton pressedButton
 		{
 			get { return _pressedButton; }
 		}
