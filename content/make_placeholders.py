@@ -23,7 +23,7 @@ OUT = os.path.join(ROOT, "content", "Content")
 
 # Frame size (w, h) by field name; the first pattern that matches wins.
 SIZES = [
-    (r"^pixel(_transparent)?$", (4, 4)),
+    (r"^(loc_)?pixel(_transparent)?$", (4, 4)),
     (r"^(back|menu_back)$", (768, 1024)),
     # BackgroundProcessor: two wall halves and two ceiling halves at twice their width, the floor below
     (r"^back\d\d_wall$", (217, 400)),
