@@ -54,6 +54,7 @@ SIZES = [
     (r"^(box_|cube_|tin_\d|saucepan)", (70, 70)),
     (r"^lamp", (60, 90)),
     (r"^(thorn_|sticky|joint_|combined_)", (60, 60)),
+    (r"^char_body", (90, 90)),  # the character's body is a circle of radius 45
     (r"^(char_|eye|mouth|hit_|tongue|tooth|tin_eyeel|tin_mouth|sljuni)", (40, 40)),
 ]
 DEFAULT_SIZE = (64, 64)
@@ -188,6 +189,12 @@ def count_items(text, start):
     raise ValueError("unclosed initializer")
 
 
+def sprite_size(index, dep):
+    """Frame size of a depends entry of this bundle that is a sprite, else (0, 0)."""
+    field = index.get(dep)
+    return size_of(dep) if field and field[1] == "SpriteResource" else (0, 0)
+
+
 def fmt(v):
     return ("%.2f" % v).rstrip("0").rstrip(".")
 
@@ -222,6 +229,10 @@ def bundle_xml(bundle, fields, clip_classes):
                 row = "".join(place(*places.get(i, (0, 0))) for i in range(clip_classes[field]))
             else:
                 kids = CHILDREN.get(key) or [(d.split(".")[-1], d, 0, 0, 0) for d in depends]
+                if "/char_animations/" in path:
+                    # drawn at the character's centre: its parts are centred there
+                    kids = [(n, d, -sprite_size(index, d)[0] / 2, -sprite_size(index, d)[1] / 2, r)
+                            for n, d, x, y, r in kids]
                 for name, dep, x, y, r in kids:
                     lines.append('\t\t<instance name="%s" res="%d"/>' % (name, depends.index(dep)))
                 row = "".join(place(x, y, r) for name, dep, x, y, r in kids)
