@@ -18,7 +18,7 @@ namespace RallaTo.Engine.Renderers
 		{
 		}
 
-		private MovieClipRenderer(MovieClip clip) : base(clip)
+		public MovieClipRenderer(MovieClip clip) : base(clip)
 		{
 			_clip = clip;
 			_clip.animation.onPlayComplete(dispatchPlayComplete);

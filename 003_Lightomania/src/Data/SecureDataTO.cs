@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Linq;
+using Lightomania.Abstracts;
+using Lightomania.Location.Tips;
+
+namespace Lightomania.Data
+{
+	/// <summary>
+	/// The signed "secure" half of the save, holding what AppDataTO does not: level progress and
+	/// pack state per pack (indexed by pack number), wings bought, the purchase flags and how often
+	/// each tip was shown. Like AppDataTO, the constructor captures the current state and apply
+	/// writes it back. Arrays, not lists, so that reading JSON replaces what the constructor captured.
+	/// </summary>
+	public class SecureDataTO
+	{
+		public LevelData[][] levels;
+		public bool[] packsUnlocked;
+		public bool[] packsGraphicsLocked;
+		public int[] packsMovieWatchCount;
+		public int userWings;
+		public bool haveAllMovies;
+		public bool allLevelsBought;
+		public Dictionary<string, int> tips;
+
+		public SecureDataTO()
+		{
+			var data = AppContext.appData;
+			var packs = PackList.packList;
+			levels = packs.Select(pack => pack.levelsData.ToArray()).ToArray();
+			packsUnlocked = packs.Select(pack => pack.isUnlocked).ToArray();
+			packsGraphicsLocked = packs.Select(pack => pack.graphicsInSelectScreenLocked).ToArray();
+			packsMovieWatchCount = packs.Select(pack => pack.movieWatchCount).ToArray();
+			userWings = data.userWings;
+			haveAllMovies = data.haveAllMovies;
+			allLevelsBought = data.allLevelsBought;
+			tips = LocationTips.getSnapshot().ToDictionary(pair => LocationTips.getName(pair.Key), pair => pair.Value);
+		}
+
+		/// <summary>
+		/// Packs and levels that the save does not know keep their defaults, and saved ones the game no
+		/// longer has are dropped. Only progress is copied into a level: whether its walkthrough is free
+		/// stays as PackList set it.
+		/// </summary>
+		public void apply()
+		{
+			var data = AppContext.appData;
+			var packs = PackList.packList;
+			for (var p = 0; p < packs.Count; p++)
+			{
+				var pack = packs[p];
+				if (packsUnlocked != null && p < packsUnlocked.Length) pack.isUnlocked = packsUnlocked[p];
+				if (packsGraphicsLocked != null && p < packsGraphicsLocked.Length) pack.graphicsInSelectScreenLocked = packsGraphicsLocked[p];
+				if (packsMovieWatchCount != null && p < packsMovieWatchCount.Length) pack.movieWatchCount = packsMovieWatchCount[p];
+				if (levels == null || p >= levels.Length || levels[p] == null) continue;
+				foreach (var saved in levels[p])
+				{
+					if (saved == null || saved.levelNum < 1 || saved.levelNum > pack.levelsData.Count) continue;
+					var level = pack.getLevelData(saved.levelNum);
+					level.flashesCollected = saved.flashesCollected;
+					level.time = saved.time;
+					level.totalJumps = saved.totalJumps;
+					level.maxJumps = saved.maxJumps;
+					level.locked = saved.locked;
+					level.superBonusCollected = saved.superBonusCollected;
+					level.completed = saved.completed;
+					level.superBonusWasCollectedFirstTime = saved.superBonusWasCollectedFirstTime;
+					level.movieWatchCount = saved.movieWatchCount;
+				}
+			}
+			data.userWings = userWings;
+			data.haveAllMovies = haveAllMovies;
+			// Only a true value is applied: the setter unlocks levels every time it is set to true.
+			if (allLevelsBought) data.allLevelsBought = true;
+			if (tips != null)
+			{
+				var snapshot = new Dictionary<LocationTips, int>();
+				foreach (var pair in tips)
+				{
+					try { snapshot[LocationTips.getEntry(pair.Key)] = pair.Value; }
+					catch (KeyNotFoundException) { }
+				}
+				LocationTips.applySnapshot(snapshot);
+			}
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using Lightomania.Location;
+using Xunit;
+
+namespace Lightomania.Tests {
+	[Collection("Program")]
+	public class GameplayTests {
+		[Fact]
+		public void aLevelLoadsAndBuildsFromTheStartedProgram() {
+			StartTests.startProgram();
+			TestHost.run(() => Navigation.playLevel(0, 1, Navigation.Transitions.NONE));
+
+			Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.gameState == GameState.ACTIVE, 20));
+			var loc = GameLocation.instance;
+			Assert.Equal(1, loc.levelNum);
+			Assert.NotNull(loc.lamp);
+			Assert.True(loc.charRed != null || loc.charPurple != null);
+			Assert.NotEmpty(loc.levelConfig.elements);
+		}
+	}
+}
