@@ -1,12 +1,20 @@
+using System;
 using Lightomania.Location;
 using Xunit;
 
 namespace Lightomania.Tests {
 	[Collection("Program")]
-	public class GameplayTests {
+	public class GameplayTests : IDisposable {
+		public GameplayTests() {
+			StartTests.startProgram();
+		}
+
+		public void Dispose() {
+			StartTests.showProgram(false);
+		}
+
 		[Fact]
 		public void aLevelLoadsAndBuildsFromTheStartedProgram() {
-			StartTests.startProgram();
 			TestHost.run(() => Navigation.playLevel(0, 1, Navigation.Transitions.NONE));
 
 			Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.gameState == GameState.ACTIVE, 20));

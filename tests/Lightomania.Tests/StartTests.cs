@@ -8,25 +8,45 @@ using RallaTo.UserInterface;
 using Xunit;
 
 namespace Lightomania.Tests {
+	/// <summary>
+	/// The program runs once per test process on the test stage. Each test of the program shows its
+	/// screen and hides it again when done, so it draws nothing under the other tests.
+	/// </summary>
 	[Collection("Program")]
-	public class StartTests {
+	public class StartTests : IDisposable {
 		private static readonly object _lock = new object();
 		private static bool _reachedMainMenu;
 
+		public StartTests() {
+			startProgram();
+		}
+
+		public void Dispose() {
+			showProgram(false);
+		}
+
 		/// <summary>
-		/// Starts the program once per test process, as Program.Main does with no arguments (a
-		/// release start), on the test stage; waits for the main menu.
+		/// Starts the program once, as Program.Main does with no arguments (a release start), waits
+		/// for the main menu and shows the current screen.
 		/// </summary>
 		public static void startProgram() {
 			lock (_lock) {
-				if (Application.instance != null)
-					return;
-				// The platform's asset path (../../../../content/Content) is relative to the program's
-				// output folder; the test output's parent folder lies as deep in the repository.
-				Directory.SetCurrentDirectory(Path.Combine(System.AppContext.BaseDirectory, ".."));
-				TestHost.run(() => Program.Main(new string[0]));
-				_reachedMainMenu = waitFor(() => UI.currentScreen is MainMenu, 20);
+				if (Application.instance == null) {
+					// The platform's asset path (../../../../content/Content) is relative to the
+					// program's output folder; the test output's parent folder lies as deep.
+					Directory.SetCurrentDirectory(Path.Combine(System.AppContext.BaseDirectory, ".."));
+					TestHost.run(() => Program.Main(new string[0]));
+					_reachedMainMenu = waitFor(() => UI.currentScreen is MainMenu, 20);
+				}
 			}
+			showProgram(true);
+		}
+
+		public static void showProgram(bool visible) {
+			TestHost.run(() => {
+				if (UI.currentScreen != null)
+					UI.currentScreen.visible = visible;
+			});
 		}
 
 		/// <summary>
@@ -44,13 +64,11 @@ namespace Lightomania.Tests {
 
 		[Fact]
 		public void startReachesTheMainMenu() {
-			startProgram();
 			Assert.True(_reachedMainMenu);
 		}
 
 		[Fact]
 		public void cheatsStayOffInAReleaseStart() {
-			startProgram();
 			Assert.Equal(BuildConfig.CFG_RELEASE, Application.instance.buildConfig);
 			Assert.Null(AppCheats.instance);
 		}
