@@ -42,6 +42,8 @@ namespace Lightomania.Tests
 					Assert.Equal(3, CommonBundle.icon_lamp.frames.Length);
 					Assert.True(CommonBundle.icon_lamp.points.ContainsKey("p_lampBlick"));
 					Assert.True(LocBundle.thorn_4.points.ContainsKey("p_socket"));
+					Assert.True(LocBundle.loc_formula_back.points.ContainsKey("p_leftWing"));
+					Assert.True(new McSoundsSettingsDialog().resource.points.ContainsKey("p_mute_effects_button"));
 					Assert.NotNull(MainMenuBundle.button_play.frames[0].texture);
 					var router = new MovieClip(LocBundle.mcLaserRouter);
 					Assert.IsType<MovieClip>(router["mcArrow7"]);
