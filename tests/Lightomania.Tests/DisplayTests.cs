@@ -250,6 +250,10 @@ namespace Lightomania.Tests {
 				var first = Sprite.getFromPool(null);
 				layer.addChild(first);
 				first.alpha = 0.5f;
+				// Moving to another container keeps it out of the pool.
+				new DisplayContainer().addChild(first);
+				Assert.Equal(0.5f, first.alpha);
+				Assert.NotSame(first, Sprite.getFromPool(null));
 				first.flipHorizontal = true;
 				first.detachFromContainer();
 

@@ -90,8 +90,9 @@ namespace RallaTo.Display
 				setChildIndex(child, index);
 				return child;
 			}
+			// Moving between containers is not leaving: a pooled object stays out of its pool.
 			if (child._parent != null)
-				child._parent.removeChild(child);
+				child._parent.removeChild(child, false);
 			index = MathHelper.Clamp(index, 0, _children.Count);
 			_children.Insert(index, child);
 			child._parent = this;
@@ -118,6 +119,11 @@ namespace RallaTo.Display
 
 		public void removeChild(DisplayObject child)
 		{
+			removeChild(child, true);
+		}
+
+		private void removeChild(DisplayObject child, bool detached)
+		{
 			int index = _children.IndexOf(child);
 			if (index < 0)
 				return;
@@ -125,7 +131,8 @@ namespace RallaTo.Display
 			child._parent = null;
 			if (child.isOnStage)
 				child.setOnStage(false);
-			child.onDetached();
+			if (detached)
+				child.onDetached();
 		}
 
 		public void removeChildren()
