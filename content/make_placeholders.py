@@ -66,6 +66,7 @@ def size_of(field):
             return size
     return DEFAULT_SIZE
 
+
 # Frame counts for sprites whose callers set currentFrame directly.
 SPRITE_FRAMES = {
     "icon_lamp": 3, "capture_figures": 3, "icon_music": 2, "icon_sound": 2, "icon_page": 2,
@@ -99,8 +100,10 @@ CLIP_FRAMES = {
     "LocBundle.char_an_pull": 11, "LocBundle.char_an_pull_purple": 11,
     "IntroBundle.intro_scene_2": 60,  # IntroScreen acts at totalFrames - 40
 }
-# Children of a plain clip, where not all its depends at the origin:
-# list of (name, depends entry, x, y, rotation in radians).
+
+
+# Children of plain clips that are not simply their depends at the origin:
+# (instance name, depends entry, x, y, rotation in radians).
 def _router():
     # centred on the router's body (a circle around the element's position)
     w, h = size_of("laser_router_body")
@@ -113,6 +116,7 @@ def _router():
         kids.append(("mcSelectedMark%d" % i, "laser_router_selected_direction_mark") + at(55) + (a,))
         kids.append(("mcAvailableMark%d" % i, "laser_router_avaliable_direction_mark") + at(55) + (a,))
     return kids
+
 
 CHILDREN = {
     "LocBundle.mcLaserRouter": _router(),
@@ -231,8 +235,7 @@ def bundle_xml(bundle, fields, clip_classes):
                 kids = CHILDREN.get(key) or [(d.split(".")[-1], d, 0, 0, 0) for d in depends]
                 if "/char_animations/" in path:
                     # drawn at the character's centre: its parts are centred there
-                    kids = [(n, d, -sprite_size(index, d)[0] / 2, -sprite_size(index, d)[1] / 2, r)
-                            for n, d, x, y, r in kids]
+                    kids = [(n, d) + tuple(-v / 2 for v in sprite_size(index, d)) + (r,) for n, d, x, y, r in kids]
                 for name, dep, x, y, r in kids:
                     lines.append('\t\t<instance name="%s" res="%d"/>' % (name, depends.index(dep)))
                 row = "".join(place(x, y, r) for name, dep, x, y, r in kids)
