@@ -14,6 +14,7 @@ namespace RallaTo.Motion
     {
         private static TweenManager _instance;
         private static readonly List<TweenManager> _busy = new List<TweenManager>();
+        private static readonly List<TweenManager> _stepping = new List<TweenManager>();
         private static bool _stageHooked;
         private static int _mapCapacity = 4;
         private static readonly ObjectPool<Tweener> _pool = new ObjectPool<Tweener>(createTweener);
@@ -185,13 +186,16 @@ namespace RallaTo.Motion
         private static void updateStageManagers()
         {
             float frameTime = (float)Stage.framesToTime(1);
-            foreach (var manager in _busy.ToArray())
+            // A copy: a manager leaves the busy list when its last tween ends.
+            _stepping.AddRange(_busy);
+            foreach (var manager in _stepping)
             {
                 if (manager._stageDriven)
                 {
                     manager.update(frameTime);
                 }
             }
+            _stepping.Clear();
         }
 
         /// <summary>
