@@ -187,6 +187,7 @@ namespace RallaTo.Motion
         {
             float frameTime = (float)Stage.framesToTime(1);
             // A copy: a manager leaves the busy list when its last tween ends.
+            _stepping.Clear();
             _stepping.AddRange(_busy);
             foreach (var manager in _stepping)
             {
@@ -195,7 +196,6 @@ namespace RallaTo.Motion
                     manager.update(frameTime);
                 }
             }
-            _stepping.Clear();
         }
 
         /// <summary>
