@@ -25,6 +25,8 @@ OUT = os.path.join(ROOT, "content", "Content")
 SIZES = [
     (r"^(loc_)?pixel(_transparent)?$", (4, 4)),
     (r"^(back|menu_back)$", (768, 1024)),
+    # particle and dust textures
+    (r"^(ball|ball_star|star|part|wool|dust|lamp_shine_ball)$|_particle\d?$", (16, 16)),
     # BackgroundProcessor: two wall halves and two ceiling halves at twice their width, the floor below
     (r"^back\d\d_wall$", (217, 400)),
     (r"^back\d\d_floor$", (868, 180)),
