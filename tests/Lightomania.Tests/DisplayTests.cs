@@ -266,6 +266,25 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
+		public void aFailingEventGoesToTheHandlerAndTheOthersStillRun() {
+			Exception caught = null;
+			bool laterRan = false;
+			var oldHandler = TestHost.run(() => Stage.exceptionHandler);
+			try {
+				TestHost.run(() => {
+					Stage.exceptionHandler = e => caught = e;
+					Stage.addEvent(() => throw new InvalidOperationException("failed"));
+					Stage.addEvent(() => laterRan = true);
+				});
+				TestHost.waitTicks(2);
+			} finally {
+				TestHost.run(() => Stage.exceptionHandler = oldHandler);
+			}
+			Assert.IsType<InvalidOperationException>(caught);
+			Assert.True(laterRan);
+		}
+
+		[Fact]
 		public void eventsPostedFromOtherThreadsRunOnTheGameThread() {
 			TestHost.ensureStarted();
 			var gameThread = TestHost.run(() => Thread.CurrentThread);

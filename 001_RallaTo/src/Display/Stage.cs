@@ -41,7 +41,6 @@ namespace RallaTo.Display
 		private static readonly DisplayContainer _root = new DisplayContainer();
 		private static readonly InputController _input = new InputController();
 		private static readonly List<Action> _events = new List<Action>();
-		private static readonly List<Action> _runningEvents = new List<Action>();
 		private static readonly List<DisplayObject> _enterFrameObjects = new List<DisplayObject>();
 		private static readonly List<FrameAnimation> _animations = new List<FrameAnimation>();
 		private static Action _onReady;
@@ -261,14 +260,15 @@ namespace RallaTo.Display
 		internal static void update()
 		{
 			_tick++;
+			Action[] actions;
 			lock (_events)
 			{
-				_runningEvents.AddRange(_events);
+				actions = _events.ToArray();
 				_events.Clear();
 			}
-			foreach (var action in _runningEvents)
-				action();
-			_runningEvents.Clear();
+			// Each event on its own, so one that fails does not hold back the others.
+			foreach (var action in actions)
+				guard(action);
 
 			_input.update();
 
