@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input.Touch;
 using RallaTo.Display;
 using RallaTo.UserInterface;
 using RallaTo.UserInterface.Controls;
@@ -33,14 +34,23 @@ namespace Lightomania.Tests {
 			button.clickAction = b => clicks++;
 			TestHost.run(() => Stage.root.addChild(button));
 			try {
-				TestHost.click(new Vector2(290, 430));
-				TestHost.click(new Vector2(350, 470));
-				Assert.Equal(0, clicks);
+				var inside = TestHost.run(() => button.localToGlobal(new Vector2(50, 30)));
+				var outside = TestHost.run(() => button.localToGlobal(new Vector2(-10, 30)));
+				TestHost.click(outside);
 				Assert.Empty(button.states);
 
-				TestHost.click(new Vector2(350, 430));
-				Assert.Equal(1, clicks);
+				// Pressed inside, dragged out and released there: the button is left, not clicked.
+				TestHost.run(() => {
+					Stage.input.onTouch(new TouchLocation(7, TouchLocationState.Pressed, inside));
+					Stage.input.onTouch(new TouchLocation(7, TouchLocationState.Moved, outside));
+					Stage.input.onTouch(new TouchLocation(7, TouchLocationState.Released, outside));
+				});
+				Assert.Equal(0, clicks);
 				Assert.Equal(new[] { "pressed", "released" }, button.states);
+
+				TestHost.click(inside);
+				Assert.Equal(1, clicks);
+				Assert.Equal(new[] { "pressed", "released", "pressed", "released" }, button.states);
 			} finally {
 				TestHost.run(() => button.detachFromContainer());
 			}
@@ -56,13 +66,14 @@ namespace Lightomania.Tests {
 				button.enabled = false;
 			});
 			try {
-				TestHost.click(new Vector2(350, 430));
+				var inside = TestHost.run(() => button.localToGlobal(new Vector2(50, 30)));
+				TestHost.click(inside);
 				Assert.Equal(0, clicks);
 				Assert.Equal(button.disabledAlpha, button.alpha);
 
 				TestHost.run(() => button.enabled = true);
 				Assert.Equal(1f, button.alpha);
-				TestHost.click(new Vector2(350, 430));
+				TestHost.click(inside);
 				Assert.Equal(1, clicks);
 			} finally {
 				TestHost.run(() => button.detachFromContainer());
