@@ -139,6 +139,14 @@ namespace Lightomania.UserInterface.Screens
 			);
 		}
 
+		protected override void onAdd ()
+		{
+			base.onAdd ();
+			construct();
+			app.data.wingsCountChangeEvent += refresh;
+			app.data.packChangeEvent += onPackChangeEvent;
+		}
+
 		protected override void onRemove ()
 		{
 			base.onRemove ();
