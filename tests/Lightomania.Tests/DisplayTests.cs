@@ -77,6 +77,19 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
+		public void keyPressRaisesTheKeyboardEventWithTheKeyDown() {
+			var downInEvent = new System.Collections.Generic.List<bool>();
+			Action onKeyboard = () => downInEvent.Add(Stage.input.isKeyDown(Microsoft.Xna.Framework.Input.Keys.Escape));
+			TestHost.run(() => Stage.input.keyboardEvent += onKeyboard);
+			try {
+				TestHost.pressKey(0xff1b);
+			} finally {
+				TestHost.run(() => Stage.input.keyboardEvent -= onKeyboard);
+			}
+			Assert.Equal(new[] { true }, downInEvent);
+		}
+
+		[Fact]
 		public void laterChildrenDrawOnTop() {
 			TestHost.run(() => {
 				// Sprites without a resource are rectangles of their colour, drawn with Stage.pixel.

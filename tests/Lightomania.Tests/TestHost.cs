@@ -143,8 +143,43 @@ namespace Lightomania.Tests
 			}
 		}
 
+		/// <summary>
+		/// Presses and releases the key with this X keysym (0xff1b Escape, 0xff08 BackSpace) over
+		/// the window, a few ticks each way.
+		/// </summary>
+		public static void pressKey(ulong keysym)
+		{
+			ensureStarted();
+			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			if (display == IntPtr.Zero)
+				throw new InvalidOperationException("No X display");
+			try
+			{
+				// The window has the keyboard while the pointer is over it.
+				XTestFakeMotionEvent(display, -1, bounds.X + 1, bounds.Y + 1, 0);
+				uint keycode = XKeysymToKeycode(display, keysym);
+				XTestFakeKeyEvent(display, keycode, true, 0);
+				XFlush(display);
+				waitTicks(3);
+				XTestFakeKeyEvent(display, keycode, false, 0);
+				XFlush(display);
+				waitTicks(3);
+			}
+			finally
+			{
+				XCloseDisplay(display);
+			}
+		}
+
 		[DllImport("libX11.so.6")]
 		private static extern IntPtr XOpenDisplay(IntPtr name);
+
+		[DllImport("libX11.so.6")]
+		private static extern byte XKeysymToKeycode(IntPtr display, ulong keysym);
+
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool isPress, ulong delay);
 
 		[DllImport("libX11.so.6")]
 		private static extern int XCloseDisplay(IntPtr display);
