@@ -40,10 +40,10 @@ namespace FarseerPhysics.Dynamics.Joints {
 
 		protected float angle => BodyB.Rotation - BodyA.Rotation;
 
-		// Moves both bodies so that (pb - pa)·n shrinks by c, split by their inverse masses.
-		protected void pull(Vector2 pa, Vector2 pb, Vector2 n, float c, float dt) {
+		// Moves both bodies so that (pb - pa)·n shrinks by c, split by their inverse masses (and inertia, when turning).
+		protected void pull(Vector2 pa, Vector2 pb, Vector2 n, float c, float dt, bool turning = true) {
 			Body a = BodyA, b = BodyB;
-			float ra = cross(pa - a.WorldCenter, n), rb = cross(pb - b.WorldCenter, n);
+			float ra = turning ? cross(pa - a.WorldCenter, n) : 0, rb = turning ? cross(pb - b.WorldCenter, n) : 0;
 			float w = a.invMass + a.invI * ra * ra + b.invMass + b.invI * rb * rb;
 			if (w <= 0) return;
 			float l = c / w;
@@ -52,10 +52,10 @@ namespace FarseerPhysics.Dynamics.Joints {
 			impulse += n * (l / dt);
 		}
 
-		protected void pullPoint(float dt) {
+		protected void pullPoint(float dt, bool turning = true) {
 			Vector2 pa = WorldAnchorA, pb = WorldAnchorB, d = pb - pa;
 			float len = d.Length();
-			if (len > 1e-7f) pull(pa, pb, d / len, len, dt);
+			if (len > 1e-7f) pull(pa, pb, d / len, len, dt, turning);
 		}
 
 		// Turns both bodies so that angle B - angle A shrinks by c.
@@ -74,7 +74,8 @@ namespace FarseerPhysics.Dynamics.Joints {
 		public WeldJoint(Body bodyA, Body bodyB, Vector2 localAnchorA, Vector2 localAnchorB) : base(bodyA, bodyB, localAnchorA, localAnchorB, false) {
 			ReferenceAngle = bodyB.Rotation - bodyA.Rotation;
 		}
-		internal override void solvePosition(float dt) { pullPoint(dt); turn(angle - ReferenceAngle, dt); }
+		// The angle is locked, so the anchors are joined by moving the bodies only; this stays steady with far anchors.
+		internal override void solvePosition(float dt) { turn(angle - ReferenceAngle, dt); pullPoint(dt, false); }
 	}
 
 	public class RevoluteJoint : Joint {

@@ -93,7 +93,8 @@ namespace FarseerPhysics.Dynamics {
 			}
 			foreach (var j in joints) { j.impulse = Vector2.Zero; j.solveVelocity(dt); }
 
-			var solid = ContactList.Where(c => c.solid && c.FixtureA.alive && c.FixtureB.alive).ToList();
+			// the callbacks may have joined, removed or made sensors of the bodies
+			var solid = ContactList.Where(c => c.solid && c.FixtureA.alive && c.FixtureB.alive && shouldCollide(c.FixtureA, c.FixtureB)).ToList();
 			foreach (var c in solid) {
 				Body a = c.FixtureA.Body, b = c.FixtureB.Body;
 				float e = Math.Max(c.FixtureA.Restitution, c.FixtureB.Restitution);

@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using FarseerPhysics.Common;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Joints;
 using FarseerPhysics.Factories;
+using Lightomania.Location;
 using Lightomania.Physics;
 using Lightomania.Physics.Joints;
 using RallaTo.Engine.Core;
@@ -190,6 +192,53 @@ namespace Lightomania.Tests {
 			steps(1);
 			Assert.Equal(1, broke);
 			Assert.DoesNotContain(joint.baseBoxJoint, physics.boxWorld.JointList);
+		}
+
+		[Fact]
+		public void charStuckInItsContactCallbackHoldsUnderTheBreakpoint() {
+			body("sticky", new Vector2(0, 300));
+			PhysicsBody ball = body("char_red", Vector2.Zero, 45);
+			ball.type = BodyType.Dynamic;
+			PhysicsWeldJoint weld = null;
+			physics.getContactListener("char_red", "sticky").onContact += c => {
+				// as CharActions.contactSticky does
+				weld = new PhysicsWeldJoint(physics, ball, c.body1 == ball ? c.body2 : c.body1, ball.worldCenter, ball.worldCenter) { collideConnected = false };
+				physics.boxWorld.AddJoint(weld.baseBoxJoint);
+				weld.boxJoint.Breakpoint = 4000;
+				ball.boxBody.ResetDynamics();
+			};
+			steps(120);
+			Assert.Contains(weld.baseBoxJoint, physics.boxWorld.JointList);
+			Assert.InRange(ball.worldCenter.Y, 235, 250);
+		}
+	}
+
+	[Collection("Program")]
+	public class PhysicsPlayTests : IDisposable {
+		public PhysicsPlayTests() {
+			StartTests.startProgram();
+		}
+
+		public void Dispose() {
+			StartTests.showProgram(false);
+		}
+
+		[Fact]
+		public void aCharThrownAtTheLampWinsTheLevel() {
+			TestHost.run(() => Navigation.playLevel(0, 1, Navigation.Transitions.NONE));
+			Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.gameState == GameState.ACTIVE, 20));
+			var loc = GameLocation.instance;
+			var charEntity = loc.charRed ?? loc.charPurple;
+			Assert.True(StartTests.waitFor(() => charEntity.state == charEntity.stayState, 5));
+			TestHost.run(() => {
+				// a one-second flight onto the lamp, as CharActions.deactivateSight throws it
+				Vector2 from = charEntity.body.worldCenter, to = loc.lamp.body.worldCenter;
+				float gravity = loc.world.fromBoxVector(loc.world.boxWorld.Gravity).Y;
+				charEntity.state = charEntity.flyState;
+				charEntity.body.boxBody.ResetDynamics();
+				charEntity.body.linearVelocity = new Vector2(to.X - from.X, to.Y - from.Y - gravity / 2);
+			});
+			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.GOAL, 5));
 		}
 	}
 }
