@@ -249,17 +249,12 @@ namespace RallaTo.Display
 			{
 				origin = new Vector2(f.textureAnchor.X, f.textureAnchor.Y) + anchor / ts;
 			}
+			// A flip mirrors the picture inside its own rectangle, as SpriteBatch does.
 			var flip = TextureFlip.NONE;
 			if (flipHorizontal)
-			{
 				flip |= TextureFlip.HORIZONTAL;
-				origin.X = src.Width - origin.X;
-			}
 			if (flipVertical)
-			{
 				flip |= TextureFlip.VERTICAL;
-				origin.Y = src.Height - origin.Y;
-			}
 			draw(f.texture, ts, src, position, rotation, scale, origin, tint, flip);
 		}
 	}
