@@ -29,8 +29,8 @@ namespace FarseerPhysics.Dynamics {
 		public event OnSeparationEventHandler OnSeparation;
 
 		internal World world;
-		internal Vector2 localCenter, force;
-		internal float torque, invMass, invI;
+		internal Vector2 localCenter;
+		internal float invMass, invI;
 		BodyType _type = BodyType.Static;
 
 		internal Body(World world) { this.world = world; }
@@ -66,8 +66,6 @@ namespace FarseerPhysics.Dynamics {
 		public void ResetDynamics() {
 			LinearVelocity = Vector2.Zero;
 			AngularVelocity = 0;
-			force = Vector2.Zero;
-			torque = 0;
 		}
 
 		public void ResetMassData() {

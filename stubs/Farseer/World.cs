@@ -88,8 +88,8 @@ namespace FarseerPhysics.Dynamics {
 			var joints = JointList.ToArray();
 			foreach (var b in bodies) {
 				if (!b.isDynamic) continue;
-				b.LinearVelocity = (b.LinearVelocity + dt * (Gravity + b.force * b.invMass)) / (1 + dt * b.LinearDamping);
-				b.AngularVelocity = (b.AngularVelocity + dt * b.torque * b.invI) / (1 + dt * b.AngularDamping);
+				b.LinearVelocity = (b.LinearVelocity + dt * Gravity) / (1 + dt * b.LinearDamping);
+				b.AngularVelocity /= 1 + dt * b.AngularDamping;
 			}
 			foreach (var j in joints) { j.impulse = Vector2.Zero; j.solveVelocity(dt); }
 
@@ -122,7 +122,6 @@ namespace FarseerPhysics.Dynamics {
 				if (resting.Contains(b) && b.LinearVelocity.Length() < 0.02f && Math.Abs(b.AngularVelocity) < 0.05f) {
 					b.LinearVelocity = Vector2.Zero; b.AngularVelocity = 0;
 				}
-				b.force = Vector2.Zero; b.torque = 0;
 			}
 		}
 
