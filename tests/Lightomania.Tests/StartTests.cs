@@ -1,9 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Android.Widget;
+using Lightomania.Data;
 using Lightomania.Debug;
 using Lightomania.Platforms.Windows;
+using Lightomania.UserInterface;
 using Lightomania.UserInterface.Screens;
+using RallaTo.Platforms.Android;
 using RallaTo.UserInterface;
 using Xunit;
 
@@ -71,6 +76,40 @@ namespace Lightomania.Tests {
 		public void cheatsStayOffInAReleaseStart() {
 			Assert.Equal(BuildConfig.CFG_RELEASE, Application.instance.buildConfig);
 			Assert.Null(AppCheats.instance);
+		}
+
+		[Fact]
+		public void theStartFindsAGameConfigByItsFieldNotItsSharedName() {
+			Assert.Same(GameConfig.AMAZON, Program.getGameConfig("AMAZON"));
+			Assert.Throws<ArgumentException>(() => Program.getGameConfig("android"));
+		}
+
+		[Fact]
+		public void ratingFromTheRatePromptStopsFurtherPrompts() {
+			var app = Application.instance;
+			TestHost.run(() => {
+				app.data.showRateThisAppAlert = true;
+				RateThisAppAlert.show();
+			});
+			var buttons = (LinearLayout)AndroidPlatform.mainActivity.dialogs.Last().contentView;
+			var rate = (Button)buttons.GetChildAt(1);
+			Assert.Equal(app.data.messages.rateAlertYes, rate.Text);
+
+			TestHost.run(() => rate.PerformClick());
+			TestHost.waitTicks(2);
+			Assert.False(app.data.showRateThisAppAlert);
+			Assert.Empty(AndroidPlatform.mainActivity.dialogs);
+		}
+
+		[Fact]
+		public void cheatsResetGameClearsProgressAndShowsTheMainMenu() {
+			TestHost.run(() => {
+				PackList.getLevelDataByNum(0, 1).completed = true;
+				Navigation.gotoPackMap(Navigation.Transitions.NONE);
+			});
+			TestHost.run(() => Application.instance.cheatsResetGame());
+			Assert.True(waitFor(() => UI.currentScreen is MainMenu, 5));
+			Assert.False(PackList.getLevelDataByNum(0, 1).completed);
 		}
 	}
 }
