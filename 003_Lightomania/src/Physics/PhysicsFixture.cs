@@ -1,11 +1,11 @@
 using System.Xml.Linq;
 using FarseerPhysics.Dynamics;
+using Lightomania.Location.Elements;
 
 namespace Lightomania.Physics
 {
     /// <summary>
-    /// Wraps a box fixture; boxFixture is null when a point test hit nothing. getPhysicsEntity is
-    /// an extension beside PhysicsEntity.
+    /// Wraps a box fixture; boxFixture is null when a point test hit nothing.
     /// </summary>
     public class PhysicsFixture
     {
@@ -15,6 +15,14 @@ namespace Lightomania.Physics
         }
 
         public Fixture boxFixture { get; private set; }
+
+        /// <summary>
+        /// The entity given as the fixture's user data, else the entity that owns the body.
+        /// </summary>
+        public PhysicsEntity getPhysicsEntity()
+        {
+            return ((FixtureData)boxFixture.UserData).userData as PhysicsEntity ?? ((PhysicsBody)boxFixture.Body.UserData).parent as PhysicsEntity;
+        }
 
         public bool isSensor { get { return boxFixture.IsSensor; } }
 

@@ -63,15 +63,4 @@ namespace Lightomania.Location.Elements
 			}
 		}
 	}
-
-	public static class PhysicsFixtureEntity
-	{
-		/// <summary>
-		/// The entity given as the fixture's user data, else the entity that owns the body.
-		/// </summary>
-		public static PhysicsEntity getPhysicsEntity(this PhysicsFixture fixture)
-		{
-			return ((FixtureData)fixture.boxFixture.UserData).userData as PhysicsEntity ?? ((PhysicsBody)fixture.boxFixture.Body.UserData).parent as PhysicsEntity;
-		}
-	}
 }
