@@ -143,6 +143,7 @@ namespace Lightomania.UserInterface.Screens
 		{
 			base.onAdd ();
 			construct();
+			setPackScreen();
 			app.data.wingsCountChangeEvent += refresh;
 			app.data.packChangeEvent += onPackChangeEvent;
 		}
