@@ -5,11 +5,12 @@ using Microsoft.Xna.Framework.Input;
 namespace RallaTo.Display
 {
 	/// <summary>
-	/// Runs the actions of a key on the frame it goes down.
+	/// Runs the action of a key on the frame it goes down. A key holds one action: adding another
+	/// for the same key replaces it.
 	/// </summary>
 	public class HotKeyController
 	{
-		private readonly List<KeyValuePair<Keys, Action>> _actions = new List<KeyValuePair<Keys, Action>>();
+		private readonly Dictionary<Keys, Action> _actions = new Dictionary<Keys, Action>();
 		private readonly HashSet<Keys> _down = new HashSet<Keys>();
 		private readonly List<Action> _due = new List<Action>();
 
@@ -20,7 +21,7 @@ namespace RallaTo.Display
 
 		public void addAction(Keys key, Action action)
 		{
-			_actions.Add(new KeyValuePair<Keys, Action>(key, action));
+			_actions[key] = action;
 		}
 
 		public void clearActions()
@@ -36,19 +37,12 @@ namespace RallaTo.Display
 				{
 					_down.Remove(pair.Key);
 				}
-				else if (!_down.Contains(pair.Key))
+				else if (_down.Add(pair.Key))
 				{
 					_due.Add(pair.Value);
 				}
 			}
-			foreach (var pair in _actions)
-			{
-				if (Stage.input.isKeyDown(pair.Key))
-				{
-					_down.Add(pair.Key);
-				}
-			}
-			// Run after the walk: an action may change the list.
+			// Run after the walk: an action may change the actions.
 			foreach (var action in _due)
 			{
 				action();
