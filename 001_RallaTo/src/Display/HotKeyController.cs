@@ -5,8 +5,8 @@ using Microsoft.Xna.Framework.Input;
 namespace RallaTo.Display
 {
 	/// <summary>
-	/// Runs the action of a key on the frame it goes down. A key holds one action: adding another
-	/// for the same key replaces it.
+	/// Runs the action of a key on the frame it goes down. A key holds one action: the first added
+	/// for it stays until clearActions.
 	/// </summary>
 	public class HotKeyController
 	{
@@ -21,7 +21,10 @@ namespace RallaTo.Display
 
 		public void addAction(Keys key, Action action)
 		{
-			_actions[key] = action;
+			if (!_actions.ContainsKey(key))
+			{
+				_actions.Add(key, action);
+			}
 		}
 
 		public void clearActions()
