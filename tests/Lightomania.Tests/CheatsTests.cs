@@ -135,6 +135,28 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
+		public void levelMapDebugPlaysALockedLevel() {
+			// The top panel is the newest pack that is not coming soon.
+			var pack = TestHost.run(() => PackList.packList.Last(p => !p.comingSoon));
+			var level = TestHost.run(() => pack.getLevelData(2));
+			bool locked = level.locked;
+			try {
+				TestHost.run(() => level.locked = true);
+				startDebugCheats();
+
+				useCheat("=> level map debug");
+				Assert.True(StartTests.waitFor(() => UI.currentScreen is LevelMapDebugScreen && UI.activeWindow != null, 10));
+				var button = TestHost.run(() => findButton(UI.currentScreen, "2"));
+				TestHost.click(TestHost.run(() => button.localToGlobal(new Vector2(20, 20))));
+
+				Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.packNum == pack.packNum
+					&& GameLocation.instance.levelNum == 2 && GameLocation.instance.gameState == GameState.ACTIVE, 20));
+			} finally {
+				TestHost.run(() => level.locked = locked);
+			}
+		}
+
+		[Fact]
 		public void logDialogListsTheLogHistory() {
 			TestHost.run(() => Logger.create<CheatsTests>().error("log dialog test line"));
 			startDebugCheats();
