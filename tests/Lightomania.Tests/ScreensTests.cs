@@ -1,6 +1,7 @@
 using System;
 using Lightomania.Data;
 using Lightomania.UserInterface.Buttons;
+using Lightomania.UserInterface.Controls;
 using Lightomania.UserInterface.Dialogs;
 using Lightomania.UserInterface.LevelsPack;
 using Lightomania.UserInterface.Screens;
@@ -43,8 +44,8 @@ namespace Lightomania.Tests {
 			return null;
 		}
 
-		private static void click(DisplayObject target) {
-			TestHost.click(TestHost.run(() => target.getGlobalBounds()).Center.ToVector2());
+		private static void click(DisplayObject target, int holdTicks = 3) {
+			TestHost.click(TestHost.run(() => target.getGlobalBounds()).Center.ToVector2(), holdTicks);
 		}
 
 		[Fact]
@@ -131,6 +132,34 @@ namespace Lightomania.Tests {
 				Assert.False(TestHost.run(() => Application.instance.data.haveAllMovies));
 			} finally {
 				BillingHandler.products.Remove(product);
+			}
+		}
+
+		[Fact]
+		public void theParentalGatePassesOnTheNamedShapeHeldTwoSecondsAndFailsOnAnother() {
+			var config = TestHost.run(() => Application.instance.gameConfig);
+			int passed = 0, failed = 0;
+			try {
+				for (int attempt = 0; attempt < 2; attempt++) {
+					TestHost.run(() => {
+						Application.instance.gameConfig = GameConfig.IOS_FULL;
+						Navigation.showCaptureDialog(() => passed++, () => failed++);
+					});
+					waitFor(() => UI.getDialog<CaptureDialog>() != null);
+					// the dialog names one of its shapes (figure numbers 0..2)
+					var shapes = TestHost.run(() => Array.ConvertAll(new[] { "circle", "rectangle", "triangle" },
+						Application.instance.data.messages.getMessage));
+					int named = Array.FindIndex(shapes, shape => find<TextLabel>(label => label.text == shape) != null);
+					if (attempt == 0)
+						click(find<CaptureFigure>(it => it.figureNum == named), 150);
+					else
+						click(find<CaptureFigure>(it => it.figureNum != named));
+					waitFor(() => UI.getDialog<CaptureDialog>() == null);
+				}
+				Assert.Equal(1, passed);
+				Assert.Equal(1, failed);
+			} finally {
+				TestHost.run(() => Application.instance.gameConfig = config);
 			}
 		}
 	}

@@ -115,10 +115,10 @@ namespace Lightomania.Tests
 		}
 
 		/// <summary>
-		/// Moves the X pointer to stage pixel point, presses the left button for a few ticks and
-		/// releases it, as a user would.
+		/// Moves the X pointer to stage pixel point, presses the left button for holdTicks ticks (a
+		/// few by default) and releases it, as a user would.
 		/// </summary>
-		public static void click(Vector2 point)
+		public static void click(Vector2 point, int holdTicks = 3)
 		{
 			ensureStarted();
 			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
@@ -132,7 +132,7 @@ namespace Lightomania.Tests
 				waitTicks(2);
 				XTestFakeButtonEvent(display, 1, true, 0);
 				XFlush(display);
-				waitTicks(3);
+				waitTicks(holdTicks);
 				XTestFakeButtonEvent(display, 1, false, 0);
 				XFlush(display);
 				waitTicks(3);

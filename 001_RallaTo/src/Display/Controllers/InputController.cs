@@ -126,7 +126,8 @@ namespace RallaTo.Display.Controllers
 			if (button != null && !contains(button, touch.Position))
 			{
 				_pressedButton = null;
-				button.onButtonLeave();
+				if (isOnStage(button))
+					button.onButtonLeave();
 			}
 		}
 
@@ -134,7 +135,8 @@ namespace RallaTo.Display.Controllers
 		{
 			var button = _pressedButton;
 			_pressedButton = null;
-			if (button != null)
+			// A button taken off the stage while pressed (its window closed) hears no more.
+			if (button != null && isOnStage(button))
 			{
 				if (contains(button, touch.Position))
 					button.onButtonRelease();
@@ -145,6 +147,12 @@ namespace RallaTo.Display.Controllers
 				touchEndEvent(touch);
 			if (releaseEvent != null)
 				releaseEvent();
+		}
+
+		private static bool isOnStage(IButton button)
+		{
+			var displayObject = button as DisplayObject;
+			return displayObject != null && displayObject.isOnStage;
 		}
 
 		private static bool contains(IButton button, Vector2 point)
