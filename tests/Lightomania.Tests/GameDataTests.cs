@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using Lightomania.Data;
 using Lightomania.Data.Repository;
+using Lightomania.Location;
 using Lightomania.Location.Actions;
 using Lightomania.Location.Elements.DecorElemets;
 using Lightomania.Location.Input;
@@ -112,6 +113,16 @@ namespace Lightomania.Tests {
 				}
 				Assert.Equal(others.Length + bodies.Count + decorations.Count, used.Count);
 			});
+		}
+
+		[Fact]
+		public void theTutorialWalkthroughReplaysToTheLampWithEveryFlash() {
+			TestHost.run(() => Navigation.playTutorial(0, 1, Navigation.Transitions.NONE));
+
+			Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.behaviour == LocationBehaviour.TUTORIAL_READ
+				&& GameLocation.instance.gameState == GameState.GOAL, 20));
+			Assert.Equal(1, GameLocation.instance.jumpsCount);
+			Assert.Equal(3, GameLocation.instance.flashCount);
 		}
 
 		[Fact]
