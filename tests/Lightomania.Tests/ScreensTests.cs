@@ -1,4 +1,5 @@
 using System;
+using Lightomania.Bundles;
 using Lightomania.Data;
 using Lightomania.UserInterface.Buttons;
 using Lightomania.UserInterface.Controls;
@@ -31,7 +32,14 @@ namespace Lightomania.Tests {
 		}
 
 		private static T find<T>(Func<T, bool> match = null) where T : DisplayObject {
-			return TestHost.run(() => find(Stage.root, match ?? (it => true)));
+			return TestHost.run(() => search(match));
+		}
+
+		/// <summary>
+		/// find on the game thread (inside waitFor's condition).
+		/// </summary>
+		private static T search<T>(Func<T, bool> match = null) where T : DisplayObject {
+			return find(Stage.root, match ?? (it => true));
 		}
 
 		private static T find<T>(DisplayObject obj, Func<T, bool> match) where T : DisplayObject {
@@ -133,6 +141,36 @@ namespace Lightomania.Tests {
 			} finally {
 				BillingHandler.products.Remove(product);
 			}
+		}
+
+		[Fact]
+		public void theOptionsPanelResetsTheProgressOnlyOnceTheResetIsConfirmed() {
+			var pack = TestHost.run(() => {
+				var first = PackList.getPackByNum(PackList.getFirstAvailablePackNum().Value);
+				first.getLevelData(1).completed = true;
+				Navigation.gotoMainMenu();
+				return first;
+			});
+			waitFor(() => UI.currentScreen is MainMenu);
+			click(find<LightomaniaIconButton>(it => it.icon.resource == CommonBundle.icon_options));
+			foreach (var answer in new[] { CommonBundle.icon_no, CommonBundle.icon_ok }) {
+				waitFor(() => search<LightomaniaIconButton>(it => it.icon.resource == CommonBundle.icon_dustbin) != null);
+				// the panel's buttons spring into place
+				TestHost.waitTicks(60);
+				click(find<LightomaniaIconButton>(it => it.icon.resource == CommonBundle.icon_dustbin));
+				waitFor(() => UI.getDialog<ConfirmationDialog>() != null);
+				click(find<LightomaniaIconButton>(it => it.icon.resource == answer));
+				waitFor(() => UI.getDialog<ConfirmationDialog>() == null);
+				Assert.Equal(answer == CommonBundle.icon_no, TestHost.run(() => pack.getLevelData(1).completed));
+			}
+		}
+
+		[Fact]
+		public void backOnThePackMapGoesToTheMainMenu() {
+			TestHost.run(() => Navigation.gotoPackMap());
+			waitFor(() => UI.currentScreen is PackSelectScreen);
+			TestHost.pressKey(0xff55); // Page Up, the desktop's Back
+			waitFor(() => UI.currentScreen is MainMenu);
 		}
 
 		[Fact]
