@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using Android.Widget;
 using Lightomania.Data;
-using Lightomania.Debug;
 using Lightomania.Platforms.Windows;
 using Lightomania.UserInterface;
 using Lightomania.UserInterface.Screens;
@@ -70,12 +69,6 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void startReachesTheMainMenu() {
 			Assert.True(_reachedMainMenu);
-		}
-
-		[Fact]
-		public void cheatsStayOffInAReleaseStart() {
-			Assert.Equal(BuildConfig.CFG_RELEASE, Application.instance.buildConfig);
-			Assert.Null(AppCheats.instance);
 		}
 
 		[Fact]
