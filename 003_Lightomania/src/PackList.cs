@@ -15,19 +15,19 @@ namespace Lightomania {
 
 		public static readonly List<PackData> packList = new List<PackData> {
 			new PackData {
-				packNum = 0, levelsCount = 12, wingsCost = 0, titleMessageId = "pack0Name", freeWalkthroughs = 12,
+				packNum = 0, levelsCount = 12, wingsCost = 0, titleMessageId = "pack0Name",
 				screen = PackScreenBundle.screen_pack0, paperIcon = PackIconsBundle.paper_icon_pack0
 			},
 			new PackData {
-				packNum = 1, levelsCount = LEVELS_IN_PACK, wingsCost = 0, titleMessageId = "pack1Name", freeWalkthroughs = 2,
+				packNum = 1, levelsCount = LEVELS_IN_PACK, wingsCost = 0, titleMessageId = "pack1Name",
 				screen = PackScreenBundle.screen_pack1, paperIcon = PackIconsBundle.paper_icon_pack1
 			},
 			new PackData {
-				packNum = 2, levelsCount = LEVELS_IN_PACK, wingsCost = 15, titleMessageId = "pack2Name", freeWalkthroughs = 2,
+				packNum = 2, levelsCount = LEVELS_IN_PACK, wingsCost = 15, titleMessageId = "pack2Name",
 				screen = PackScreenBundle.screen_pack2, paperIcon = PackIconsBundle.paper_icon_pack2
 			},
 			new PackData {
-				packNum = 3, levelsCount = LEVELS_IN_PACK, wingsCost = 35, titleMessageId = "pack3Name", freeWalkthroughs = 2,
+				packNum = 3, levelsCount = LEVELS_IN_PACK, wingsCost = 35, titleMessageId = "pack3Name",
 				screen = PackScreenBundle.screen_pack3, paperIcon = PackIconsBundle.paper_icon_pack3
 			},
 			new PackData {
@@ -76,9 +76,6 @@ namespace Lightomania {
 				pack.graphicsInSelectScreenLocked = !pack.isUnlocked;
 				pack.showUnlockMessage = false;
 				pack.movieWatchCount = 0;
-				foreach (var level in pack.levelsData) {
-					level.tutorialIsFree = level.levelNum <= pack.freeWalkthroughs;
-				}
 				if (pack.isUnlocked) {
 					unlockLevelsInPack(pack, 1);
 				}

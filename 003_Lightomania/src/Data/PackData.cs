@@ -30,10 +30,6 @@ namespace Lightomania.Data {
 		public bool graphicsInSelectScreenLocked = true;
 		public bool showUnlockMessage;
 		public int movieWatchCount;
-		/// <summary>
-		/// Levels 1..freeWalkthroughs have a walkthrough that needs no purchase.
-		/// </summary>
-		public int freeWalkthroughs;
 
 		/// <summary>
 		/// levelNum counts from 1; a number outside the pack throws.
