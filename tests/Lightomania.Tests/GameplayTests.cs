@@ -23,6 +23,8 @@ namespace Lightomania.Tests {
 			Assert.NotNull(loc.lamp);
 			Assert.True(loc.charRed != null || loc.charPurple != null);
 			Assert.NotEmpty(loc.levelConfig.elements);
+			// The room starts dark and the lamp lights it once play starts.
+			Assert.Equal(0, TestHost.run(() => loc.globalShadowController.shadow.colors[0].A));
 		}
 	}
 }
