@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -106,14 +107,15 @@ namespace Xamarin.InAppBilling
 		}
 
 		/// <summary>
-		/// The store's screen opens and, a moment after this call returns, closes with an error:
-		/// nothing is bought.
+		/// The store's screen opens and, a moment after this call returns, closes with an error
+		/// that reaches the activity on the calling (main) thread: nothing is bought.
 		/// </summary>
 		public void BuyProduct(Product product)
 		{
 			var data = new Intent();
 			data.PutExtra(IntentExtensions.RESPONSE_CODE, BILLING_RESPONSE_RESULT_ERROR);
-			Task.Delay(STORE_SCREEN_TIME).ContinueWith(_ => _activity.deliverResult(BUY_REQUEST_CODE, Result.Canceled, data));
+			var mainThread = SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default;
+			Task.Delay(STORE_SCREEN_TIME).ContinueWith(_ => _activity.deliverResult(BUY_REQUEST_CODE, Result.Canceled, data), mainThread);
 		}
 
 		/// <summary>A failed buy carries no purchase, so there is nothing to record.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -14,6 +15,18 @@ namespace RallaTo.Display
 	/// </summary>
 	public static class Stage
 	{
+		/// <summary>
+		/// The game thread's context: work posted back to the main thread (a platform's callback)
+		/// runs as a stage event.
+		/// </summary>
+		private class StageSynchronizationContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback callback, object state)
+			{
+				addEvent(() => callback(state));
+			}
+		}
+
 		private class StageGame : Game
 		{
 			protected override void Initialize()
@@ -98,6 +111,7 @@ namespace RallaTo.Display
 
 		private static void onDeviceReady()
 		{
+			SynchronizationContext.SetSynchronizationContext(new StageSynchronizationContext());
 			_drawBatch = new DrawBatch(_game.GraphicsDevice);
 			var ready = _onReady;
 			_onReady = null;
