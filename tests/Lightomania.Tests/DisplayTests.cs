@@ -166,41 +166,11 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		static void writeWhitePng(string file, int width, int height) {
-			using (var texture = new Texture2D(Stage.graphicsDevice, width, height)) {
-				var pixels = new Color[width * height];
-				Array.Fill(pixels, Color.White);
-				texture.SetData(pixels);
-				using (var stream = File.Create(file))
-					texture.SaveAsPng(stream, width, height);
-			}
-		}
-
 		static void withClipBundle(Action body) {
 			withBundle(new ClipTestBundle(), root => {
 				File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
-				writeWhitePng(Path.Combine(root, "graphics/ClipTestBundle.png"), 2, 2);
+				ResourcesTests.writeWhitePng(Path.Combine(root, "graphics/ClipTestBundle.png"), 2, 2);
 			}, body);
-		}
-
-		[Fact]
-		public void clipFramesPlaceChildrenAndClampPastTheEnds() {
-			withClipBundle(() => TestHost.run(() => {
-				var clip = new MovieClip(ClipTestBundle.clip);
-				Assert.Equal(3, clip.totalFrames);
-				Assert.Equal(new[] { "a", "b" }, clip.children.ConvertAll(c => c.name));
-				Assert.Equal(new Vector2(5, 0), clip.getChildAt(1).position);
-
-				clip.currentFrame = 99;
-				Assert.Equal(2, clip.currentFrame);
-				Assert.Equal(new Vector2(7, 3), clip.getChildAt(1).position);
-				Assert.Equal(new Vector2(2, 2), clip.getChildAt(1).scale);
-				Assert.Equal(1f, clip.getChildAt(0).rotation);
-
-				clip.currentFrame = -4;
-				Assert.Equal(0, clip.currentFrame);
-				Assert.Equal(Vector2.Zero, clip.getChildAt(0).position);
-			}));
 		}
 
 		[Fact]
@@ -224,10 +194,10 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void textWrapsToItsBoxAndAlignsInIt() {
 			withBundle(new TextTestBundle(), root => {
-				// A: a 2x2 glyph advancing 6; space: empty, advancing 2; lines 10 high.
-				writeWhitePng(Path.Combine(root, "fonts/tiny.png"), 4, 2);
+				// A: a 2x2 glyph advancing 6, also drawn for unknown characters; space: empty, advancing 2; lines 10 high.
+				ResourcesTests.writeWhitePng(Path.Combine(root, "fonts/tiny.png"), 4, 2);
 				File.WriteAllText(Path.Combine(root, "fonts/tiny.xml"),
-					"<font lineSpacing=\"10\" spacing=\"0\" default=\"\">" +
+					"<font lineSpacing=\"10\" spacing=\"0\" default=\"A\">" +
 					"<char id=\"32\" x=\"2\" y=\"0\" w=\"0\" h=\"0\" ox=\"0\" oy=\"0\" adv=\"2\"/>" +
 					"<char id=\"65\" x=\"0\" y=\"0\" w=\"2\" h=\"2\" ox=\"0\" oy=\"0\" adv=\"6\"/></font>");
 			}, () => TestHost.run(() => {
@@ -236,6 +206,7 @@ namespace Lightomania.Tests {
 				var label = new TextLabel(font) { size = new Vector2(15, 40), text = "A A A" };
 				Assert.Equal(new Vector2(14, 20), field.textSize);
 				Assert.Equal(new Vector2(22, 10), label.textSize);
+				Assert.Equal(new Vector2(12, 10), new TextLabel(font) { text = "AZ" }.textSize);
 
 				var centered = new TextLabel(Stage.root, font) {
 					text = "A", textColor = Color.Red, size = new Vector2(100, 40), position = new Vector2(300, 300),

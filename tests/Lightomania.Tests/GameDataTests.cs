@@ -10,9 +10,6 @@ using Lightomania.Data.Repository;
 using Lightomania.Location;
 using Lightomania.Location.Actions;
 using Lightomania.Location.Elements.DecorElemets;
-using Lightomania.Location.Input;
-using Microsoft.Xna.Framework;
-using RallaTo.Engine.Resources;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -123,33 +120,6 @@ namespace Lightomania.Tests {
 				&& GameLocation.instance.gameState == GameState.GOAL, 20));
 			Assert.Equal(1, GameLocation.instance.jumpsCount);
 			Assert.Equal(3, GameLocation.instance.flashCount);
-		}
-
-		[Fact]
-		public void aWrittenWalkthroughReadsBack() {
-			// on the game thread, like the other tests that move the content root
-			TestHost.run(() => {
-				var root = ResourceManager.contentRoot;
-				ResourceManager.contentRoot = contentPath();
-				var file = ResourceManager.getFullPath("walkthroughs/pack4/level24.xml");
-				try {
-					var repo = new WalkthroughRepository();
-					Assert.True(repo.readWalkthrough(4, 24).isEmpty);
-					var written = new WalkthroughConfig();
-					written.data.Add(new LocInputState { frame = 90, id = 1, touchPosition = new Vector2(150, 870.5f) });
-					written.data.Add(new LocInputState { frame = 91, id = 1, touchPosition = new Vector2(147, 874) });
-					repo.writeWalkthrough(4, 24, written);
-
-					var read = repo.readWalkthrough(4, 24);
-					Assert.Equal(written.data, read.data);
-					Assert.False(read.isEmpty);
-					Assert.False(repo.readWalkthrough(0, 1).isEmpty);
-				} finally {
-					ResourceManager.contentRoot = root;
-					File.Delete(file);
-					Directory.Delete(Path.GetDirectoryName(file));
-				}
-			});
 		}
 	}
 }

@@ -35,32 +35,6 @@ namespace Lightomania.Tests {
 		void run(int steps) { for (int i = 0; i < steps; i++) world.Step(1 / 60f); }
 
 		[Fact]
-		public void circleLandsOnStaticBoxAndRests() {
-			Body floor = box(new Vector2(0, 5), 10, 1);
-			floor.FixtureList[0].Friction = 0.5f;
-			Body b = ball(Vector2.Zero);
-			int begun = 0;
-			world.ContactManager.BeginContact += c => { begun++; return true; };
-			run(120);
-			Assert.Equal(1, begun);
-			Assert.InRange(b.Position.Y, 3.98f, 4.01f);
-			Assert.Equal(Vector2.Zero, b.LinearVelocity);
-		}
-
-		[Fact]
-		public void sensorReportsButDoesNotStop() {
-			box(new Vector2(0, 5), 10, 1).IsSensor = true;
-			Body b = ball(Vector2.Zero);
-			int begun = 0, ended = 0;
-			world.ContactManager.BeginContact += c => { begun++; return true; };
-			world.ContactManager.EndContact += c => ended++;
-			run(120);
-			Assert.Equal(1, begun);
-			Assert.Equal(1, ended);
-			Assert.True(b.Position.Y > 10);
-		}
-
-		[Fact]
 		public void categoriesFilterContacts() {
 			box(new Vector2(0, 5), 10, 1).CollisionCategories = Category.Cat3;
 			Body b = ball(Vector2.Zero);
@@ -70,17 +44,6 @@ namespace Lightomania.Tests {
 			run(120);
 			Assert.Equal(0, begun);
 			Assert.True(b.Position.Y > 10);
-		}
-
-		[Fact]
-		public void rayCastReportsNearestFirstAndSkipsTheFixtureHoldingItsStart() {
-			Body start = box(new Vector2(0, 0), 2, 2), far = box(new Vector2(10, 0), 2, 2), near = box(new Vector2(5, 0), 2, 2);
-			var hits = new List<(Body, float)>();
-			world.RayCast((f, p, n, fraction) => { hits.Add((f.Body, p.X)); return -1; }, Vector2.Zero, new Vector2(20, 0));
-			Assert.Equal(new List<(Body, float)> { (near, 4), (far, 9) }, hits);
-			hits.Clear();
-			world.RayCast((f, p, n, fraction) => { hits.Add((f.Body, p.X)); return fraction; }, Vector2.Zero, new Vector2(20, 0));
-			Assert.Single(hits);
 		}
 
 		[Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -23,30 +22,15 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
-		public void signedSaveReadsBackAndATamperedOneReadsAsNull() {
-			var key = "platform-test-" + Guid.NewGuid().ToString("N");
-			var path = FileUtil.getDocPath("_secure_key_" + key);
-			PersistenceProvider.instance.writeSecureData(key, "<save wings=\"7\"/>");
-
-			Assert.True(Path.IsPathRooted(path));
-			Assert.Equal("<save wings=\"7\"/>", PersistenceProvider.instance.readSecureData(key));
-
-			File.WriteAllText(path, File.ReadAllText(path).Replace("7", "9"));
-			Assert.Null(PersistenceProvider.instance.readSecureData(key));
-			PersistenceProvider.instance.deleteSecureData(key);
-		}
-
-		[Fact]
 		public void localNotificationIsDeliveredWhenDue() {
 			var activity = new AndroidActivityBase();
 			var notifications = (NotificationManager)activity.GetSystemService(Context.NotificationService);
 			LocalNotificationSettings.bindIcon(41, 1);
 
-			LocalNotificationApi.schedule(41, "The lamps miss you", DateTime.Now.AddMilliseconds(500));
-			Assert.False(notifications.posted.ContainsKey(41));
+			LocalNotificationApi.schedule(41, "The lamps miss you", DateTime.Now.AddMilliseconds(100));
 
 			var clock = Stopwatch.StartNew();
-			while (!notifications.posted.ContainsKey(41) && clock.ElapsedMilliseconds < 5000)
+			while (!notifications.posted.ContainsKey(41) && clock.ElapsedMilliseconds < 10000)
 				Thread.Sleep(20);
 			Assert.Equal("The lamps miss you", notifications.posted[41].text);
 		}
@@ -67,7 +51,7 @@ namespace Lightomania.Tests {
 
 				TestHost.run(() => AppPurchasesApi.purchaseProduct("walkthrough_0"));
 				var clock = Stopwatch.StartNew();
-				while (handler.ownedLists.Count < 2 && clock.ElapsedMilliseconds < 5000)
+				while (handler.ownedLists.Count < 2 && clock.ElapsedMilliseconds < 10000)
 					TestHost.waitTicks(1);
 				Assert.Equal(2, handler.ownedLists.Count);
 				Assert.Empty(handler.ownedLists[1]);

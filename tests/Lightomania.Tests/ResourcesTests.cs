@@ -10,10 +10,6 @@ using Xunit;
 
 namespace Lightomania.Tests {
 	public class ResourcesTests {
-		public class FontTestBundle : ContentBundle {
-			public static readonly FontResource tiny = new FontResource("fonts/FontTestBundle/tiny");
-		}
-
 		public class AtlasTestBundle : ContentBundle {
 			public static readonly SpriteResource box = new SpriteResource("ui/AtlasTestBundle/box");
 			public static readonly SpriteResource whole = new SpriteResource("ui/AtlasTestBundle/whole");
@@ -93,6 +89,12 @@ namespace Lightomania.Tests {
 					Assert.Equal(1.5f, box.rotation);
 					Assert.Equal(new Vector2(2, 0.5f), box.scale);
 					Assert.Equal(new Vector2(5, 6), clip.getChildAt(1).position);
+
+					clip.currentFrame = 99;
+					Assert.Equal(1, clip.currentFrame);
+					clip.currentFrame = -4;
+					Assert.Equal(0, clip.currentFrame);
+					Assert.Equal(new Vector2(10, 20), box.position);
 				}
 				finally {
 					ResourceManager.removeBundle(bundle);
@@ -165,7 +167,7 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		static void writeWhitePng(string file, int width, int height) {
+		internal static void writeWhitePng(string file, int width, int height) {
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
 			using (var texture = new Texture2D(Stage.graphicsDevice, width, height)) {
 				var pixels = new Color[width * height];
@@ -174,29 +176,6 @@ namespace Lightomania.Tests {
 				using (var stream = File.Create(file))
 					texture.SaveAsPng(stream, width, height);
 			}
-		}
-
-		[Fact]
-		public void fontFromGlyphAtlasMeasuresText() {
-			withContent(root => {
-				writeWhitePng(Path.Combine(root, "fonts/tiny.png"), 4, 2);
-				File.WriteAllText(Path.Combine(root, "fonts/tiny.xml"),
-					"<font lineSpacing=\"10\" spacing=\"0\" default=\"A\">" +
-					"<char id=\"66\" x=\"2\" y=\"0\" w=\"2\" h=\"2\" ox=\"1\" oy=\"3\" adv=\"4\"/>" +
-					"<char id=\"65\" x=\"0\" y=\"0\" w=\"2\" h=\"2\" ox=\"0\" oy=\"3\" adv=\"6\"/></font>");
-				var bundle = new FontTestBundle();
-				ResourceManager.addBundle(bundle, () => {});
-				try {
-					var font = new DisplayFont { resource = FontTestBundle.tiny, scale = 2 };
-					// A, then the unknown Z drawn as the default A, then B.
-					Assert.Equal(new Vector2((6 + 6 + 4) * 2, 10 * 2), font.measureString("AZB"));
-					Assert.Equal(new Vector2(6 * 2, 20 * 2), font.measureString("A\nA"));
-				}
-				finally {
-					ResourceManager.removeBundle(bundle);
-				}
-				Assert.False(FontTestBundle.tiny.isLoaded);
-			});
 		}
 
 		[Fact]
