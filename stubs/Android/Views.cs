@@ -102,11 +102,6 @@ namespace Android.Widget
 
 		public Orientation Orientation { get; set; }
 
-		public int ChildCount
-		{
-			get { return _children.Count; }
-		}
-
 		public void AddView(View child)
 		{
 			_children.Add(child);

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RallaTo.Engine.Resources;
 
@@ -54,14 +53,6 @@ namespace RallaTo.Display
         public SpriteFont spriteFont
         {
             get { return resource.spriteFont; }
-        }
-
-        /// <summary>
-        /// Size of the text on screen, at this font's scale.
-        /// </summary>
-        public Vector2 measureString(string text)
-        {
-            return spriteFont.MeasureString(text) * scale;
         }
     }
 }
