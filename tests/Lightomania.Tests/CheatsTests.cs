@@ -220,7 +220,8 @@ namespace Lightomania.Tests {
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.gameState == GameState.ACTIVE, 20));
 				startDebugCheats();
 
-				useCheat("=> rec level");
+				// No button calls recLevel: it is called directly.
+				TestHost.run(() => typeof(AppCheats).GetMethod("recLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_cheats, null));
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.behaviour == LocationBehaviour.TUTORIAL_WRITE
 					&& GameLocation.instance.gameState == GameState.ACTIVE, 20));
 				var recording = TestHost.run(() => GameLocation.instance);
