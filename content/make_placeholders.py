@@ -111,7 +111,8 @@ def _router():
     w, h = size_of("laser_router_body")
     kids = [("laser_router_body", "laser_router_body", -w / 2, -h / 2, 0)]
     for i in range(8):
-        a = i * math.pi / 4
+        # direction 0 points up (LaserRouterController.getAngle)
+        a = i * math.pi / 4 - math.pi / 2
         def at(r):
             return r * math.cos(a), r * math.sin(a)
         kids.append(("mcArrow%d" % i, "mcLaserRouterArrow") + at(85) + (a,))

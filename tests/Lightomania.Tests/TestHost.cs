@@ -144,6 +144,43 @@ namespace Lightomania.Tests
 		}
 
 		/// <summary>
+		/// Presses the left button at stage pixel point from, moves the X pointer to to in steps
+		/// (a tick each) and releases it there, as a finger dragging.
+		/// </summary>
+		public static void drag(Vector2 from, Vector2 to, int steps = 20)
+		{
+			ensureStarted();
+			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			if (display == IntPtr.Zero)
+				throw new InvalidOperationException("No X display");
+			try
+			{
+				XTestFakeMotionEvent(display, -1, bounds.X + (int)from.X, bounds.Y + (int)from.Y, 0);
+				XFlush(display);
+				waitTicks(2);
+				XTestFakeButtonEvent(display, 1, true, 0);
+				XFlush(display);
+				waitTicks(2);
+				for (int i = 1; i <= steps; i++)
+				{
+					var p = Vector2.Lerp(from, to, i / (float)steps);
+					XTestFakeMotionEvent(display, -1, bounds.X + (int)p.X, bounds.Y + (int)p.Y, 0);
+					XFlush(display);
+					waitTicks(1);
+				}
+				waitTicks(2);
+				XTestFakeButtonEvent(display, 1, false, 0);
+				XFlush(display);
+				waitTicks(3);
+			}
+			finally
+			{
+				XCloseDisplay(display);
+			}
+		}
+
+		/// <summary>
 		/// Presses and releases the key with this X keysym (0xff1b Escape, 0xff08 BackSpace) over
 		/// the window, a few ticks each way.
 		/// </summary>
