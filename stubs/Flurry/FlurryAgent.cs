@@ -1,4 +1,4 @@
-// Stands in for Com.Flurry.Android (the Flurry Analytics agent for Android): records the session and the events it is given.
+// Stands in for Com.Flurry.Android (the Flurry Analytics agent for Android): records the events it is given.
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
@@ -10,42 +10,29 @@ namespace Com.Flurry.Android
 		/// <summary>Each event as "name", "name {k=v, ...}", with " (timed)", " (ended)" or "error id: message" as given.</summary>
 		public static readonly List<string> events = new List<string>();
 
-		public static string apiKey { get; private set; }
-		public static bool sessionActive { get; private set; }
-		public static bool logEnabled { get; private set; }
-		public static int logLevel { get; private set; }
-		public static bool logEvents { get; private set; }
-		public static bool captureUncaughtExceptions { get; private set; }
-
+		// Log settings and the session change nothing that can be seen here.
 		public static void SetLogEnabled(bool enabled)
 		{
-			logEnabled = enabled;
 		}
 
 		public static void SetLogLevel(int level)
 		{
-			logLevel = level;
 		}
 
 		public static void SetLogEvents(bool enabled)
 		{
-			logEvents = enabled;
 		}
 
 		public static void SetCaptureUncaughtExceptions(bool enabled)
 		{
-			captureUncaughtExceptions = enabled;
 		}
 
 		public static void OnStartSession(Context context, string key)
 		{
-			apiKey = key;
-			sessionActive = true;
 		}
 
 		public static void OnEndSession(Context context)
 		{
-			sessionActive = false;
 		}
 
 		public static void LogEvent(string eventName, bool timed)

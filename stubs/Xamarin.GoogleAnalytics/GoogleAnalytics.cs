@@ -14,11 +14,8 @@ namespace Xamarin.GoogleAnalytics.Tracking
 			return _instance;
 		}
 
-		public bool debug { get; private set; }
-
 		public void SetDebug(bool debug)
 		{
-			this.debug = debug;
 		}
 
 		public Tracker GetTracker(string trackingId)
