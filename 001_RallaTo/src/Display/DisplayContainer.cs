@@ -81,10 +81,6 @@ namespace RallaTo.Display
 		/// </summary>
 		public DisplayObject addChildAt(DisplayObject child, int index)
 		{
-			if (child == null)
-				throw new ArgumentNullException("child");
-			if (child == this)
-				throw new ArgumentException("A container cannot contain itself");
 			if (child._parent == this)
 			{
 				setChildIndex(child, index);
