@@ -117,7 +117,7 @@ namespace FarseerPhysics.Dynamics.Joints {
 
 		public PrismaticJoint(Body bodyA, Body bodyB, Vector2 anchorA, Vector2 anchorB, Vector2 axis, bool useWorldCoordinates = false)
 			: base(bodyA, bodyB, anchorA, anchorB, useWorldCoordinates) {
-			LocalXAxis = Vector2.Normalize(axis);
+			LocalXAxis = Body.rotate(Vector2.Normalize(axis), -bodyA.Rotation); // the axis is given in the world
 			ReferenceAngle = bodyB.Rotation - bodyA.Rotation;
 		}
 

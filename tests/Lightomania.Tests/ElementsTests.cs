@@ -194,13 +194,20 @@ namespace Lightomania.Tests {
 
 		// 37
 		[Fact]
-		public void draggingTheFireCarsCabRollsIt() {
-			var loc = play(2, 4);
+		public void theFireCarsCabRollsAndItsUprightLadderLeansWhenDragged() {
+			var loc = play(2, 5);
 			var car = TestHost.run(() => loc.engine.getComponentByType<CarEntity>());
 			var cab = TestHost.run(() => car.cabEntity.body.worldCenter);
 			TestHost.drag(onStage(loc, cab), onStage(loc, cab + new Vector2(150, 0)));
 			TestHost.waitTicks(10);
 			Assert.InRange(TestHost.run(() => car.cabEntity.body.worldCenter.X), cab.X + 50, cab.X + 200);
+			var tip = TestHost.run(() => car.arrowParts[2].body.worldCenter);
+			float upright = TestHost.run(() => car.arrowParts[2].body.boxRotation);
+			TestHost.drag(onStage(loc, tip), onStage(loc, tip + new Vector2(-150, 0)));
+			TestHost.waitTicks(10);
+			Assert.True(TestHost.run(() => upright - car.arrowParts[2].body.boxRotation) > 0.1f);
+			// the parts slide along the ladder, so it stays long and upright
+			Assert.True(TestHost.run(() => car.arrowParts[0].body.worldCenter.Y - car.arrowParts[2].body.worldCenter.Y) > 250);
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
