@@ -120,27 +120,7 @@ namespace Lightomania.Tests
 		/// </summary>
 		public static void click(Vector2 point, int holdTicks = 3)
 		{
-			ensureStarted();
-			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
-			IntPtr display = XOpenDisplay(IntPtr.Zero);
-			if (display == IntPtr.Zero)
-				throw new InvalidOperationException("No X display");
-			try
-			{
-				XTestFakeMotionEvent(display, -1, bounds.X + (int)point.X, bounds.Y + (int)point.Y, 0);
-				XFlush(display);
-				waitTicks(2);
-				XTestFakeButtonEvent(display, 1, true, 0);
-				XFlush(display);
-				waitTicks(holdTicks);
-				XTestFakeButtonEvent(display, 1, false, 0);
-				XFlush(display);
-				waitTicks(3);
-			}
-			finally
-			{
-				XCloseDisplay(display);
-			}
+			press(point, point, 0, holdTicks);
 		}
 
 		/// <summary>
@@ -149,19 +129,19 @@ namespace Lightomania.Tests
 		/// </summary>
 		public static void drag(Vector2 from, Vector2 to, int steps = 20)
 		{
-			ensureStarted();
-			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
-			IntPtr display = XOpenDisplay(IntPtr.Zero);
-			if (display == IntPtr.Zero)
-				throw new InvalidOperationException("No X display");
-			try
+			press(from, to, steps, 2);
+		}
+
+		private static void press(Vector2 from, Vector2 to, int steps, int holdTicks)
+		{
+			withDisplay((display, bounds) =>
 			{
 				XTestFakeMotionEvent(display, -1, bounds.X + (int)from.X, bounds.Y + (int)from.Y, 0);
 				XFlush(display);
 				waitTicks(2);
 				XTestFakeButtonEvent(display, 1, true, 0);
 				XFlush(display);
-				waitTicks(2);
+				waitTicks(holdTicks);
 				for (int i = 1; i <= steps; i++)
 				{
 					var p = Vector2.Lerp(from, to, i / (float)steps);
@@ -169,15 +149,12 @@ namespace Lightomania.Tests
 					XFlush(display);
 					waitTicks(1);
 				}
-				waitTicks(2);
+				if (steps > 0)
+					waitTicks(2);
 				XTestFakeButtonEvent(display, 1, false, 0);
 				XFlush(display);
 				waitTicks(3);
-			}
-			finally
-			{
-				XCloseDisplay(display);
-			}
+			});
 		}
 
 		/// <summary>
@@ -186,12 +163,7 @@ namespace Lightomania.Tests
 		/// </summary>
 		public static void pressKey(ulong keysym)
 		{
-			ensureStarted();
-			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
-			IntPtr display = XOpenDisplay(IntPtr.Zero);
-			if (display == IntPtr.Zero)
-				throw new InvalidOperationException("No X display");
-			try
+			withDisplay((display, bounds) =>
 			{
 				// The window has the keyboard while the pointer is over it.
 				XTestFakeMotionEvent(display, -1, bounds.X + 1, bounds.Y + 1, 0);
@@ -202,6 +174,19 @@ namespace Lightomania.Tests
 				XTestFakeKeyEvent(display, keycode, false, 0);
 				XFlush(display);
 				waitTicks(3);
+			});
+		}
+
+		private static void withDisplay(Action<IntPtr, Rectangle> action)
+		{
+			ensureStarted();
+			var bounds = run(() => Stage.xnaGame.Window.ClientBounds);
+			IntPtr display = XOpenDisplay(IntPtr.Zero);
+			if (display == IntPtr.Zero)
+				throw new InvalidOperationException("No X display");
+			try
+			{
+				action(display, bounds);
 			}
 			finally
 			{
