@@ -7,6 +7,7 @@ using Lightomania.Location.Elements.Car;
 using Lightomania.Location.Elements.Char;
 using Lightomania.Location.Elements.Laser;
 using Lightomania.Location.Elements.Sticky;
+using Lightomania.Location.Elements.Thorn;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Dynamics.Joints;
 using Microsoft.Xna.Framework;
@@ -83,7 +84,7 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void aThornFailsTheLevelAndItReplays() {
 			var loc = play(0, 5);
-			var thorn = TestHost.run(() => loc.engine.getComponentByType<Lightomania.Location.Elements.Thorn.ThornEntity>());
+			var thorn = TestHost.run(() => loc.engine.getComponentByType<ThornEntity>());
 			throwAt(loc, loc.charRed, thorn.position.vector);
 			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.LOSE, 5));
 			Assert.True(TestHost.run(() => loc.charRed.state == loc.charRed.thornedState));
@@ -153,6 +154,22 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.LOSE, loc.gameState);
 		}
 
+		// 35
+		[Fact]
+		public void turningTheRouterOffItsSensorFails() {
+			var loc = play(3, 3);
+			var laser = TestHost.run(() => loc.engine.getComponentByType<SLaserController>());
+			Assert.True(StartTests.waitFor(() => laser.state == LaserState.ACTIVE, 5));
+			var router = (LaserRouterController)laser.routers[0].state;
+			TestHost.click(onStage(loc, laser.routers[0].position.vector));
+			Assert.True(TestHost.run(() => router.arrowsVisible));
+			// the router's arrow buttons, 0 to 7; 3 is allowed and turns the beam off the sensor below
+			var arrows = TestHost.run(() => router.clip.children.Where(it => it.GetType() == typeof(DisplayContainer)).ToList());
+			TestHost.click(TestHost.run(() => arrows[3].getGlobalBounds().Center.ToVector2()));
+			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.LOSE, 3));
+			Assert.False(TestHost.run(() => ((LaserSensorController)laser.sensors[0].state).turnedOn));
+		}
+
 		// 36
 		[Fact]
 		public void aCharSeenByAnActiveCameraFails() {
@@ -176,22 +193,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.charRed.body.worldCenter.Y > 860, 4));
 		}
 
-		// 35
-		[Fact]
-		public void turningTheRouterOffItsSensorFails() {
-			var loc = play(3, 3);
-			var laser = TestHost.run(() => loc.engine.getComponentByType<SLaserController>());
-			Assert.True(StartTests.waitFor(() => laser.state == LaserState.ACTIVE, 5));
-			var router = (LaserRouterController)laser.routers[0].state;
-			TestHost.click(onStage(loc, laser.routers[0].position.vector));
-			Assert.True(TestHost.run(() => router.arrowsVisible));
-			// the router's arrow buttons, 0 to 7; 3 is allowed and turns the beam off the sensor below
-			var arrows = TestHost.run(() => router.clip.children.Where(it => it.GetType() == typeof(DisplayContainer)).ToList());
-			TestHost.click(TestHost.run(() => arrows[3].getGlobalBounds().Center.ToVector2()));
-			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.LOSE, 3));
-			Assert.False(TestHost.run(() => ((LaserSensorController)laser.sensors[0].state).turnedOn));
-		}
-
 		// 37
 		[Fact]
 		public void theFireCarsCabRollsAndItsUprightLadderLeansWhenDragged() {
@@ -213,7 +214,7 @@ namespace Lightomania.Tests {
 
 		// 38
 		[Fact]
-		public void aMotorTurnsItsBodyAndADraggedTouchJointTurnsItsAndHoldsItThere() {
+		public void aMotorTurnsItsBodyAndADraggedTouchJointTurnsItAndHoldsItThere() {
 			var loc = play(1, 6);
 			var joints = TestHost.run(() => loc.world.boxWorld.JointList.OfType<RevoluteJoint>().ToList());
 			Body motorBody = joints.Single(it => it.MotorEnabled).BodyB, touchBody = joints.Single(it => !it.MotorEnabled).BodyB;
@@ -231,18 +232,21 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void aMotorSliderRunsToTheEndOfItsRailAndBackWhileATouchSliderStaysOnItsRail() {
 			// the join prompt of a level 7 was already shown here: it would pause the level
-			TestHost.run(() => {
-				Application.instance.data.lastLevelJoinFaceebookDialog = 7;
-				Application.instance.data.lastPackJoinFaceebookDialog = 1;
-			});
-			var loc = play(1, 7);
-			var joints = TestHost.run(() => loc.world.boxWorld.JointList.OfType<PrismaticJoint>().ToList());
-			Body motor = joints.Single(it => it.MotorEnabled).BodyA, touch = joints.Single(it => !it.MotorEnabled).BodyA;
-			var touchAt = TestHost.run(() => touch.Position);
-			var railStart = elementAt(loc, "joint_prismatic_motor").X;
-			Assert.True(StartTests.waitFor(() => loc.world.fromBoxVector(motor.WorldCenter).X < railStart + 1, 6));
-			Assert.True(StartTests.waitFor(() => loc.world.fromBoxVector(motor.WorldCenter).X > railStart + 5, 1));
-			Assert.True(TestHost.run(() => Vector2.Distance(touchAt, touch.Position)) < 0.01f);
+			var data = Application.instance.data;
+			var shown = TestHost.run(() => (data.lastLevelJoinFaceebookDialog, data.lastPackJoinFaceebookDialog));
+			TestHost.run(() => (data.lastLevelJoinFaceebookDialog, data.lastPackJoinFaceebookDialog) = (7, 1));
+			try {
+				var loc = play(1, 7);
+				var joints = TestHost.run(() => loc.world.boxWorld.JointList.OfType<PrismaticJoint>().ToList());
+				Body motor = joints.Single(it => it.MotorEnabled).BodyA, touch = joints.Single(it => !it.MotorEnabled).BodyA;
+				var touchAt = TestHost.run(() => touch.Position);
+				var railStart = elementAt(loc, "joint_prismatic_motor").X;
+				Assert.True(StartTests.waitFor(() => loc.world.fromBoxVector(motor.WorldCenter).X < railStart + 1, 6));
+				Assert.True(StartTests.waitFor(() => loc.world.fromBoxVector(motor.WorldCenter).X > railStart + 5, 1));
+				Assert.True(TestHost.run(() => Vector2.Distance(touchAt, touch.Position)) < 0.01f);
+			} finally {
+				TestHost.run(() => (data.lastLevelJoinFaceebookDialog, data.lastPackJoinFaceebookDialog) = shown);
+			}
 		}
 
 		// 40
