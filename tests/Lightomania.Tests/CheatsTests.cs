@@ -220,8 +220,7 @@ namespace Lightomania.Tests {
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.gameState == GameState.ACTIVE, 20));
 				startDebugCheats();
 
-				// No button calls recLevel: it is called directly.
-				TestHost.run(() => typeof(AppCheats).GetMethod("recLevel", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_cheats, null));
+				useCheat("=> rec level");
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance.behaviour == LocationBehaviour.TUTORIAL_WRITE
 					&& GameLocation.instance.gameState == GameState.ACTIVE, 20));
 				var recording = TestHost.run(() => GameLocation.instance);

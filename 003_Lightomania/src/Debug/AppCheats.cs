@@ -126,6 +126,7 @@ namespace Lightomania.Debug {
             if (UI.currentScreen is LocationScreen) {
                 addButton("=> play (restart)", restartLevel, Keys.R);
                 addButton("=> next Level", () => Navigation.gotoNextLevel(Navigation.Transitions.NONE), Keys.N);
+                addButton("=> rec level", recLevel, true);
                 addButton("=> debug physics draw", switchDebugDrawPhysics, Keys.D);
                 addButton("=> drag bodies", switchPhysicsDebugController, Keys.F);
                 addButton("=> test leaks", MemoryLeakController.collectAndTest, Keys.X);
