@@ -42,8 +42,6 @@ namespace FarseerPhysics.Dynamics.Contacts {
 			return separation < Skin;
 		}
 
-		static float cross(Vector2 a, Vector2 b) => PolygonShape.cross(a, b);
-
 		void collide(Fixture a, Fixture b, out Vector2 n, out float sep) {
 			CircleShape ca = a.circle, cb = b.circle;
 			if (ca != null && cb != null) {

@@ -14,7 +14,6 @@ namespace RallaTo.Engine.Core
 	public class Engine : IHasTweenManager
 	{
 		private readonly ComponentList _components = new ComponentList();
-		private readonly object _context;
 		private readonly TweenManager _tweenManager = new TweenManager(false);
 		private bool _isRunning;
 		private bool _isPaused;
@@ -24,7 +23,6 @@ namespace RallaTo.Engine.Core
 
 		public Engine(object context)
 		{
-			_context = context;
 		}
 
 		public TweenManager tweenManager
