@@ -8,8 +8,8 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace Lightomania.Debug.FarseerPhysics {
 	/// <summary>
-	/// Stands in for Farseer's debug view: draws every fixture's outline and a line for every joint,
-	/// in box units through the given view and projection.
+	/// The physics debug view: draws every fixture's outline and a line for every joint, in box units
+	/// through the given view and projection.
 	/// </summary>
 	public class DebugViewXNA {
 		private const int CircleSegments = 16;
