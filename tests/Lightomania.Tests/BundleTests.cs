@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using Lightomania.Bundles;
@@ -32,7 +30,7 @@ namespace Lightomania.Tests
 			TestHost.run(() =>
 			{
 				string root = ResourceManager.contentRoot;
-				ResourceManager.contentRoot = contentRoot();
+				ResourceManager.contentRoot = GameDataTests.contentPath();
 				try
 				{
 					ResourceManager.addBundles(all, () => { });
@@ -59,17 +57,6 @@ namespace Lightomania.Tests
 					ResourceManager.contentRoot = root;
 				}
 			});
-		}
-
-		private static string contentRoot()
-		{
-			for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-			{
-				var path = Path.Combine(dir.FullName, "content", "Content");
-				if (Directory.Exists(path))
-					return path;
-			}
-			throw new DirectoryNotFoundException("content/Content");
 		}
 	}
 }

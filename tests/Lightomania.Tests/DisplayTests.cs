@@ -140,36 +140,24 @@ namespace Lightomania.Tests {
 		}
 
 		/// <summary>
-		/// Loads bundle on the game thread with the content root at a new folder that write fills,
-		/// runs body, and unloads the bundle.
+		/// Loads bundle from a new content folder that write fills, runs body, and unloads the bundle.
 		/// </summary>
 		static void withBundle(ContentBundle bundle, Action<string> write, Action body) {
-			var root = Path.Combine(Path.GetTempPath(), "display-test-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(Path.Combine(root, "graphics"));
-			Directory.CreateDirectory(Path.Combine(root, "fonts"));
+			ResourcesTests.withContent(root => {
+				write(root);
+				ResourceManager.addBundle(bundle, () => {});
+			});
 			try {
-				TestHost.run(() => {
-					write(root);
-					// The root is swapped only while the bundle loads, so other tests keep theirs.
-					var oldRoot = ResourceManager.contentRoot;
-					ResourceManager.contentRoot = root;
-					try {
-						ResourceManager.addBundle(bundle, () => {});
-					} finally {
-						ResourceManager.contentRoot = oldRoot;
-					}
-				});
 				body();
 			} finally {
 				TestHost.run(() => ResourceManager.removeBundle(bundle));
-				Directory.Delete(root, true);
 			}
 		}
 
 		static void withClipBundle(Action body) {
 			withBundle(new ClipTestBundle(), root => {
-				File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
 				ResourcesTests.writeWhitePng(Path.Combine(root, "graphics/ClipTestBundle.png"), 2, 2);
+				File.WriteAllText(Path.Combine(root, "graphics/ClipTestBundle.xml"), CLIP_BUNDLE_XML);
 			}, body);
 		}
 

@@ -147,7 +147,7 @@ namespace Lightomania.Tests {
 		/// <summary>
 		/// Runs action on the game thread with the content root at a new temporary folder.
 		/// </summary>
-		static void withContent(Action<string> action) {
+		internal static void withContent(Action<string> action) {
 			var root = Path.Combine(Path.GetTempPath(), "resources-test-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(root);
 			try {
