@@ -37,9 +37,7 @@ namespace Lightomania.Data
 		}
 
 		/// <summary>
-		/// Packs and levels that the save does not know keep their defaults, and saved ones the game no
-		/// longer has are dropped. Only progress is copied into a level: whether its walkthrough is free
-		/// stays as PackList set it.
+		/// Only progress is copied into a level: whether its walkthrough is free stays as PackList set it.
 		/// </summary>
 		public void apply()
 		{
@@ -48,13 +46,11 @@ namespace Lightomania.Data
 			for (var p = 0; p < packs.Count; p++)
 			{
 				var pack = packs[p];
-				if (packsUnlocked != null && p < packsUnlocked.Length) pack.isUnlocked = packsUnlocked[p];
-				if (packsGraphicsLocked != null && p < packsGraphicsLocked.Length) pack.graphicsInSelectScreenLocked = packsGraphicsLocked[p];
-				if (packsMovieWatchCount != null && p < packsMovieWatchCount.Length) pack.movieWatchCount = packsMovieWatchCount[p];
-				if (levels == null || p >= levels.Length || levels[p] == null) continue;
+				pack.isUnlocked = packsUnlocked[p];
+				pack.graphicsInSelectScreenLocked = packsGraphicsLocked[p];
+				pack.movieWatchCount = packsMovieWatchCount[p];
 				foreach (var saved in levels[p])
 				{
-					if (saved == null || saved.levelNum < 1 || saved.levelNum > pack.levelsData.Count) continue;
 					var level = pack.getLevelData(saved.levelNum);
 					level.flashesCollected = saved.flashesCollected;
 					level.time = saved.time;
@@ -71,16 +67,7 @@ namespace Lightomania.Data
 			data.haveAllMovies = haveAllMovies;
 			// Only a true value is applied: the setter unlocks levels every time it is set to true.
 			if (allLevelsBought) data.allLevelsBought = true;
-			if (tips != null)
-			{
-				var snapshot = new Dictionary<LocationTips, int>();
-				foreach (var pair in tips)
-				{
-					try { snapshot[LocationTips.getEntry(pair.Key)] = pair.Value; }
-					catch (KeyNotFoundException) { }
-				}
-				LocationTips.applySnapshot(snapshot);
-			}
+			LocationTips.applySnapshot(tips.ToDictionary(pair => LocationTips.getEntry(pair.Key), pair => pair.Value));
 		}
 	}
 }
