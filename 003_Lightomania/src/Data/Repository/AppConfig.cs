@@ -22,7 +22,7 @@ namespace Lightomania.Data.Repository {
 
 		public AppConfig(XDocument xml) {
 			var config = new XmlWrapper(xml);
-			var gravityXml = new XmlWrapper(config.xml.Element("gravity") ?? new XElement("gravity"));
+			var gravityXml = new XmlWrapper(config.xml.Element("gravity"));
 			gravity = new Vector2(gravityXml.readFloat("x", 0), gravityXml.readFloat("y", 0));
 			timeStep = config.readFloat("timeStep", 1f / 60);
 			worldScale = config.readFloat("worldScale", 30);

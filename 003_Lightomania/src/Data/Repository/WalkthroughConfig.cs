@@ -10,7 +10,7 @@ namespace Lightomania.Data.Repository {
 		public List<LocInputState> data = new List<LocInputState>();
 
 		public bool isEmpty {
-			get { return data == null || data.Count == 0; }
+			get { return data.Count == 0; }
 		}
 	}
 }
