@@ -1,5 +1,15 @@
 using System;
+using Lightomania.Bundles;
+using Lightomania.Data;
 using Lightomania.Location;
+using Lightomania.UserInterface.Buttons;
+using Lightomania.UserInterface.Controls;
+using Lightomania.UserInterface.Dialogs;
+using Lightomania.UserInterface.Screens;
+using Microsoft.Xna.Framework;
+using RallaTo.Display;
+using RallaTo.Engine.Resources;
+using RallaTo.UserInterface;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -11,6 +21,51 @@ namespace Lightomania.Tests {
 
 		public void Dispose() {
 			StartTests.showProgram(false);
+		}
+
+		/// <summary>
+		/// Plays the level and waits until a new location of it is active with the red char standing.
+		/// </summary>
+		static GameLocation play(int pack, int level, LocationBehaviour behaviour = LocationBehaviour.GAME_PLAY) {
+			var old = TestHost.run(() => GameLocation.instance);
+			TestHost.run(() => Navigation.playLevel(pack, level, Navigation.Transitions.NONE));
+			return newLocation(old, level);
+		}
+
+		static GameLocation newLocation(GameLocation old, int level) {
+			Assert.True(StartTests.waitFor(() => GameLocation.instance != null && GameLocation.instance != old && GameLocation.instance.levelNum == level && GameLocation.instance.gameState == GameState.ACTIVE, 20));
+			var loc = GameLocation.instance;
+			// the screen takes input once its start effect has played
+			Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.stayState && UI.currentScreen.enabled && loc.gameState == GameState.ACTIVE, 5));
+			return loc;
+		}
+
+		/// <summary>
+		/// The first visible object of type T on the stage that matches, searched on the game thread.
+		/// </summary>
+		static T find<T>(Func<T, bool> match) where T : DisplayObject {
+			T found = null;
+			StartTests.waitFor(() => (found = search(Stage.root, match)) != null, 5);
+			Assert.NotNull(found);
+			return found;
+		}
+
+		static T search<T>(DisplayObject obj, Func<T, bool> match) where T : DisplayObject {
+			if (obj is T found && obj.visible && match(found))
+				return found;
+			if (obj is DisplayContainer container)
+				foreach (var child in container.children)
+					if (search(child, match) is T inner)
+						return inner;
+			return null;
+		}
+
+		static void click(DisplayObject target) {
+			TestHost.click(TestHost.run(() => target.getGlobalBounds()).Center.ToVector2());
+		}
+
+		static LightomaniaIconButton button(SpriteResource icon) {
+			return find<LightomaniaIconButton>(it => it.icon.resource == icon);
 		}
 
 		[Fact]
@@ -25,6 +80,104 @@ namespace Lightomania.Tests {
 			Assert.NotEmpty(loc.levelConfig.elements);
 			// The room starts dark and the lamp lights it once play starts.
 			Assert.Equal(0, TestHost.run(() => loc.globalShadowController.shadow.colors[0].A));
+		}
+
+		// 28, 29, 27
+		[Fact]
+		public void aPullOnTheCharLaunchesItItLandsAndTheHudCountsTheJump() {
+			var loc = play(0, 1);
+			var hud = find<LocationFormulaControl>(it => true);
+			// a tip is shown at the level start
+			Assert.True(StartTests.waitFor(() => loc.tipsLayer.numChildren > 0 && loc.tipsLayer.getChildAt(0).alpha > 0.5f, 5));
+			var at = TestHost.run(() => loc.charRed.body.worldCenter);
+			TestHost.drag(TestHost.run(() => loc.content.localToGlobal(at)), TestHost.run(() => loc.content.localToGlobal(at + new Vector2(0, 90))));
+			Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.flyState, 2));
+			Assert.Equal(1, loc.jumpsCount);
+			Assert.True(StartTests.waitFor(() => hud.jumpInfoPanel.totalJumps == 1, 2));
+			// a pull straight down throws it straight up, and it lands where it stood
+			Assert.True(StartTests.waitFor(() => loc.charRed.body.worldCenter.Y < at.Y - 100, 2));
+			Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.stayState, 8));
+			Assert.True(TestHost.run(() => Vector2.Distance(at, loc.charRed.body.worldCenter)) < 30);
+			Assert.Equal(GameState.ACTIVE, loc.gameState);
+		}
+
+		// 19, 21
+		[Fact]
+		public void thePauseButtonStopsTheWorldResumesItAndItsPanelSkipsToTheNextLevel() {
+			TestHost.run(() => PackList.getLevelDataByNum(0, 2).locked = false);
+			var loc = play(0, 1);
+			TestHost.run(() => loc.charRed.body.linearVelocity = new Vector2(0, -600));
+			var pause = button(LocBundle.loc_icon_pause);
+			click(pause);
+			Assert.Equal(GameState.PAUSED, loc.gameState);
+			Assert.True(TestHost.run(() => loc.engine.isPaused));
+			var at = TestHost.run(() => loc.charRed.body.worldCenter);
+			TestHost.waitTicks(10);
+			Assert.Equal(at, TestHost.run(() => loc.charRed.body.worldCenter));
+			click(pause);
+			Assert.Equal(GameState.ACTIVE, loc.gameState);
+			Assert.True(StartTests.waitFor(() => loc.charRed.body.worldCenter != at, 2));
+
+			click(pause);
+			var skip = button(CommonBundle.icon_skip);
+			// the panel's buttons spring into place
+			TestHost.waitTicks(60);
+			click(skip);
+			Assert.True(StartTests.waitFor(() => UI.getDialog<ConfirmationDialog>() != null, 5));
+			click(button(CommonBundle.icon_ok));
+			newLocation(loc, 2);
+			Assert.Equal(2, Application.instance.data.levelNum);
+		}
+
+		// 20
+		[Fact]
+		public void theResetButtonRebuildsTheLevel() {
+			var loc = play(0, 1);
+			click(button(LocBundle.loc_icon_reset));
+			Assert.NotSame(loc, newLocation(loc, 1));
+		}
+
+		// 23
+		[Fact]
+		public void reachingTheLampRecordsTheLevelAndUnlocksTheNext() {
+			var (level, next) = TestHost.run(() => (PackList.getLevelDataByNum(0, 2), PackList.getLevelDataByNum(0, 3)));
+			TestHost.run(() => { level.completed = false; next.locked = true; });
+			var loc = play(0, 2);
+			TestHost.run(() => {
+				var from = loc.charRed.body.worldCenter;
+				var to = loc.lamp.body.worldCenter;
+				float gravity = loc.world.fromBoxVector(loc.world.boxWorld.Gravity).Y;
+				loc.charRed.state = loc.charRed.flyState;
+				loc.charRed.body.boxBody.ResetDynamics();
+				loc.charRed.body.linearVelocity = new Vector2(to.X - from.X, to.Y - from.Y - gravity / 2);
+			});
+			Assert.True(StartTests.waitFor(() => UI.currentScreen is LevelCompleteScreen, 8));
+			Assert.True(TestHost.run(() => level.completed));
+			Assert.False(TestHost.run(() => next.locked));
+			Assert.Equal(3, Application.instance.data.lastPlayedLevel);
+		}
+
+		// 26
+		[Fact]
+		public void aBoughtWalkthroughReplaysTheLevelsSolution() {
+			var data = Application.instance.data;
+			var level = TestHost.run(() => PackList.getLevelDataByNum(0, 1));
+			int watched = level.movieWatchCount;
+			TestHost.run(() => data.haveAllMovies = true);
+			try {
+				var loc = play(0, 1);
+				click(find<TutorialMovieButton>(it => true));
+				Assert.True(StartTests.waitFor(() => UI.getDialog<ConfirmationDialog>() != null, 5));
+				click(button(CommonBundle.icon_ok));
+				Assert.True(StartTests.waitFor(() => GameLocation.instance != loc && GameLocation.instance?.behaviour == LocationBehaviour.TUTORIAL_READ, 10));
+				var replay = GameLocation.instance;
+				Assert.Equal(watched + 1, level.movieWatchCount);
+				Assert.True(data.walkthroughWatched);
+				// the recorded touches jump the char
+				Assert.True(StartTests.waitFor(() => replay.jumpsCount > 0, 10));
+			} finally {
+				TestHost.run(() => data.haveAllMovies = false);
+			}
 		}
 	}
 }
