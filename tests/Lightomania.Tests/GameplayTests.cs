@@ -166,7 +166,8 @@ namespace Lightomania.Tests {
 			TestHost.run(() => data.haveAllMovies = true);
 			try {
 				var loc = play(0, 1);
-				click(find<TutorialMovieButton>(it => true));
+				// the button itself: a tip may hang beside it
+				click(find<SpriteButton>(it => it.parent is TutorialMovieButton));
 				Assert.True(StartTests.waitFor(() => UI.getDialog<ConfirmationDialog>() != null, 5));
 				click(button(CommonBundle.icon_ok));
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != loc && GameLocation.instance?.behaviour == LocationBehaviour.TUTORIAL_READ, 10));
