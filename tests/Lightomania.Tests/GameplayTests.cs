@@ -101,6 +101,20 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
+		// 29
+		[Fact]
+		public void aCharFallingOntoTheOtherReboundsAwayFromIt() {
+			var loc = play(0, 3);
+			float power = Application.instance.data.config.reboundPower;
+			TestHost.run(() => {
+				loc.charRed.state = loc.charRed.flyState;
+				loc.charRed.body.boxBody.ResetDynamics();
+				loc.charRed.position.vector = loc.charPurple.body.worldCenter - new Vector2(0, 150);
+				loc.charRed.body.applyPosition();
+			});
+			Assert.True(StartTests.waitFor(() => loc.charRed.body.linearVelocity.Y < -power * 0.8f, 3));
+		}
+
 		// 19, 21
 		[Fact]
 		public void thePauseButtonStopsTheWorldResumesItAndItsPanelSkipsToTheNextLevel() {
