@@ -101,6 +101,7 @@ CLIP_FRAMES = {
     "LocBundle.mcLaserRouterArrow": 2, "LocBundle.loc_formula_back": 2,
     "LocBundle.char_an_pull": 11, "LocBundle.char_an_pull_purple": 11,
     "IntroBundle.intro_scene_2": 60,  # IntroScreen acts at totalFrames - 40
+    "CommonBundle.pause_menu_help": 3,  # HelpDialog shows a frame a page
 }
 
 
