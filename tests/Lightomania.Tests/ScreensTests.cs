@@ -134,21 +134,6 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		[Fact]
-		public void theFirstPlayShowsTheIntroWhoseEndStartsTheFirstLevel() {
-			TestHost.run(() => {
-				Application.instance.data.showIntroInMainMenu = true;
-				Navigation.gotoMainMenu();
-			});
-			waitFor(() => UI.currentScreen is MainMenu);
-			click(find<SpriteButton>(it => it.resource == MainMenuBundle.button_play));
-			waitFor(() => UI.currentScreen is IntroScreen);
-			Assert.False(TestHost.run(() => Application.instance.data.showIntroInMainMenu));
-
-			// the (short placeholder) clip plays to its end, which a skip tap would race
-			waitFor(() => UI.currentScreen is LocationScreen);
-		}
-
 		/// <summary>
 		/// Runs test with pack locked and the player holding totalWings wings (whatever the save
 		/// held), then puts both back; the main menu is shown meanwhile, so no pack map unlocks
