@@ -72,6 +72,15 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
+		public void theIntroPlaysToItsEndThenStartsTheFirstLevel() {
+			TestHost.run(() => Navigation.gotoIntro());
+			waitFor(() => UI.currentScreen != null && UI.currentScreen.GetType().Name == "IntroScreen");
+			waitFor(() => UI.currentScreen is LocationScreen);
+			var first = TestHost.run(() => Application.instance.gameConfig.firstLevel);
+			Assert.Equal((int)first.Y, TestHost.run(() => Application.instance.data.levelNum));
+		}
+
+		[Fact]
 		public void theLanguageButtonSwitchesEveryTextToTheNextLanguageAndBack() {
 			var data = Application.instance.data;
 			openOptionsPanel();
