@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Xml.Linq;
 using Lightomania.Data;
 using RallaTo.Platforms;
@@ -38,6 +39,28 @@ namespace Lightomania.Tests {
 		/// Saves progress through AppPersister, restarts AppData as the program's start does, and
 		/// loads it back; then changes the secure record on disk, which must be ignored.
 		/// </summary>
+		/// <summary>
+		/// Job 4: the window losing focus saves, and focus back after the session gap counts a new session.
+		/// </summary>
+		[Fact]
+		public void losingFocusSavesAndFocusAfterTheGapCountsASession() {
+			var data = Application.instance.data;
+			var file = FileUtil.getDocPath(Application.instance.gameConfig.storageId);
+			TestHost.focus(true);
+			File.Delete(file);
+			try {
+				TestHost.focus(false);
+				Assert.True(File.Exists(file));
+				int sessions = TestHost.run(() => data.sessionCount);
+				TestHost.run(() => typeof(AppData).GetField("_deactivateTime", BindingFlags.NonPublic | BindingFlags.Instance)
+					.SetValue(data, DateTime.Now.AddMinutes(-AppData.MINUTES_FOR_SESSION)));
+				TestHost.focus(true);
+				Assert.Equal(sessions + 1, TestHost.run(() => data.sessionCount));
+			} finally {
+				TestHost.focus(true);
+			}
+		}
+
 		[Fact]
 		public void progressLoadsBackAfterARestartAndATamperedSaveGivesDefaults() {
 			TestHost.run(() => {

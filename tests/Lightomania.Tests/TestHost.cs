@@ -177,6 +177,24 @@ namespace Lightomania.Tests
 			});
 		}
 
+		/// <summary>
+		/// Gives the keyboard focus to the window, or to the root window as a user switching away
+		/// would, and waits a few ticks for the game to see it.
+		/// </summary>
+		public static void focus(bool onWindow)
+		{
+			withDisplay((display, bounds) =>
+			{
+				IntPtr root = XDefaultRootWindow(display);
+				XTestFakeMotionEvent(display, -1, bounds.X + 1, bounds.Y + 1, 0);
+				XSync(display, false);
+				XQueryPointer(display, root, out _, out IntPtr window, out _, out _, out _, out _, out _);
+				XSetInputFocus(display, onWindow ? window : root, 1, 0);
+				XFlush(display);
+				waitTicks(3);
+			});
+		}
+
 		private static void withDisplay(Action<IntPtr, Rectangle> action)
 		{
 			ensureStarted();
@@ -205,6 +223,18 @@ namespace Lightomania.Tests
 
 		[DllImport("libX11.so.6")]
 		private static extern int XCloseDisplay(IntPtr display);
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XDefaultRootWindow(IntPtr display);
+
+		[DllImport("libX11.so.6")]
+		private static extern bool XQueryPointer(IntPtr display, IntPtr window, out IntPtr root, out IntPtr child, out int rootX, out int rootY, out int x, out int y, out uint mask);
+
+		[DllImport("libX11.so.6")]
+		private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, ulong time);
+
+		[DllImport("libX11.so.6")]
+		private static extern int XSync(IntPtr display, bool discard);
 
 		[DllImport("libX11.so.6")]
 		private static extern int XFlush(IntPtr display);

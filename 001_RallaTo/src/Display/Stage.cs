@@ -46,6 +46,30 @@ namespace RallaTo.Display
 				guard(draw);
 				base.Draw(gameTime);
 			}
+
+			// The window's focus and the program's end raise the platform events in the order of
+			// the Android activity's OnStart and OnStop.
+			protected override void OnActivated(object sender, EventArgs args)
+			{
+				base.OnActivated(sender, args);
+				guard(AppPlatform.dispatchEnterForeground);
+				guard(AppPlatform.dispatchAppActivate);
+			}
+
+			protected override void OnDeactivated(object sender, EventArgs args)
+			{
+				base.OnDeactivated(sender, args);
+				guard(AppPlatform.dispatchAppDeactivate);
+				guard(AppPlatform.dispatchEnterBackground);
+			}
+
+			protected override void OnExiting(object sender, ExitingEventArgs args)
+			{
+				if (IsActive)
+					OnDeactivated(sender, args);
+				guard(AppPlatform.dispatchAppClosing);
+				base.OnExiting(sender, args);
+			}
 		}
 
 		private static StageGame _game;
