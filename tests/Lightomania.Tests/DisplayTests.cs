@@ -179,17 +179,22 @@ namespace Lightomania.Tests {
 			});
 		}
 
-		[Fact]
-		public void textWrapsToItsBoxAndAlignsInIt() {
+		/// <summary>
+		/// A: a 2x2 glyph advancing 6, also drawn for unknown characters; space: empty, advancing 2; lines 10 high.
+		/// </summary>
+		static void withTinyFont(Action<DisplayFont> body) {
 			withBundle(new TextTestBundle(), root => {
-				// A: a 2x2 glyph advancing 6, also drawn for unknown characters; space: empty, advancing 2; lines 10 high.
 				ResourcesTests.writeWhitePng(Path.Combine(root, "fonts/tiny.png"), 4, 2);
 				File.WriteAllText(Path.Combine(root, "fonts/tiny.xml"),
 					"<font lineSpacing=\"10\" spacing=\"0\" default=\"A\">" +
 					"<char id=\"32\" x=\"2\" y=\"0\" w=\"0\" h=\"0\" ox=\"0\" oy=\"0\" adv=\"2\"/>" +
 					"<char id=\"65\" x=\"0\" y=\"0\" w=\"2\" h=\"2\" ox=\"0\" oy=\"0\" adv=\"6\"/></font>");
-			}, () => TestHost.run(() => {
-				var font = new DisplayFont { resource = TextTestBundle.tiny, scale = 1f };
+			}, () => TestHost.run(() => body(new DisplayFont { resource = TextTestBundle.tiny, scale = 1f })));
+		}
+
+		[Fact]
+		public void textWrapsToItsBoxAndAlignsInIt() {
+			withTinyFont(font => {
 				var field = new TextField(font) { size = new Vector2(15, 40), text = "A A A" };
 				var label = new TextLabel(font) { size = new Vector2(15, 40), text = "A A A" };
 				Assert.Equal(new Vector2(14, 20), field.textSize);
@@ -211,7 +216,28 @@ namespace Lightomania.Tests {
 				} finally {
 					centered.detachFromContainer();
 				}
-			}));
+			});
+		}
+
+		[Fact]
+		public void textWithoutASizeAlignsOnItsPosition() {
+			withTinyFont(font => {
+				var label = new TextLabel(Stage.root, font) { text = "A", textColor = Color.Red, position = new Vector2(300, 300) };
+				try {
+					Assert.Equal(new Rectangle(300, 300, 6, 10), label.getLocalBounds());
+					Assert.Equal(Color.Red, pixelAfterDraw(300, 300));
+					label.hAlignment = HAlign.CENTER;
+					Assert.Equal(new Rectangle(297, 300, 6, 10), label.getLocalBounds());
+					Assert.Equal(Color.Red, pixelAfterDraw(297, 300));
+					Assert.NotEqual(Color.Red, pixelAfterDraw(300, 300));
+					label.hAlignment = HAlign.RIGHT;
+					Assert.Equal(new Rectangle(294, 300, 6, 10), label.getLocalBounds());
+					Assert.Equal(Color.Red, pixelAfterDraw(294, 300));
+					Assert.NotEqual(Color.Red, pixelAfterDraw(297, 300));
+				} finally {
+					label.detachFromContainer();
+				}
+			});
 		}
 
 		[Fact]

@@ -9,7 +9,7 @@ namespace RallaTo.Display
 {
 	/// <summary>
 	/// Text drawn with a DisplayFont's SpriteFont at font.scale * fontScale, aligned by
-	/// hAlignment and vAlignment inside a box (size; without one the box is the text itself).
+	/// hAlignment and vAlignment inside a box (size); without one the text aligns on its position.
 	/// The drawn colour is color * textColor; a shadow with a visible shadowColor is drawn first,
 	/// moved by shadowOffset. Characters the font lacks are left out.
 	/// </summary>
@@ -74,7 +74,26 @@ namespace RallaTo.Display
 			get
 			{
 				var box = _boxSize ?? textSize;
-				return new Rectangle(0, 0, (int)Math.Ceiling(box.X), (int)Math.Ceiling(box.Y));
+				var origin = boxOrigin;
+				return new Rectangle((int)Math.Floor(origin.X), (int)Math.Floor(origin.Y), (int)Math.Ceiling(box.X), (int)Math.Ceiling(box.Y));
+			}
+		}
+
+		/// <summary>
+		/// The box's top left: a label without a size is its own box, moved so that its position
+		/// is the point it aligns on (half the text left and up for CENTER and MIDDLE, all of it
+		/// for RIGHT and BOTTOM).
+		/// </summary>
+		private Vector2 boxOrigin
+		{
+			get
+			{
+				if (_boxSize != null)
+					return Vector2.Zero;
+				var box = textSize;
+				float kx = hAlignment == HAlign.LEFT ? 0 : hAlignment == HAlign.CENTER ? 0.5f : 1;
+				float ky = vAlignment == VAlign.TOP ? 0 : vAlignment == VAlign.MIDDLE ? 0.5f : 1;
+				return new Vector2(-box.X * kx, -box.Y * ky);
 			}
 		}
 
@@ -164,6 +183,7 @@ namespace RallaTo.Display
 			var lines = getLines();
 			float s = drawScale;
 			var box = _boxSize ?? textSize;
+			var origin = boxOrigin;
 			float blockHeight = lines.Count * spriteFont.LineSpacing * s;
 			float top = vAlignment == VAlign.TOP ? 0 : vAlignment == VAlign.MIDDLE ? (box.Y - blockHeight) / 2 : box.Y - blockHeight;
 			var baseColor = ColorUtil.multiply(compositeColor, color);
@@ -173,7 +193,7 @@ namespace RallaTo.Display
 			{
 				float lineWidth = spriteFont.MeasureString(lines[i]).X * s;
 				float left = hAlignment == HAlign.LEFT ? 0 : hAlignment == HAlign.CENTER ? (box.X - lineWidth) / 2 : box.X - lineWidth;
-				var local = new Vector2(left, top + i * spriteFont.LineSpacing * s);
+				var local = origin + new Vector2(left, top + i * spriteFont.LineSpacing * s);
 				if (shadow.A > 0)
 					drawLine(spriteFont, lines[i], local + shadowOffset, s, shadow);
 				drawLine(spriteFont, lines[i], local, s, tint);
