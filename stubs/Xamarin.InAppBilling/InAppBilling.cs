@@ -1,9 +1,10 @@
-// Stands in for Xamarin.InAppBilling (the Google Play billing component): a store that connects, sells nothing that can be paid for and owns nothing.
+// Stands in for Xamarin.InAppBilling (the Google Play billing component): a store that connects, lists this game's products (products.xml), sells nothing that can be paid for and owns nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Android.App;
 using Android.Content;
 
@@ -71,8 +72,8 @@ namespace Xamarin.InAppBilling
 	}
 
 	/// <summary>
-	/// The store: its catalogue and the user's purchases are empty, and a buy always fails. Only a test's own call
-	/// fills products or purchases.
+	/// The store: its catalogue holds this game's products, the user's purchases are empty, and a buy always fails.
+	/// Only a test's own call fills purchases.
 	/// </summary>
 	public class BillingHandler
 	{
@@ -80,7 +81,7 @@ namespace Xamarin.InAppBilling
 		public const int BILLING_RESPONSE_RESULT_ERROR = 6;
 		public const int STORE_SCREEN_TIME = 100;
 
-		public static readonly List<Product> products = new List<Product>();
+		public static readonly List<Product> products = readCatalogue();
 		public static readonly List<Purchase> purchases = new List<Purchase>();
 
 		private readonly Activity _activity;
@@ -88,6 +89,19 @@ namespace Xamarin.InAppBilling
 		internal BillingHandler(Activity activity)
 		{
 			_activity = activity;
+		}
+
+		private static List<Product> readCatalogue()
+		{
+			using (var stream = typeof(BillingHandler).Assembly.GetManifestResourceStream("products.xml"))
+			{
+				return XDocument.Load(stream).Root.Elements("product").Select(p => new Product
+				{
+					ProductId = (string)p.Attribute("id"),
+					Title = (string)p.Attribute("title"),
+					Price = (string)p.Attribute("price"),
+				}).ToList();
+			}
 		}
 
 		public Task<IList<Product>> QueryInventoryAsync(IList<string> skuList, ItemType itemType)

@@ -11,7 +11,6 @@ using RallaTo.Services.AppPurchases;
 using RallaTo.Services.AppPurchases.Android.PlayMarket;
 using RallaTo.Services.LocalNotifications;
 using RallaTo.Services.LocalNotifications.And;
-using Xamarin.InAppBilling;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -38,27 +37,21 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void purchaseOnTheStandInStoreLeavesTheProductUnowned() {
 			var handler = new PurchaseLog();
-			var product = new Product { ProductId = "walkthrough_0", Price = "$1.99" };
-			BillingHandler.products.Add(product);
-			try {
-				TestHost.run(() => {
-					AppPurchasesApiGoogle.initialize(new AndroidActivityBase(), "key");
-					AppPurchasesApi.setPurchaseHandler(handler);
-					AppPurchasesApi.requestProductData();
-				});
-				TestHost.waitTicks(2);
-				Assert.Equal("walkthrough_0", Assert.Single(handler.products).productId);
+			TestHost.run(() => {
+				AppPurchasesApiGoogle.initialize(new AndroidActivityBase(), "key");
+				AppPurchasesApi.setPurchaseHandler(handler);
+				AppPurchasesApi.requestProductData();
+			});
+			TestHost.waitTicks(2);
+			Assert.Equal("walkthrough_0", Assert.Single(handler.products).productId);
 
-				TestHost.run(() => AppPurchasesApi.purchaseProduct("walkthrough_0"));
-				var clock = Stopwatch.StartNew();
-				while (handler.ownedLists.Count < 2 && clock.ElapsedMilliseconds < 10000)
-					TestHost.waitTicks(1);
-				Assert.Equal(2, handler.ownedLists.Count);
-				Assert.Empty(handler.ownedLists[1]);
-				Assert.Equal(0, handler.completed);
-			} finally {
-				BillingHandler.products.Remove(product);
-			}
+			TestHost.run(() => AppPurchasesApi.purchaseProduct("walkthrough_0"));
+			var clock = Stopwatch.StartNew();
+			while (handler.ownedLists.Count < 2 && clock.ElapsedMilliseconds < 10000)
+				TestHost.waitTicks(1);
+			Assert.Equal(2, handler.ownedLists.Count);
+			Assert.Empty(handler.ownedLists[1]);
+			Assert.Equal(0, handler.completed);
 		}
 
 		class PurchaseLog : IPurchaseHandler {

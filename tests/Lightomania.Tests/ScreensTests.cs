@@ -13,7 +13,6 @@ using RallaTo.Display;
 using RallaTo.Platforms;
 using RallaTo.Services.AppPurchases;
 using RallaTo.UserInterface;
-using Xamarin.InAppBilling;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -377,23 +376,17 @@ namespace Lightomania.Tests {
 
 		[Fact]
 		public void buyingTheWalkthroughsOnTheStandInStoreLeavesThemLocked() {
-			var product = new Product { ProductId = StuffData.MOVIES_ALL.productId, Price = "$1.99" };
-			BillingHandler.products.Add(product);
-			try {
-				TestHost.run(() => {
-					AppPurchasesApi.requestProductData();
-					Navigation.gotoTutorialShop();
-				});
-				waitFor(() => UI.currentScreen is MovieShopScreen);
-				var buy = find<LoadingBuyButton>();
-				waitFor(() => buy.active);
+			TestHost.run(() => {
+				AppPurchasesApi.requestProductData();
+				Navigation.gotoTutorialShop();
+			});
+			waitFor(() => UI.currentScreen is MovieShopScreen);
+			var buy = find<LoadingBuyButton>();
+			waitFor(() => buy.active);
 
-				click(buy);
-				waitFor(() => buy.active && !buy.isLoading);
-				Assert.False(TestHost.run(() => Application.instance.data.haveAllMovies));
-			} finally {
-				BillingHandler.products.Remove(product);
-			}
+			click(buy);
+			waitFor(() => buy.active && !buy.isLoading);
+			Assert.False(TestHost.run(() => Application.instance.data.haveAllMovies));
 		}
 
 		[Fact]
