@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using Lightomania.Bundles;
 using Lightomania.Data;
+using Lightomania.Data.Achievements;
 using Lightomania.Location;
 using Lightomania.UserInterface.Buttons;
 using Lightomania.UserInterface.Controls;
@@ -9,7 +11,9 @@ using Lightomania.UserInterface.Screens;
 using Microsoft.Xna.Framework;
 using RallaTo.Display;
 using RallaTo.Engine.Resources;
+using RallaTo.Services.GameCenter;
 using RallaTo.UserInterface;
+using Stubs.GameCenter;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -99,6 +103,31 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.stayState, 8));
 			Assert.True(TestHost.run(() => Vector2.Distance(at, loc.charRed.body.worldCenter)) < 30);
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
+		}
+
+		// 48
+		[Fact]
+		public void aJumpInPlayPostsItsAchievementToTheGameCenter() {
+			TestHost.run(() => {
+				GameCenterApi.setInstance(new LocalGameCenter());
+				GameCenterApi.connect();
+			});
+			try {
+				var loc = play(0, 1);
+				var achievement = Application.instance.data.achievements.getItem(AchievementsController.A_JUMP1);
+				int jumps = TestHost.run(() => achievement.currentValue);
+				var at = TestHost.run(() => loc.charRed.body.worldCenter);
+				TestHost.drag(TestHost.run(() => loc.content.localToGlobal(at)), TestHost.run(() => loc.content.localToGlobal(at + new Vector2(0, 90))));
+				Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.flyState, 2));
+				Dictionary<string, double> record = null;
+				TestHost.run(() => GameCenterApi.loadAchievements(it => record = it));
+				Assert.Equal((jumps + 1) * 100 / achievement.targetValue, record[AchievementsController.A_JUMP1]);
+			} finally {
+				TestHost.run(() => {
+					GameCenterApi.isConnected = false;
+					GameCenterApi.setInstance(null);
+				});
+			}
 		}
 
 		// 29

@@ -11,11 +11,11 @@ namespace Lightomania.Data.Achievements {
 
 		public readonly string id;
 		public readonly int targetValue;
-		public int currentValue;
+		private int _currentValue;
 
 		public AchievementData(string id, int currentValue, int targetValue) {
 			this.id = id;
-			this.currentValue = currentValue;
+			_currentValue = currentValue;
 			this.targetValue = targetValue;
 		}
 
@@ -23,7 +23,19 @@ namespace Lightomania.Data.Achievements {
 		/// Takes a value that came from the service, so it is not posted back.
 		/// </summary>
 		public void initCurrentValue(int value) {
-			currentValue = value;
+			_currentValue = value;
+		}
+
+		/// <summary>
+		/// A change is posted to the game center.
+		/// </summary>
+		public int currentValue {
+			get { return _currentValue; }
+			set {
+				if (_currentValue == value) return;
+				_currentValue = value;
+				postCurrentState();
+			}
 		}
 
 		public void postCurrentState() {

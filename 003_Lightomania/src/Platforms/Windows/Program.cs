@@ -3,6 +3,8 @@ using System.Reflection;
 using Lightomania.Data;
 using RallaTo.Platforms.Android;
 using RallaTo.Services.AppPurchases.Android.PlayMarket;
+using RallaTo.Services.GameCenter;
+using Stubs.GameCenter;
 
 namespace Lightomania.Platforms.Windows
 {
@@ -18,6 +20,9 @@ namespace Lightomania.Platforms.Windows
 			GameConfig gameConfig = getGameConfig(args.Length > 1 ? args[1] : nameof(GameConfig.PLAY_MARKET));
 			// As the Android activity does before the game starts; there is no store key here.
 			AppPurchasesApiGoogle.initialize(new AndroidActivityBase(), string.Empty);
+			// The configs with a game center sign in to the local one.
+			if (gameConfig.gameCenterEnabled)
+				GameCenterApi.setInstance(new LocalGameCenter());
 			Application.createInstance(buildConfig, gameConfig);
 		}
 
