@@ -1,4 +1,4 @@
-// Stands in for Android.Net, Android.OS, Android.Provider, Android.Runtime and Android.Support.V4.App (Xamarin.Android): the rest of a plain device.
+// Stands in for Android (the platform's resources), Android.Net, Android.OS, Android.Provider, Android.Runtime and Android.Support.V4.App (Xamarin.Android): the rest of a plain device.
 using System;
 using System.Net.NetworkInformation;
 using Android.App;
@@ -96,6 +96,18 @@ namespace Android.Provider
 				string value;
 				return resolver.secureSettings.TryGetValue(name, out value) ? value : null;
 			}
+		}
+	}
+}
+
+namespace Android
+{
+	/// <summary>The platform's own resources: the device's default application icon.</summary>
+	public static class Resource
+	{
+		public static class Drawable
+		{
+			public const int SymDefAppIcon = 17301651;
 		}
 	}
 }

@@ -10,7 +10,6 @@ using RallaTo.Platforms.Windows;
 using RallaTo.Services.AppPurchases;
 using RallaTo.Services.AppPurchases.Android.PlayMarket;
 using RallaTo.Services.LocalNotifications;
-using RallaTo.Services.LocalNotifications.And;
 using Xunit;
 
 namespace Lightomania.Tests {
@@ -22,9 +21,11 @@ namespace Lightomania.Tests {
 
 		[Fact]
 		public void localNotificationIsDeliveredWhenDue() {
+			// the start binds the reminders' icon
+			StartTests.startProgram();
+			StartTests.showProgram(false);
 			var activity = new AndroidActivityBase();
 			var notifications = (NotificationManager)activity.GetSystemService(Context.NotificationService);
-			LocalNotificationSettings.bindIcon(41, 1);
 
 			LocalNotificationApi.schedule(41, "The lamps miss you", DateTime.Now.AddMilliseconds(100));
 
@@ -32,6 +33,7 @@ namespace Lightomania.Tests {
 			while (!notifications.posted.ContainsKey(41) && clock.ElapsedMilliseconds < 10000)
 				Thread.Sleep(20);
 			Assert.Equal("The lamps miss you", notifications.posted[41].text);
+			Assert.Equal(Android.Resource.Drawable.SymDefAppIcon, notifications.posted[41].smallIcon);
 		}
 
 		[Fact]

@@ -4,6 +4,7 @@ using Lightomania.Data;
 using RallaTo.Platforms.Android;
 using RallaTo.Services.AppPurchases.Android.PlayMarket;
 using RallaTo.Services.GameCenter;
+using RallaTo.Services.LocalNotifications.And;
 using Stubs.GameCenter;
 
 namespace Lightomania.Platforms.Windows
@@ -20,6 +21,8 @@ namespace Lightomania.Platforms.Windows
 			GameConfig gameConfig = getGameConfig(args.Length > 1 ? args[1] : nameof(GameConfig.PLAY_MARKET));
 			// As the Android activity does before the game starts; there is no store key here.
 			AppPurchasesApiGoogle.initialize(new AndroidActivityBase(), string.Empty);
+			// The reminders' icon: the first icon bound is every reminder's.
+			LocalNotificationSettings.bindIcon(1, Android.Resource.Drawable.SymDefAppIcon);
 			// The configs with a game center sign in to the local one.
 			if (gameConfig.gameCenterEnabled)
 				GameCenterApi.setInstance(new LocalGameCenter());
