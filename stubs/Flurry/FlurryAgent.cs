@@ -1,4 +1,5 @@
-// Stands in for Com.Flurry.Android (the Flurry Analytics agent for Android): records the events it is given.
+// Stands in for Com.Flurry.Android (the Flurry Analytics agent for Android): records the events it is given and prints each.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
@@ -64,6 +65,7 @@ namespace Com.Flurry.Android
 		{
 			lock (events)
 				events.Add(text);
+			Console.WriteLine("Flurry: " + text);
 		}
 	}
 }

@@ -1,4 +1,5 @@
-// Stands in for Xamarin.GoogleAnalytics (Google Analytics for Android): trackers record the events they are given.
+// Stands in for Xamarin.GoogleAnalytics (Google Analytics for Android): trackers record the events they are given and print each.
+using System;
 using System.Collections.Generic;
 using Android.Content;
 
@@ -37,8 +38,10 @@ namespace Xamarin.GoogleAnalytics.Tracking
 
 		public void TrackEvent(string category, string action, string label, Java.Lang.Long value)
 		{
+			string text = string.Format("{0}/{1}/{2}/{3}", category, action, label, value == null ? "" : value.Value.ToString());
 			lock (events)
-				events.Add(string.Format("{0}/{1}/{2}/{3}", category, action, label, value == null ? "" : value.Value.ToString()));
+				events.Add(text);
+			Console.WriteLine("Google Analytics: " + text);
 		}
 	}
 }
