@@ -83,12 +83,14 @@ FRAME_SIZES = {
 
 # Named points (frame-local px) read through resource.points.
 FORMULA_POINTS = {"p_flashLabel": (20, 30), "p_jumpsInfo": (220, 30), "p_leftWing": (420, 40)}
+# LocationScreen shows the level's formula in a strip 49 px high at the bottom of the window.
+LOC_FORMULA_POINTS = {"p_flashLabel": (20, 12), "p_jumpsInfo": (220, -31), "p_leftWing": (420, 4)}
 POINTS = {
     "CommonBundle.icon_lamp": {
         "p_flash0": (15, 125), "p_flash1": (55, 130), "p_flash2": (95, 125),
         "p_levelNum_LT": (20, 45), "p_levelNum_RB": (120, 95), "p_lampBlick": (25, 15)},
     "CommonBundle.formula_back": FORMULA_POINTS,
-    "LocBundle.loc_formula_back": FORMULA_POINTS,
+    "LocBundle.loc_formula_back": LOC_FORMULA_POINTS,
     "CommonBundle.mcSoundsSettingsDialog": {"p_mute_music_button": (20, 20), "p_mute_effects_button": (20, 135)},
     "CommonBundle.lightomania_name": {"p_free_label": (420, 160)},
 }
