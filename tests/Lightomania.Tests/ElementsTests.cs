@@ -128,6 +128,36 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
+		// 32
+		[Fact]
+		public void aCharStuckToAMovingCombinedPadStaysWithIt() {
+			var loc = play(1, 3);
+			Func<string, StickyEntity> pad = id => TestHost.run(() => {
+				var pads = loc.engine.getIterator<StickyEntity>();
+				while (pads.MoveNext() && pads.Current.elementData.id != id) { }
+				return pads.Current;
+			});
+			var round = pad("sticky_round");
+			var combined = pad("combined_1");
+			// at rest where the level puts it
+			Assert.True(TestHost.run(() => Vector2.Distance(elementAt(loc, "combined_1"), combined.position.vector)) < 1);
+			// stuck to the round pad first, then to the combined one: only that one holds the char
+			foreach (var target in new[] { round.body.worldCenter, combined.position.vector }) {
+				dropAt(loc, loc.charRed, target - new Vector2(110, 0));
+				throwAt(loc, loc.charRed, target, 0.3f);
+				Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.stickedState, 3));
+			}
+			Assert.Same(combined, loc.charRed.stickedState.sticky);
+			Func<Vector2> onPad = () => combined.body.boxBody.GetLocalPoint(loc.charRed.body.boxBody.Position);
+			var stuckAt = TestHost.run(onPad);
+			// a jolt lifts the pad off its box and it falls back with the char
+			TestHost.run(() => combined.body.linearVelocity = new Vector2(0, -400));
+			for (int i = 0; i < 18; i++) {
+				TestHost.waitTicks(10);
+				Assert.True(TestHost.run(() => loc.charRed.state == loc.charRed.stickedState && Vector2.Distance(onPad(), stuckAt) < 0.05f));
+			}
+		}
+
 		// 34
 		[Fact]
 		public void aSaucepanMovesTheCharToTheOther() {

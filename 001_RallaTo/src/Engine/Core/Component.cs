@@ -6,12 +6,14 @@ namespace RallaTo.Engine.Core
 	/// A part of the engine's tree. A component added to an initialized parent (or a running
 	/// engine) is initialized at once; one added earlier is initialized after its parent. While
 	/// initialized it gets onUpdate every engine step if isUpdatable, then its children are
-	/// updated. Removing disposes it and its children; a removed component may be added again.
+	/// updated. Removing disposes it and its children; a removed component may be added again, and
+	/// its next initialize brings back only the children added to it again, not those disposed with it.
 	/// </summary>
 	public class Component
 	{
 		private ComponentList _components;
 		internal Engine topOf;
+		internal bool dropped;
 
 		public Component parent { get; private set; }
 		public Engine engine { get; private set; }
@@ -21,6 +23,7 @@ namespace RallaTo.Engine.Core
 
 		public void addComponent(Component component)
 		{
+			component.dropped = false;
 			if (component.parent != this)
 			{
 				component.removeSelf();
@@ -147,7 +150,7 @@ namespace RallaTo.Engine.Core
 			for (int i = 0; i < _items.Count; i++)
 			{
 				var item = _items[i];
-				if (item != null && !item.isInitialized)
+				if (item != null && !item.isInitialized && !item.dropped)
 				{
 					item.initialize(engine);
 				}
@@ -178,6 +181,7 @@ namespace RallaTo.Engine.Core
 				if (item != null)
 				{
 					item.dispose();
+					item.dropped = true;
 				}
 			}
 			end();

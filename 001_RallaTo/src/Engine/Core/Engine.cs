@@ -94,6 +94,7 @@ namespace RallaTo.Engine.Core
 			{
 				return;
 			}
+			component.dropped = false;
 			if (component.topOf != this)
 			{
 				component.removeSelf();
