@@ -74,27 +74,23 @@ namespace RallaTo.Display
 			get
 			{
 				var box = _boxSize ?? textSize;
-				var origin = boxOrigin;
+				var origin = boxOrigin(box);
 				return new Rectangle((int)Math.Floor(origin.X), (int)Math.Floor(origin.Y), (int)Math.Ceiling(box.X), (int)Math.Ceiling(box.Y));
 			}
 		}
 
 		/// <summary>
-		/// The box's top left: a label without a size is its own box, moved so that its position
+		/// The top left of box: a label without a size is its own box, moved so that its position
 		/// is the point it aligns on (half the text left and up for CENTER and MIDDLE, all of it
 		/// for RIGHT and BOTTOM).
 		/// </summary>
-		private Vector2 boxOrigin
+		private Vector2 boxOrigin(Vector2 box)
 		{
-			get
-			{
-				if (_boxSize != null)
-					return Vector2.Zero;
-				var box = textSize;
-				float kx = hAlignment == HAlign.LEFT ? 0 : hAlignment == HAlign.CENTER ? 0.5f : 1;
-				float ky = vAlignment == VAlign.TOP ? 0 : vAlignment == VAlign.MIDDLE ? 0.5f : 1;
-				return new Vector2(-box.X * kx, -box.Y * ky);
-			}
+			if (_boxSize != null)
+				return Vector2.Zero;
+			float kx = hAlignment == HAlign.LEFT ? 0 : hAlignment == HAlign.CENTER ? 0.5f : 1;
+			float ky = vAlignment == VAlign.TOP ? 0 : vAlignment == VAlign.MIDDLE ? 0.5f : 1;
+			return new Vector2(-box.X * kx, -box.Y * ky);
 		}
 
 		/// <summary>
@@ -183,7 +179,7 @@ namespace RallaTo.Display
 			var lines = getLines();
 			float s = drawScale;
 			var box = _boxSize ?? textSize;
-			var origin = boxOrigin;
+			var origin = boxOrigin(box);
 			float blockHeight = lines.Count * spriteFont.LineSpacing * s;
 			float top = vAlignment == VAlign.TOP ? 0 : vAlignment == VAlign.MIDDLE ? (box.Y - blockHeight) / 2 : box.Y - blockHeight;
 			var baseColor = ColorUtil.multiply(compositeColor, color);
