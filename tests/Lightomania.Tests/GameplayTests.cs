@@ -49,23 +49,9 @@ namespace Lightomania.Tests {
 		/// </summary>
 		static T find<T>(Func<T, bool> match) where T : DisplayObject {
 			T found = null;
-			StartTests.waitFor(() => (found = search(Stage.root, match)) != null, 5);
+			StartTests.waitFor(() => (found = ScreensTests.find(Stage.root, match)) != null, 5);
 			Assert.NotNull(found);
 			return found;
-		}
-
-		static T search<T>(DisplayObject obj, Func<T, bool> match) where T : DisplayObject {
-			if (obj is T found && obj.visible && match(found))
-				return found;
-			if (obj is DisplayContainer container)
-				foreach (var child in container.children)
-					if (search(child, match) is T inner)
-						return inner;
-			return null;
-		}
-
-		static void click(DisplayObject target) {
-			TestHost.click(TestHost.run(() => target.getGlobalBounds()).Center.ToVector2());
 		}
 
 		static LightomaniaIconButton button(SpriteResource icon) {
@@ -151,23 +137,23 @@ namespace Lightomania.Tests {
 			var loc = play(0, 1);
 			TestHost.run(() => loc.charRed.body.linearVelocity = new Vector2(0, -600));
 			var pause = button(LocBundle.loc_icon_pause);
-			click(pause);
+			ScreensTests.click(pause);
 			Assert.Equal(GameState.PAUSED, loc.gameState);
 			Assert.True(TestHost.run(() => loc.engine.isPaused));
 			var at = TestHost.run(() => loc.charRed.body.worldCenter);
 			TestHost.waitTicks(10);
 			Assert.Equal(at, TestHost.run(() => loc.charRed.body.worldCenter));
-			click(pause);
+			ScreensTests.click(pause);
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 			Assert.True(StartTests.waitFor(() => loc.charRed.body.worldCenter != at, 2));
 
-			click(pause);
+			ScreensTests.click(pause);
 			var skip = button(CommonBundle.icon_skip);
 			// the panel's buttons spring into place
 			TestHost.waitTicks(60);
-			click(skip);
+			ScreensTests.click(skip);
 			Assert.True(StartTests.waitFor(() => UI.getDialog<ConfirmationDialog>() != null, 5));
-			click(button(CommonBundle.icon_ok));
+			ScreensTests.click(button(CommonBundle.icon_ok));
 			newLocation(loc, 2);
 			Assert.Equal(2, Application.instance.data.levelNum);
 		}
@@ -176,7 +162,7 @@ namespace Lightomania.Tests {
 		[Fact]
 		public void theResetButtonRebuildsTheLevel() {
 			var loc = play(0, 1);
-			click(button(LocBundle.loc_icon_reset));
+			ScreensTests.click(button(LocBundle.loc_icon_reset));
 			Assert.NotSame(loc, newLocation(loc, 1));
 		}
 
@@ -210,9 +196,9 @@ namespace Lightomania.Tests {
 			try {
 				var loc = play(0, 1);
 				// the button itself: a tip may hang beside it
-				click(find<SpriteButton>(it => it.parent is TutorialMovieButton));
+				ScreensTests.click(find<SpriteButton>(it => it.parent is TutorialMovieButton));
 				Assert.True(StartTests.waitFor(() => UI.getDialog<ConfirmationDialog>() != null, 5));
-				click(button(CommonBundle.icon_ok));
+				ScreensTests.click(button(CommonBundle.icon_ok));
 				Assert.True(StartTests.waitFor(() => GameLocation.instance != loc && GameLocation.instance?.behaviour == LocationBehaviour.TUTORIAL_READ, 10));
 				var replay = GameLocation.instance;
 				Assert.Equal(watched + 1, level.movieWatchCount);

@@ -44,7 +44,7 @@ namespace Lightomania.Tests {
 			return find(Stage.root, match ?? (it => true));
 		}
 
-		private static T find<T>(DisplayObject obj, Func<T, bool> match) where T : DisplayObject {
+		internal static T find<T>(DisplayObject obj, Func<T, bool> match) where T : DisplayObject {
 			if (obj is T found && obj.visible && match(found))
 				return found;
 			if (obj is DisplayContainer container)
@@ -54,7 +54,7 @@ namespace Lightomania.Tests {
 			return null;
 		}
 
-		private static void click(DisplayObject target, int holdTicks = 3) {
+		internal static void click(DisplayObject target, int holdTicks = 3) {
 			TestHost.click(TestHost.run(() => target.getGlobalBounds()).Center.ToVector2(), holdTicks);
 		}
 
