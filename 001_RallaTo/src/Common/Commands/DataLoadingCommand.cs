@@ -66,6 +66,8 @@ namespace RallaTo.Common.Commands
             {
                 _logger.error(exc.Message);
                 _webRequest = null;
+                if (_attemptNum < MAX_ATTEMPTS) sendRequest();
+                else complete();
             }
         }
 
@@ -80,10 +82,13 @@ namespace RallaTo.Common.Commands
             try
             {
                 var webRequest = (HttpWebRequest) asyncResult.AsyncState;
-                var response = (HttpWebResponse) webRequest.EndGetResponse(asyncResult);
-                var memoryStream = new MemoryStream();
-                response.GetResponseStream().CopyTo(memoryStream);
-                data = memoryStream.ToArray();
+                using (var response = (HttpWebResponse) webRequest.EndGetResponse(asyncResult))
+                using (var stream = response.GetResponseStream())
+                {
+                    var memoryStream = new MemoryStream();
+                    stream.CopyTo(memoryStream);
+                    data = memoryStream.ToArray();
+                }
             }
             catch (Exception exc)
             {
