@@ -53,20 +53,25 @@ namespace RallaTo.Common.Events
             lock (_lock)
             {
                 _isIterationPhase = true;
-                foreach (var action in _actions)
+                try
                 {
-                    action();
+                    foreach (var action in _actions)
+                    {
+                        action();
+                    }
                 }
-
-                _actions.Clear();
-
-                if (_addedActions.Count > 0)
+                finally
                 {
-                    _actions.AddRange(_addedActions);
-                    _addedActions.Clear();
-                }
+                    _actions.Clear();
 
-                _isIterationPhase = false;
+                    if (_addedActions.Count > 0)
+                    {
+                        _actions.AddRange(_addedActions);
+                        _addedActions.Clear();
+                    }
+
+                    _isIterationPhase = false;
+                }
             }
         }
     }
