@@ -124,7 +124,10 @@ namespace RallaTo.Engine.Resources
 		/// null when no bundle has the path. A cast to the wrong T throws.
 		/// </summary>
 		public static T getResource<T>(string resourcePath) where T: class, IResource {
-			foreach (var bundle in _currentBundles)
+			ResourceBundle[] bundles;
+			lock (_currentBundles)
+				bundles = _currentBundles.ToArray();
+			foreach (var bundle in bundles)
 			{
 				IResource resource = bundle.getResource(resourcePath);
 				
@@ -184,7 +187,8 @@ namespace RallaTo.Engine.Resources
 		    _logger.debugFormat("loading {0}", bundle.name);
 			// The bundle is added before load(), so lookups from other threads can see it while it
 			// is still loading. isLoaded marks when loading is complete.
-			_currentBundles.Add(bundle);
+			lock (_currentBundles)
+				_currentBundles.Add(bundle);
 			bundle.load();
 			bundle.isLoaded = true;
 			
