@@ -11,7 +11,7 @@ namespace RallaTo.Platforms
 		
 		public static decimal getDecimalVersion(string strVersion)
 		{
-			var pattern = new Regex(@"(\d)+\.{0,1}(\d*)");
+			var pattern = new Regex(@"(\d+)\.{0,1}(\d*)");
 			var matcher = pattern.Match(strVersion);
 			if (!matcher.Success)
 			{
