@@ -109,10 +109,6 @@ namespace RallaTo.UserInterface
             _dialogs.addSafe(window);
             attachWindow(window);
             activateWindow(window);
-
-            // attachWindow already raised the added event, so listeners receive it twice for a
-            // dialog.
-            UI.dispatchWindowAdded(window);
         }
 
         public void hideAllDialogs()
@@ -152,10 +148,6 @@ namespace RallaTo.UserInterface
 
             // Focus falls back to the next top dialog, or to the screen when no dialog is left.
             tryActivateNextWindow();
-
-            // detachWindow already raised the removed event, so this is the second removed event
-            // for the dialog.
-            UI.dispatchWindowRemoved(window);
         }
 
         //Window helpers ---------------------------------------<
