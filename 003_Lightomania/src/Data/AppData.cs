@@ -134,7 +134,9 @@ namespace Lightomania.Data
 			var diffMinutes = diff.TotalMinutes;
 			if(diffMinutes>=MINUTES_FOR_SESSION){
 				// The session start is recorded as the moment the app was left, not now.
-				lastPlayDate = _deactivateTime;
+				if(_deactivateTime!=DateTime.MinValue){
+					lastPlayDate = _deactivateTime;
+				}
 				sessionCount++;  
 			}
 		}
