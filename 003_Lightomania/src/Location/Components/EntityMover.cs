@@ -69,9 +69,11 @@ namespace Lightomania.Location.Components
                          .add(Position.VECTOR, _bottomAnchor)
                          .onComplete(moveBack);
             }
-
-            // Also called when a random start tween was set up; both tween the same position.
-            moveForward();
+            else
+            {
+                // Starts the endless chain only when no random start tween was set up.
+                moveForward();
+            }
         }
 
         private void moveForward()
