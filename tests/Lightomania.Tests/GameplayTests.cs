@@ -130,6 +130,19 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.charRed.body.linearVelocity.Y < -power * 0.8f, 3));
 		}
 
+		[Fact]
+		public void aCharStandingByTheOtherIsPushedSidewaysAwayFromIt() {
+			var loc = play(0, 3);
+			Assert.True(StartTests.waitFor(() => loc.charPurple.state == loc.charPurple.stayState, 5));
+			TestHost.run(() => {
+				loc.charRed.position.vector = loc.charPurple.position.vector - new Vector2(100, 0);
+				loc.charRed.body.applyPosition();
+			});
+			TestHost.waitTicks(2);
+			var velocity = TestHost.run(() => loc.charRed.body.linearVelocity);
+			Assert.True(velocity.X < -25 && Math.Abs(velocity.Y) < 25, velocity.ToString());
+		}
+
 		// 19, 21
 		[Fact]
 		public void thePauseButtonStopsTheWorldResumesItAndItsPanelSkipsToTheNextLevel() {

@@ -34,7 +34,7 @@ namespace Lightomania.Location.Elements.Char.Components
 			if(distance < 120 && _otherChar.state is CharStayState)
 			{
 				double impulseAngle = 3 * Math.PI / 2 - Geom.getAngle(_otherChar.position.vector, charEntity.position.vector);
-				Vector2 smoothedImpulse = new Vector2((float)Math.Cos(impulseAngle), (float)Math.Cos(impulseAngle)) * 50;
+				Vector2 smoothedImpulse = new Vector2((float)Math.Cos(impulseAngle), (float)Math.Sin(impulseAngle)) * 50;
 				charEntity.body.linearVelocity = (smoothedImpulse);
 			}
 		}
