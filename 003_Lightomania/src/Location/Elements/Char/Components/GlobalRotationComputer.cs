@@ -38,11 +38,14 @@ namespace Lightomania.Location.Elements.Char.Components
                 if (this._state == State.REBOUND)
                 {
                     this._state = State.COMMON;
-                    // When a rebound ends, the rotation snaps back to the raw angle before the
-                    // step is added.
-                    this.rotation = rotation;
+                    // When a rebound ends, the rotation snaps back to the raw angle, kept on the
+                    // same turn as the current rotation.
+                    this.rotation = rotation + (float) Math.Round((this.rotation - rotation) / 6.2831855f) * 6.2831855f;
                 }
-                this.rotation += stepDelta;
+                else
+                {
+                    this.rotation += stepDelta;
+                }
             }
             this._prevRotationState = rotation;
         }
