@@ -67,12 +67,14 @@ namespace Lightomania.Location.Elements.Char.Renderers {
             changeResource(anim);
             checkAnimSound(anim);
             _playCompleteAction = null;
+            _delay = null;
             _resumeMainAnimation = true;
             AnimationUtil.play((IFrameAnimable)charEntity.renderer);
         }
 
         public void stop() {
             AnimationUtil.stop((IFrameAnimable)charEntity.renderer);
+            _delay = null;
             _playCompleteAction = null;
             _resumeMainAnimation = true;
             if (_currentAnimSound != null) {
@@ -85,6 +87,7 @@ namespace Lightomania.Location.Elements.Char.Renderers {
             changeResource(anim);
             checkAnimSound(anim);
             _playCompleteAction = playCompleteAction;
+            _delay = null;
             _resumeMainAnimation = true;
             AnimationUtil.playToEnd((IFrameAnimable)charEntity.renderer);
         }
@@ -93,6 +96,7 @@ namespace Lightomania.Location.Elements.Char.Renderers {
             changeResource(anim);
             checkAnimSound(anim);
             _playCompleteAction = playCompleteAction;
+            _delay = null;
             // Unlike playToEnd, the last frame stays on screen because onCompleted will not
             // restart the main animation.
             _resumeMainAnimation = false;
