@@ -22,8 +22,8 @@ namespace Lightomania.Location.Elements.DecorElemets.Butterfly
         {
             // Both chars may be null here; then _char is null and subscribing throws.
             _char = getCharTarget();
-            // Unsubscribed only when the char leaves stay, sleep or wake-up, so a bite that ends
-            // through getOut leaves this handler attached.
+            // Unsubscribed when the char leaves stay, sleep or wake-up, or when the bite ends
+            // through getOut.
             _char.statePostChangeEvent += onCharStateChange;
 
             canBeCanceled = true;
@@ -117,6 +117,7 @@ namespace Lightomania.Location.Elements.DecorElemets.Butterfly
         {
             // Reversing the velocity and dropping the target makes the butterfly drift away, since
             // the controller recomputes speedVector only while haveTarget is set.
+            _char.statePostChangeEvent -= onCharStateChange;
             butterfly.speedVector *= -1;
             butterfly.haveTarget = false;
             _getOut = true;
