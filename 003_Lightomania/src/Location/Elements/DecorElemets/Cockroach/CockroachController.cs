@@ -45,9 +45,9 @@ namespace Lightomania.Location.Elements.DecorElemets.Cockroach
 
             if (dis < 80)
             {
-                // The escape point is stored in root-scaled space, not in the layer space used for
+                // The escape point is stored in the same layer space used for
                 // the check.
-                cockroach.escapeState.escapePoint = obj.Position / RallaTo.Display.Stage.root.scaleXY;
+                cockroach.escapeState.escapePoint = localPoint;
                 setCockroachState(cockroach.escapeState);
             }
         }
