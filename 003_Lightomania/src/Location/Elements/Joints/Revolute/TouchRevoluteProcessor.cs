@@ -42,6 +42,8 @@ namespace Lightomania.Location.Elements.Joints.Revolute
         private void createTouchSystem(ElementType bodyData)
         {
             PhysicsBody touchBody = createTouchBody(bodyData, AppContext.appData.config.materials["wood"]);
+            if (touchBody == null)
+                return;
             entity.addComponent(new TouchRotateController(touchBody, joint, joint.worldAnchorA, (SpriteRenderer)entity.renderer));
         }
 
