@@ -179,6 +179,17 @@ namespace Lightomania.Tests {
 			Assert.True(TestHost.run(() => ((LaserSensorController)laser.sensors[0].state).turnedOn));
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 			var router = laser.routers[0].position.vector;
+			// stays in the beam shorter than the detection time do not add up
+			var start = TestHost.run(() => loc.charRed.position.vector);
+			int detections = 0;
+			TestHost.run(() => loc.charRed.onDetectByLaserEvent += it => detections++);
+			for (int i = 0; i < 4; i++) {
+				dropAt(loc, loc.charRed, new Vector2(router.X, router.Y + 200));
+				TestHost.waitTicks(1);
+				dropAt(loc, loc.charRed, start);
+				TestHost.waitTicks(2);
+			}
+			Assert.Equal(0, detections);
 			throwAt(loc, loc.charRed, new Vector2(router.X, router.Y + 200));
 			Assert.True(StartTests.waitFor(() => loc.charRed.state == loc.charRed.detectedByLaserState, 5));
 			Assert.Equal(GameState.LOSE, loc.gameState);

@@ -49,8 +49,8 @@ namespace Lightomania.Location.Elements.Laser
 		private PhysicsEntity _raycastEntity;
 		private LaserRouterController _activeRouter;
 		/// <summary>
-		/// Counts frames in which a character was in a beam; characters are only reported once this
-		/// exceeds FRAMES_TO_DETECT_CHAR.
+		/// Counts frames in a row in which a character was in a beam; characters are only reported
+		/// once this exceeds FRAMES_TO_DETECT_CHAR.
 		/// </summary>
 		private int _charsDetectedFrames;
 
@@ -236,6 +236,10 @@ namespace Lightomania.Location.Elements.Laser
 			{
 				_charsDetectedFrames++;
 				_charDetected = false;
+			}
+			else
+			{
+				_charsDetectedFrames = 0;
 			}
 			foreach (PhysicsEntity laser in lasers)
 			{
