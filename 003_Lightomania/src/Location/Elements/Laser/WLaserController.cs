@@ -103,8 +103,8 @@ namespace Lightomania.Location.Elements.Laser
 			_raycastFraction = fraction;
 			_raycastResult = true;
 			_fixtureData = (FixtureData)fixture.boxFixture.UserData;
-			// Returning 0 stops the cast at this report.
-			return 0;
+			// Returning the fraction clips the ray here, so the last report is the nearest hit.
+			return fraction;
 		}
 
 		private void allocateSprites()
