@@ -59,12 +59,11 @@ namespace Lightomania.Location.Elements.SecurityCamera
         }
 
         /// <summary>
-        /// Listeners are only removed here if GOAL already disabled the camera; otherwise they stay
-        /// subscribed.
+        /// Listeners and tweens are removed here unless GOAL already removed them.
         /// </summary>
         override protected void onDispose()
         {
-            if (_disabled)
+            if (!_disabled)
             {
                 stopAllActivity();
             }
