@@ -152,10 +152,15 @@ namespace Lightomania.Physics.Collision
 
         /// <summary>
         /// Depth-first walk over the joint graph. The joint just crossed is skipped so the walk
-        /// does not step straight back. A body reached by two paths is added and subscribed twice.
+        /// does not step straight back. A body reached by two paths is added and subscribed once.
         /// </summary>
         private void fillBodyList(FarseerPhysics.Dynamics.Joints.Joint joint, Body body)
         {
+            if (_bodies.Contains(body))
+            {
+                return;
+            }
+
             _bodies.Add(body);
 
             for (FarseerPhysics.Dynamics.Joints.JointEdge edge = body.JointList; edge != null; edge = edge.Next)
