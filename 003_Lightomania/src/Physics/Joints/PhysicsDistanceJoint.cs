@@ -29,10 +29,9 @@ namespace Lightomania.Physics.Joints
         public DistanceJoint boxJoint { get { return (DistanceJoint)physicsJoint; } }
 
         /// <summary>
-        /// Frequency goes through the same length conversion as length, so the value read back is
-        /// in the scaled unit, not in hertz.
+        /// Frequency is in hertz and is passed through without the length conversion.
         /// </summary>
-        public float frequency { get { return (float)world.fromBoxUnit(boxJoint.Frequency); } set { boxJoint.Frequency = world.toBoxUnit(value); } }
+        public float frequency { get { return boxJoint.Frequency; } set { boxJoint.Frequency = value; } }
         public float length { get { return (float)world.fromBoxUnit(boxJoint.Length); } set { boxJoint.Length = world.toBoxUnit(value); } }
         #endregion Public Accessor/Mutators methods
 

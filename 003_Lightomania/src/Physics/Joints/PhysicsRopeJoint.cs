@@ -115,7 +115,7 @@ namespace Lightomania.Physics.Joints
             {
                 boxJoints.ForEach(joint =>
                 {
-                    // Unlike the distance joint class, the frequency is set raw, with no unit
+                    // As in the distance joint class, the frequency is set raw, with no unit
                     // conversion.
                     joint.Frequency = value;
                 });
