@@ -56,7 +56,7 @@ namespace Lightomania.Physics.Joints
             }
             _lastJoint = lastJoint;
             // The rope's maximum length is taken from the anchors' current span.
-            _ropeJoint = new RopeJoint(bodyA.boxBody, bodyB.boxBody, _world.toBoxVector(anchorA), _world.toBoxVector(anchorB));
+            _ropeJoint = new RopeJoint(bodyA.boxBody, bodyB.boxBody, bodyA.boxBody.GetLocalPoint(_world.toBoxVector(anchorA)), bodyB.boxBody.GetLocalPoint(_world.toBoxVector(anchorB)));
         }
 
         public List<DistanceJoint> boxJoints
