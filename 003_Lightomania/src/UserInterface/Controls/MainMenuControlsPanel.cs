@@ -244,7 +244,7 @@ namespace Lightomania.UserInterface.Controls
 			backBottom.width  = _screenSize.X;
 			// The bottom piece fills whatever is left of VISIBLE_HEIGHT below the top piece.
 			backBottom.height = VISIBLE_HEIGHT - (backTop.position.Y + backTop.height);
-			backBottom.y      = backTop.position.Y + backTop.height + CommonBundle.buttons_panel_back_top.width;
+			backBottom.y      = backTop.position.Y + backTop.height;
 
 			backBottom.parent = _backContainer;
 		}
