@@ -122,6 +122,12 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			{
 				this.setEnds();
 			}
+			else
+			{
+				this.setBottomPartPosition((float)this._length - this._bottomPart.internalBounds.Height);
+				this.setTopPartPosition(0f);
+				this.validateMiddlePart();
+			}
 		}
 		public void show()
 		{
