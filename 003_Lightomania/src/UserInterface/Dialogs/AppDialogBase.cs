@@ -169,6 +169,8 @@ namespace Lightomania.UserInterface.Dialogs
             // Removed first so a second outside tap during the hide transition cannot call hide()
             // again.
             modalFrame.releaseEvent -= onClickOutside;
+            int dialogCount = UI.dialogs.Count;
+            int dialogIndex = UI.dialogs.IndexOf(this);
             if (transition != null)
             {
                 enabled = false;
@@ -179,11 +181,10 @@ namespace Lightomania.UserInterface.Dialogs
                 UI.hideDialog(this);
 
             // With another dialog still open only the dialog directly beneath this one is
-            // restored, and the screens stay dimmed for it. IndexOf(this) - 1 assumes this dialog
-            // is still in UI.dialogs and not first; without a transition hideDialog has already
-            // run by this point.
-            if (UI.dialogs.Count >= 2)
-                showUnderlayedContent(UI.dialogs[UI.dialogs.IndexOf(this) - 1]);
+            // restored, and the screens stay dimmed for it. The count and index are taken before
+            // hideDialog can run, and the index assumes this dialog is not first.
+            if (dialogCount >= 2)
+                showUnderlayedContent(UI.dialogs[dialogIndex - 1]);
             else if (!keepScreenFaded)
                 UI.forEachWindow(showUnderlayedContent);
         }
