@@ -41,6 +41,7 @@ namespace Lightomania.UserInterface.Dialogs
         private int _currentChoice = -1;
         private int _pressTime;
         private int _successTime;
+        private bool _counting;
 
         //--------------------------------------------------------------------------
         //
@@ -146,7 +147,8 @@ namespace Lightomania.UserInterface.Dialogs
 
         private void onRelease(CaptureFigure figure)
         {
-            fail();
+            if (_counting && figure.figureNum == _currentChoice)
+                fail();
         }
 
         //--------------------------------------
@@ -174,6 +176,7 @@ namespace Lightomania.UserInterface.Dialogs
             // The counter stops before the callbacks, so no frame can call success() after
             // failing.
             enterFrameEvent -= onFrame;
+            _counting = false;
             if (_failAction != null)
                 _failAction.Invoke();
             hide();
@@ -186,6 +189,7 @@ namespace Lightomania.UserInterface.Dialogs
             app.analytics.logEvent("Parents_gate", "task solved");
 
             enterFrameEvent -= onFrame;
+            _counting = false;
 
             // Dispatched through EventUtil, unlike the fail action, which is called directly.
             EventUtil.dispatch(_successAction);
@@ -197,6 +201,7 @@ namespace Lightomania.UserInterface.Dialogs
 
         private void startCounter()
         {
+            _counting = true;
             enterFrameEvent += onFrame;
         }
 
