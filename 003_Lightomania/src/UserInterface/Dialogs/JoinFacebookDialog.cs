@@ -71,15 +71,15 @@ namespace Lightomania.UserInterface.Dialogs {
 
 			newWidth = Math.Max (later.width + 30, joinBtn.width + 30);
 
-			// The width chosen here is overwritten below by newWidth alone, so the earlier 450
-			// minimum is not kept.
+			// The width chosen here keeps the earlier 450 minimum; only the height is replaced
+			// below.
 			size = V (Math.Max (newWidth, size.X), size.Y);
 
 			// "Later" sits above "Join", below the text.
 			later.position = V (-later.width * 0.5f, textField.y +  textField.textHeight + 20);
 			joinBtn.position = V (-joinBtn.width * 0.5f, later.y + later.height + 20);
 
-			size = V (newWidth, joinBtn.y + joinBtn.height + 30);
+			size = V (size.X, joinBtn.y + joinBtn.height + 30);
 
 			Slice9Panel bg = new Slice9Panel (CommonBundle.blue_panel_bg);
 			
