@@ -364,6 +364,8 @@ namespace Lightomania.UserInterface.Screens
 			SoundHelper.fadeOutAndStop(SoundRes.level_win, 400);
 
 			_lamp.currentFrame = 0;
+			_leftWingProgress.currentFrame = 0;
+			_rightWingProgress.currentFrame = 0;
 
 			TweenUtil.removeSelfTweens(_jumpsInfoPanel);
 			_jumpsInfoPanel.alpha = 1;
@@ -373,6 +375,10 @@ namespace Lightomania.UserInterface.Screens
 			if (_levelData.totalJumps > _levelData.maxJumps)
 			{
 				_jumpsInfoPanel.setFailState();
+			}
+			else
+			{
+				addProgress();
 			}
 
 			UIUtil.showSprite(_jumpsLabel, ANIMATION_TIME);
@@ -392,6 +398,7 @@ namespace Lightomania.UserInterface.Screens
 
 				TweenUtil.removeSelfTweens(inactiveFlash);
 				inactiveFlash.alpha = 0;
+				addProgress();
 			}
 
 			TweenUtil.removeSelfTweens(_caption);
