@@ -79,7 +79,7 @@ namespace Lightomania.UserInterface.Screens
 				// Unlocks at most one pack per call, the first by list order whose cost is
 				// covered. A pack with a cost of zero is never unlocked here, and neither is a
 				// coming-soon pack.
-				if (packData.wingsCost <= totalWings && !packData.isUnlocked && !packData.comingSoon &&  packData.wingsCost != 0)
+				if (packData.wingsCost <= totalWings && !packData.isUnlocked && !packData.comingSoon && packData.available &&  packData.wingsCost != 0)
 				{
 					app.data.justUnlockedPack = packData;
 					packData.isUnlocked = true;
