@@ -169,10 +169,9 @@ namespace Lightomania.Utils {
     
     public static Vector2 rotateAroundPoint(Vector2 point1, Vector2 point2, float rotation)
     {
-      float length = Vector2.Distance(point2, point1);
       Vector2 rotate = new Vector2();
-      rotate.X = (float)((length * Math.Cos(rotation)) - length * Math.Sin(rotation));
-      rotate.Y = (float)((length * Math.Sin(rotation)) + length * Math.Cos(rotation));
+      rotate.X = (float)(((point1.X - point2.X) * Math.Cos(rotation)) - (point1.Y - point2.Y) * Math.Sin(rotation));
+      rotate.Y = (float)(((point1.X - point2.X) * Math.Sin(rotation)) + (point1.Y - point2.Y) * Math.Cos(rotation));
       
       return rotate + point2;
     }
