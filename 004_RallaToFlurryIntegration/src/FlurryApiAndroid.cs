@@ -61,8 +61,8 @@ namespace RallaTo.FlurryIntegration
 		
 		protected override void logErrorImpl(string errorId, string message, Exception exception)
 		{
-			// Only the exception message is sent, so a null exception throws here.
-			FlurryAgent.OnError(errorId, message, exception.Message);
+			// Only the exception message is sent, when an exception is given.
+			FlurryAgent.OnError(errorId, message, exception != null ? exception.Message : null);
 		}
 		
 		public void OnStartActivity()
