@@ -64,8 +64,6 @@ namespace Lightomania.Display {
 				easing(Linear.easeNone).
 				add(DisplayObject.POSITION, _bottomAnchor).
 				onComplete(moveBack);
-
-			moveForward();
 		}
 
 		/// <summary>
