@@ -80,7 +80,6 @@ namespace Lightomania.Tests {
 			return new Vector2(e.x, e.y);
 		}
 
-		// 22, 33
 		[Fact]
 		public void aThornFailsTheLevelAndItReplays() {
 			var loc = play(0, 5);
@@ -91,7 +90,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => GameLocation.instance != loc && GameLocation.instance != null && GameLocation.instance.levelNum == 5 && GameLocation.instance.gameState == GameState.ACTIVE, 10));
 		}
 
-		// 22
 		[Fact]
 		public void leavingTheScreenFailsTheLevel() {
 			var loc = play(0, 1);
@@ -99,7 +97,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.LOSE, 5));
 		}
 
-		// 30
 		[Fact]
 		public void aFlashFlownThroughCounts() {
 			var loc = play(0, 1);
@@ -107,7 +104,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.flashCount == 1, 3));
 		}
 
-		// 31
 		[Fact]
 		public void theKitchenLampReachedWinsTheLevel() {
 			var loc = play(2, 1);
@@ -115,7 +111,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.gameState == GameState.GOAL, 5));
 		}
 
-		// 32
 		[Fact]
 		public void aStickyPadHoldsTheChar() {
 			var loc = play(0, 4);
@@ -128,7 +123,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
-		// 32
 		[Fact]
 		public void aCharStuckToAMovingCombinedPadStaysWithIt() {
 			var loc = play(1, 3);
@@ -158,7 +152,6 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		// 34
 		[Fact]
 		public void aSaucepanMovesTheCharToTheOther() {
 			var loc = play(1, 5);
@@ -170,7 +163,6 @@ namespace Lightomania.Tests {
 			Assert.True(TestHost.run(() => loc.charRed.body.worldCenter.Y < pans[1].body.worldCenter.Y - 100));
 		}
 
-		// 35
 		[Fact]
 		public void aLaserBentByItsRouterLightsTheSensorAndACharInTheBeamFails() {
 			var loc = play(3, 3);
@@ -195,7 +187,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.LOSE, loc.gameState);
 		}
 
-		// 35
 		[Fact]
 		public void turningTheRouterOffItsSensorFails() {
 			var loc = play(3, 3);
@@ -211,7 +202,6 @@ namespace Lightomania.Tests {
 			Assert.False(TestHost.run(() => ((LaserSensorController)laser.sensors[0].state).turnedOn));
 		}
 
-		// 36
 		[Fact]
 		public void aCharSeenByAnActiveCameraFails() {
 			var loc = play(3, 4);
@@ -221,7 +211,6 @@ namespace Lightomania.Tests {
 			Assert.True(TestHost.run(() => loc.charRed.state == loc.charRed.detectedByCameraState));
 		}
 
-		// 39
 		[Fact]
 		public void aPlatformLandedOnDropsASegmentEveryTwoSecondsThenFalls() {
 			var loc = play(2, 3);
@@ -234,7 +223,6 @@ namespace Lightomania.Tests {
 			Assert.True(StartTests.waitFor(() => loc.charRed.body.worldCenter.Y > 860, 4));
 		}
 
-		// 37
 		[Fact]
 		public void theFireCarsCabRollsAndItsUprightLadderLeansWhenDragged() {
 			var loc = play(2, 5);
@@ -253,7 +241,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
-		// 38
 		[Fact]
 		public void aMotorTurnsItsBodyAndADraggedTouchJointTurnsItAndHoldsItThere() {
 			var loc = play(1, 6);
@@ -269,7 +256,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(turned, TestHost.run(() => touchBody.Rotation));
 		}
 
-		// 38
 		[Fact]
 		public void aMotorSliderRunsToTheEndOfItsRailAndBackWhileATouchSliderStaysOnItsRail() {
 			// the join prompt of a level 7 was already shown here: it would pause the level
@@ -290,7 +276,6 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		// 40
 		[Fact]
 		public void propsStandOrFallAndBackgroundsAndDecorationsShowOnTheirLayers() {
 			var loc = play(1, 1);

@@ -72,7 +72,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(0, TestHost.run(() => loc.globalShadowController.shadow.colors[0].A));
 		}
 
-		// 28, 29, 27
 		[Fact]
 		public void aPullOnTheCharLaunchesItItLandsAndTheHudCountsTheJump() {
 			var loc = play(0, 1);
@@ -91,7 +90,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(GameState.ACTIVE, loc.gameState);
 		}
 
-		// 48
 		[Fact]
 		public void aJumpInPlayPostsItsAchievementToTheGameCenter() {
 			TestHost.run(() => {
@@ -116,7 +114,6 @@ namespace Lightomania.Tests {
 			}
 		}
 
-		// 29
 		[Fact]
 		public void aCharFallingOntoTheOtherReboundsAwayFromIt() {
 			var loc = play(0, 3);
@@ -143,7 +140,6 @@ namespace Lightomania.Tests {
 			Assert.True(velocity.X < -25 && Math.Abs(velocity.Y) < 25, velocity.ToString());
 		}
 
-		// 19, 21
 		[Fact]
 		public void thePauseButtonStopsTheWorldResumesItAndItsPanelSkipsToTheNextLevel() {
 			TestHost.run(() => PackList.getLevelDataByNum(0, 2).locked = false);
@@ -171,7 +167,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(2, Application.instance.data.levelNum);
 		}
 
-		// 20
 		[Fact]
 		public void theResetButtonRebuildsTheLevel() {
 			var loc = play(0, 1);
@@ -179,7 +174,6 @@ namespace Lightomania.Tests {
 			Assert.NotSame(loc, newLocation(loc, 1));
 		}
 
-		// 23
 		[Fact]
 		public void reachingTheLampRecordsTheLevelAndUnlocksTheNext() {
 			var (level, next) = TestHost.run(() => (PackList.getLevelDataByNum(0, 2), PackList.getLevelDataByNum(0, 3)));
@@ -199,7 +193,6 @@ namespace Lightomania.Tests {
 			Assert.Equal(3, Application.instance.data.lastPlayedLevel);
 		}
 
-		// 26
 		[Fact]
 		public void aBoughtWalkthroughReplaysTheLevelsSolution() {
 			var data = Application.instance.data;

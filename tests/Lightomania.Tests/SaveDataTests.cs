@@ -36,11 +36,7 @@ namespace Lightomania.Tests {
 		}
 
 		/// <summary>
-		/// Saves progress through AppPersister, restarts AppData as the program's start does, and
-		/// loads it back; then changes the secure record on disk, which must be ignored.
-		/// </summary>
-		/// <summary>
-		/// Job 4: the window losing focus saves, and focus back after the session gap counts a new session.
+		/// The window losing focus saves, and focus back after the session gap counts a new session.
 		/// </summary>
 		[Fact]
 		public void losingFocusSavesAndFocusAfterTheGapCountsASession() {
@@ -61,6 +57,10 @@ namespace Lightomania.Tests {
 			}
 		}
 
+		/// <summary>
+		/// Saves progress through AppPersister, restarts AppData as the program's start does, and
+		/// loads it back; then changes the secure record on disk, which must be ignored.
+		/// </summary>
 		[Fact]
 		public void progressLoadsBackAfterARestartAndATamperedSaveGivesDefaults() {
 			TestHost.run(() => {
