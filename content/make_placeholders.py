@@ -129,7 +129,7 @@ CHILDREN = {
     "CommonBundle.mcVolumeSlider": [("mcLine", "mcVolumeSliderLine", 0, 10, 0),
                                     ("btnScroller", "mcVolumeSliderButton", 4, 0, 0)],
 }
-# Placements of the children that the clip classes in CommonBundle.2.cs construct (by index).
+# Placements of the children that the clip classes in CommonBundleClips.cs construct (by index).
 CLASS_PLACES = {
     "mcSoundsSettingsDialog": {1: (140, 155), 2: (140, 45)},
     "mcWoolTextBtn": {1: (12, 13)},
