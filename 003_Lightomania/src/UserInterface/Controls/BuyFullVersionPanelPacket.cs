@@ -109,15 +109,15 @@ namespace Lightomania.UserInterface.Controls
             String msg = messages.fullVersion;
             Match match = regex.Match(msg);
 
-            String text1 = match.Groups[0].Value;
+            String firstWord = match.Groups[0].Value;
 
 
 
-            var f1 = new TextLabel(AppFont.FONT_25) { text = text1 };
+            var firstWordLabel = new TextLabel(AppFont.FONT_25) { text = firstWord };
             var f = new TextField(AppFont.FONT_25)
                 {
                     hAlignment = HAlign.CENTER,
-                    size = new Microsoft.Xna.Framework.Vector2(f1.textWidth + 5, 100),
+                    size = new Microsoft.Xna.Framework.Vector2(firstWordLabel.textWidth + 5, 100),
                     text = messages.fullVersion,
                     color = new Microsoft.Xna.Framework.Color(0,0,102)
                 };

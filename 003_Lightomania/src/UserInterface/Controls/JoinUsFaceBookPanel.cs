@@ -27,7 +27,7 @@ namespace Lightomania.UserInterface.Controls
 
             panel.size = size;
 
-            var f1 = new SpriteButton(CommonBundle.button_facebook);
+            var facebookButton = new SpriteButton(CommonBundle.button_facebook);
 
             var tf = new TextField(AppFont.FONT_30)
             {
@@ -46,7 +46,7 @@ namespace Lightomania.UserInterface.Controls
             // Origin is the top centre, so everything is offset by half the width.
             panel.position = V(-size.X * 0.5f,0);
 
-            f1.position = V(-size.X * 0.5f + 20, (size.Y - f1.height) * 0.5f);
+            facebookButton.position = V(-size.X * 0.5f + 20, (size.Y - facebookButton.height) * 0.5f);
 
             tf.position = V(50 - tf.size.X * 0.5f, 30);
             
@@ -67,10 +67,10 @@ namespace Lightomania.UserInterface.Controls
 
             panel.parent = this;
             _hiddenButton.parent = this;
-            f1.parent = this;
+            facebookButton.parent = this;
             tf.parent = this;
             
-            f1.setClickHandler(onFaceBook);
+            facebookButton.setClickHandler(onFaceBook);
         }
 
         

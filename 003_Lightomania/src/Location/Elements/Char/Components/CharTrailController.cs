@@ -37,10 +37,10 @@ namespace Lightomania.Location.Elements.Char.Components
         {
             // This is the distance travelled since the last frame. On the first frame the previous
             // position is zero, so the trail may start emitting.
-            Vector2 vector = this._char.position.vector - this._prevPosition;
+            Vector2 step = this._char.position.vector - this._prevPosition;
             this._prevPosition = this._char.position.vector;
-            float num = vector.Length();
-            this._particleRenderer.emitter.particleEmittingPaused = num < 5f;
+            float distance = step.Length();
+            this._particleRenderer.emitter.particleEmittingPaused = distance < 5f;
         }
     }
 }
