@@ -47,21 +47,20 @@ namespace Lightomania.Display {
 			}
 			// Each segment yields one pair of edge points at its start; the last point reuses the
 			// direction of the final segment. Five curve points give five pairs and four quads.
-			int num = path.Count - 1;
-			float thd2 = _width;
+			int segmentCount = path.Count - 1;
 			_points.Clear();
 			Vector2 pNext;
 			Vector2 pPrev;
-			for (int i = 0; i < num; i++) {
+			for (int i = 0; i < segmentCount; i++) {
 				// Points are converted to global coordinates because the quads are drawn directly
 				// to the batch.
 				pPrev = localToGlobal(path[i]);
 				pNext = localToGlobal(path[i + 1]);
-				Quaternion<Vector2> q = Geom.GetOrthoPoints(pPrev, pPrev, pNext, _width, thd2);
+				Quaternion<Vector2> q = Geom.GetOrthoPoints(pPrev, pPrev, pNext, _width, _width);
 				_points.Add(q);
 			}
 
-			Quaternion<Vector2> q1 = Geom.GetOrthoPoints(localToGlobal(path[path.Count - 1]), localToGlobal(path[path.Count - 2]), localToGlobal(path[path.Count - 1]), _width, thd2);
+			Quaternion<Vector2> q1 = Geom.GetOrthoPoints(localToGlobal(path[path.Count - 1]), localToGlobal(path[path.Count - 2]), localToGlobal(path[path.Count - 1]), _width, _width);
 			_points.Add(q1);
 
 			for (int i = 1; i < _points.Count; i++) {

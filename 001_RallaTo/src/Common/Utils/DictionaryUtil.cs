@@ -20,7 +20,7 @@ namespace RallaTo.Common.Utils
 		{
 			object obj = dictionary[key];
 			// A stored value of another type, or null, yields defaultValue.
-			return (!(obj is V)) ? defaultValue : ((V)((object)obj));
+			return (!(obj is V)) ? defaultValue : ((V)obj);
 		}
 		public static void copyTo<K, V>(this IDictionary<K, V> source, IDictionary<K, V> target)
 		{
