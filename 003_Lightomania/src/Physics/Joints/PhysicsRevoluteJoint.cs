@@ -22,7 +22,7 @@ namespace Lightomania.Physics.Joints
         }
 
         /// <summary>
-        /// Anchors are world points, so bodies must be placed first.
+        /// Anchors are local points of each body, as its callers give them.
         /// </summary>
         public PhysicsRevoluteJoint(PhysicsWorld world, PhysicsBody bodyA, PhysicsBody bodyB, Vector2 anchorA, Vector2 anchorB)
             :base(world)
