@@ -32,7 +32,7 @@ namespace Lightomania.Physics.Joints
         /// Frequency is in hertz and is passed through without the length conversion.
         /// </summary>
         public float frequency { get { return boxJoint.Frequency; } set { boxJoint.Frequency = value; } }
-        public float length { get { return (float)world.fromBoxUnit(boxJoint.Length); } set { boxJoint.Length = world.toBoxUnit(value); } }
+        public float length { get { return world.fromBoxUnit(boxJoint.Length); } set { boxJoint.Length = world.toBoxUnit(value); } }
         #endregion Public Accessor/Mutators methods
 
     }

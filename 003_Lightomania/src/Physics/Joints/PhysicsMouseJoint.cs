@@ -28,7 +28,7 @@ namespace Lightomania.Physics.Joints
         /// <summary>
         /// Force is converted with the length factor, so values are in scaled units.
         /// </summary>
-        public float maxForce { get { return (float)world.fromBoxUnit(boxJoint.MaxForce); } set { boxJoint.MaxForce = world.toBoxUnit(value); } }
+        public float maxForce { get { return world.fromBoxUnit(boxJoint.MaxForce); } set { boxJoint.MaxForce = world.toBoxUnit(value); } }
         #endregion Public Accessor/Mutators methods
 
     }

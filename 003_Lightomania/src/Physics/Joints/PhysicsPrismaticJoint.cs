@@ -29,20 +29,20 @@ namespace Lightomania.Physics.Joints
 
         public bool limitEnabled { get { return boxJoint.LimitEnabled; }  set { boxJoint.LimitEnabled = value; } }
 
-        public float upperLimit { get { return (float)world.fromBoxUnit(boxJoint.UpperLimit); } set { boxJoint.UpperLimit = world.toBoxUnit(value); } }
-        public float lowerLimit { get { return (float)world.fromBoxUnit(boxJoint.LowerLimit); } set { boxJoint.LowerLimit = world.toBoxUnit(value); } }
-        public float jointTranslation { get { return (float)world.fromBoxUnit(boxJoint.JointTranslation); } }
+        public float upperLimit { get { return world.fromBoxUnit(boxJoint.UpperLimit); } set { boxJoint.UpperLimit = world.toBoxUnit(value); } }
+        public float lowerLimit { get { return world.fromBoxUnit(boxJoint.LowerLimit); } set { boxJoint.LowerLimit = world.toBoxUnit(value); } }
+        public float jointTranslation { get { return world.fromBoxUnit(boxJoint.JointTranslation); } }
 
         public bool motorEnabled { get { return boxJoint.MotorEnabled; } set { boxJoint.MotorEnabled = value; } }
         /// <summary>
         /// Speed and force pass through length conversion like the limits.
         /// </summary>
-        public float motorSpeed { get { return (float)world.fromBoxUnit(boxJoint.MotorSpeed); } set { boxJoint.MotorSpeed = world.toBoxUnit(value); } }
-        public float motorForce { get { return (float)world.fromBoxUnit(boxJoint.MaxMotorForce); } set { boxJoint.MaxMotorForce = world.toBoxUnit(value); } }
+        public float motorSpeed { get { return world.fromBoxUnit(boxJoint.MotorSpeed); } set { boxJoint.MotorSpeed = world.toBoxUnit(value); } }
+        public float motorForce { get { return world.fromBoxUnit(boxJoint.MaxMotorForce); } set { boxJoint.MaxMotorForce = world.toBoxUnit(value); } }
         /// <summary>
         /// Same backing value as motorForce; the two are aliases.
         /// </summary>
-        public float maxMotorForce { get { return (float)world.fromBoxUnit(boxJoint.MaxMotorForce); } set { boxJoint.MaxMotorForce = world.toBoxUnit(value); } }
+        public float maxMotorForce { get { return world.fromBoxUnit(boxJoint.MaxMotorForce); } set { boxJoint.MaxMotorForce = world.toBoxUnit(value); } }
         #endregion Public Accessor/Mutators methods
     }
 }

@@ -38,12 +38,12 @@ namespace Lightomania.Physics.Joints
         public RevoluteJoint boxJoint { get { return (RevoluteJoint)physicsJoint; } }
 
         public bool motorEnabled { get { return boxJoint.MotorEnabled; } set { boxJoint.MotorEnabled = value; } }
-        public float motorSpeed { get { return (float)world.fromBoxUnit(boxJoint.MotorSpeed); } set { boxJoint.MotorSpeed = world.toBoxUnit(value); } }
+        public float motorSpeed { get { return world.fromBoxUnit(boxJoint.MotorSpeed); } set { boxJoint.MotorSpeed = world.toBoxUnit(value); } }
         /// <summary>
         /// Same backing value as maxMotorTorque; the two are aliases.
         /// </summary>
-        public float motorTorque { get { return (float)world.fromBoxUnit(boxJoint.MaxMotorTorque); } set { boxJoint.MaxMotorTorque = world.toBoxUnit(value); } }
-        public float maxMotorTorque { get { return (float)world.fromBoxUnit(boxJoint.MaxMotorTorque); } set { boxJoint.MaxMotorTorque = world.toBoxUnit(value); } }
+        public float motorTorque { get { return world.fromBoxUnit(boxJoint.MaxMotorTorque); } set { boxJoint.MaxMotorTorque = world.toBoxUnit(value); } }
+        public float maxMotorTorque { get { return world.fromBoxUnit(boxJoint.MaxMotorTorque); } set { boxJoint.MaxMotorTorque = world.toBoxUnit(value); } }
         #endregion Public Accessor/Mutators methods
     }
 }
