@@ -1,6 +1,7 @@
 namespace Lightomania.Location.Elements.Char.Components
 {
     using System;
+    using Microsoft.Xna.Framework;
 
     /// <summary>
     /// Turns per-frame angles that wrap around into a continuous rotation, so smoothing never
@@ -14,7 +15,7 @@ namespace Lightomania.Location.Elements.Char.Components
         public void start(float rotation)
         {
             // Adds one full turn at the start.
-            rotation = (float) (rotation + 6.2831853071795862);
+            rotation = (float) (rotation + Math.Tau);
             this._prevRotationState = rotation;
             this.rotation = rotation;
         }
@@ -40,7 +41,7 @@ namespace Lightomania.Location.Elements.Char.Components
                     this._state = State.COMMON;
                     // When a rebound ends, the rotation snaps back to the raw angle, kept on the
                     // same turn as the current rotation.
-                    this.rotation = rotation + (float) Math.Round((this.rotation - rotation) / 6.2831855f) * 6.2831855f;
+                    this.rotation = rotation + (float) Math.Round((this.rotation - rotation) / MathHelper.TwoPi) * MathHelper.TwoPi;
                 }
                 else
                 {
@@ -54,17 +55,17 @@ namespace Lightomania.Location.Elements.Char.Components
         {
             if (rotation1 > rotation2)
             {
-                if (rotation1 < (3.1415927f + rotation2))
+                if (rotation1 < (MathHelper.Pi + rotation2))
                 {
                     return (rotation1 - rotation2);
                 }
-                return -(6.2831855f - rotation1 + rotation2);
+                return -(MathHelper.TwoPi - rotation1 + rotation2);
             }
-            if (rotation2 < (3.1415927f + rotation1))
+            if (rotation2 < (MathHelper.Pi + rotation1))
             {
                 return -(rotation2 - rotation1);
             }
-            return (6.2831855f - rotation2 + rotation1);
+            return (MathHelper.TwoPi - rotation2 + rotation1);
         }
 
         public float rotation { get; private set; }

@@ -90,18 +90,18 @@ namespace Lightomania.Location.Elements.Char.Components
 
         private float getMiddle(LinkedList<float> list)
         {
-            float num = 0f;
-            foreach (float num2 in list)
+            float sum = 0f;
+            foreach (float value in list)
             {
-                num += num2;
+                sum += value;
             }
             // The list is never empty here, because an item is always added just before the call.
-            return (num / ((float) list.Count));
+            return (sum / ((float) list.Count));
         }
 
         private bool checkForThreshold(float threshold, LinkedList<float> list)
         {
-            return (Math.Abs((float) (list.First.Value - list.Last.Value)) < threshold);
+            return (Math.Abs(list.First.Value - list.Last.Value) < threshold);
         }
 
         public void computePath()
@@ -112,22 +112,22 @@ namespace Lightomania.Location.Elements.Char.Components
             // path.
             if (Math.Abs(this.getLimitedDistance(this.distance)) >= LocConstants.ZERO_EPSILON)
             {
-                float px = 1f;
-                bool flag = this.otherExist();
-                float num2 = 0f;
+                float step = 1f;
+                bool otherExists = this.otherExist();
+                float time = 0f;
                 // Steps through up to 200 time units. Points land every 10 whole steps until a hit
                 // or rebound refines the step.
-                while (num2 < 200f)
+                while (time < 200f)
                 {
-                    Vector2 trajectoryPoint = Geom.getTrajectoryPoint(GameLocation.instance.world, this.charPosition, this.smoothedImpulse, num2);
-                    if (flag && (Vector2.Distance(trajectoryPoint, this.otherPosition) < 90f))
+                    Vector2 trajectoryPoint = Geom.getTrajectoryPoint(GameLocation.instance.world, this.charPosition, this.smoothedImpulse, time);
+                    if (otherExists && (Vector2.Distance(trajectoryPoint, this.otherPosition) < 90f))
                     {
                         // On the first hit at step size 1, it backs up one step and retries at
                         // 0.02 to find the contact point more exactly.
-                        if (Math.Abs((float) (px - 1f)) < LocConstants.ZERO_EPSILON)
+                        if (Math.Abs(step - 1f) < LocConstants.ZERO_EPSILON)
                         {
-                            num2 -= px;
-                            px = 0.02f;
+                            time -= step;
+                            step = 0.02f;
                         }
                         else
                         {
@@ -141,21 +141,21 @@ namespace Lightomania.Location.Elements.Char.Components
                     {
                         // On the first hit against a solid fixture it backs up and refines at 0.1.
                         // Once the step is fine, it adds a point 0.5 further on and stops.
-                        if (Math.Abs((float) (px - 1f)) < LocConstants.ZERO_EPSILON)
+                        if (Math.Abs(step - 1f) < LocConstants.ZERO_EPSILON)
                         {
-                            num2 -= px;
-                            px = 0.1f;
+                            time -= step;
+                            step = 0.1f;
                         }
                         else
                         {
-                            Vector2 item = Geom.getTrajectoryPoint(GameLocation.instance.world, this.charPosition, this.smoothedImpulse, num2 + 0.5f);
-                            this._trajectoryPath.Add(item);
+                            Vector2 collisionPoint = Geom.getTrajectoryPoint(GameLocation.instance.world, this.charPosition, this.smoothedImpulse, time + 0.5f);
+                            this._trajectoryPath.Add(collisionPoint);
                             break;
                         }
                     }
                     // The modulo check only matches while the step is 1. After refining, points
                     // are not added until the loop ends.
-                    if ((Math.Abs((float) (num2 % 10f)) < LocConstants.ZERO_EPSILON) && !this._isRebound)
+                    if ((Math.Abs(time % 10f) < LocConstants.ZERO_EPSILON) && !this._isRebound)
                     {
                         this._trajectoryPath.Add(trajectoryPoint);
                     }
@@ -164,7 +164,7 @@ namespace Lightomania.Location.Elements.Char.Components
                         this._trajectoryPath.Add(trajectoryPoint);
                         break;
                     }
-                    num2 += px;
+                    time += step;
                 }
             }
         }
@@ -181,12 +181,12 @@ namespace Lightomania.Location.Elements.Char.Components
             this._reboundTrajectoryPath.Clear();
             // This rebound direction is a fixed mirror built from the angle of the other character
             // to the hit point. The 150-unit segment is split into 4 points, from t=0 to t=3.
-            double num = (3.1415926535897931 - Geom.getAngle(this.otherPosition, point)) + 1.5707963267948966;
-            Vector2 item = new Vector2((float) Math.Cos(num), (float) Math.Sin(num));
-            item = (item * 150f) + point;
+            double angle = (Math.PI - Geom.getAngle(this.otherPosition, point)) + 1.5707963267948966;
+            Vector2 reboundEnd = new Vector2((float) Math.Cos(angle), (float) Math.Sin(angle));
+            reboundEnd = (reboundEnd * 150f) + point;
             for (int i = 0; i <= 3; i++)
             {
-                this._reboundTrajectoryPath.Add(point + (((float) i) * ((item - point) / 3f)));
+                this._reboundTrajectoryPath.Add(point + (((float) i) * ((reboundEnd - point) / 3f)));
             }
         }
 
@@ -221,22 +221,22 @@ namespace Lightomania.Location.Elements.Char.Components
             this.otherCharacter.position.toVector();
 
         private float absoluteRotation =>
-            ((float) (3.1415926535897931 - Geom.getAngle(this.charPosition, this.touchPosition)));
+            ((float) (Math.PI - Geom.getAngle(this.charPosition, this.touchPosition)));
 
         private float getLimitedDistance(float value)
         {
             // Distances at or below 70 become 0 and are capped at 120, then scaled by 1/1.5. For
             // example, a pull of 100 gives 66.7, and 200 gives 80.
-            float num = (value > 70f) ? value : 0f;
-            float num2 = (num < 120f) ? num : 120f;
-            return (num2 / 1.5f);
+            float thresholded = (value > 70f) ? value : 0f;
+            float capped = (thresholded < 120f) ? thresholded : 120f;
+            return (capped / 1.5f);
         }
 
         private Vector2 getImpulseNormal(float rotation)
         {
             // Adding 3π/2 turns the angle so the impulse points along the rotation offset by a
             // quarter turn.
-            return new Vector2((float) Math.Cos((double) (rotation + 4.7123889803846897)), (float) Math.Sin((double) (rotation + 4.7123889803846897)));
+            return new Vector2((float) Math.Cos(rotation + 4.7123889803846897), (float) Math.Sin(rotation + 4.7123889803846897));
         }
 
         public float rotation =>
