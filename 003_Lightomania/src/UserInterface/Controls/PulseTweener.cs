@@ -82,20 +82,20 @@ namespace Lightomania.UserInterface.Controls
 			// Base position and scale are captured only on the first start or stop, so later moves
 			// of the target are not picked up.
 			this.ensureIsInitialized();
-			int num = MathUtil.roundToInt(0.5 * (double)this._period);
+			int halfPeriod = MathUtil.roundToInt(0.5 * (double)this._period);
 			TweenUtil.removeSelfTweens(this._target);
 			// The shrink tween's completion restarts the cycle, giving an endless loop until
 			// removeSelfTweens cancels it.
-			TweenUtil.tweenSelf<DisplayObject, float>(this._target, num, DisplayObject.SCALE_XY, this._scale, null).onUpdate(this._tweenUpdateDelegate).tween(num, DisplayObject.SCALE_XY, this._baseScale, null).onUpdate(this._tweenUpdateDelegate).onComplete(this._tweenStartDelegate);
+			TweenUtil.tweenSelf<DisplayObject, float>(this._target, halfPeriod, DisplayObject.SCALE_XY, this._scale, null).onUpdate(this._tweenUpdateDelegate).tween(halfPeriod, DisplayObject.SCALE_XY, this._baseScale, null).onUpdate(this._tweenUpdateDelegate).onComplete(this._tweenStartDelegate);
 			this._isMoving = true;
 		}
 		public void stopTween()
 		{
 			this.ensureIsInitialized();
-			int num = MathUtil.roundToInt(0.5 * (double)this._period);
+			int halfPeriod = MathUtil.roundToInt(0.5 * (double)this._period);
 			TweenUtil.removeSelfTweens(this._target);
 			// Eases back to the base scale over half a period instead of snapping.
-			TweenUtil.tweenSelf<DisplayObject, float>(this._target, num, DisplayObject.SCALE_XY, this._baseScale, null).onUpdate(this._tweenUpdateDelegate);
+			TweenUtil.tweenSelf<DisplayObject, float>(this._target, halfPeriod, DisplayObject.SCALE_XY, this._baseScale, null).onUpdate(this._tweenUpdateDelegate);
 			this._isMoving = false;
 		}
 		private void ensureIsInitialized()

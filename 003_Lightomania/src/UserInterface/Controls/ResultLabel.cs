@@ -27,32 +27,31 @@ namespace Lightomania.UserInterface.Controls
 		}
 		private void construct()
 		{
-			// The purple tape uses a larger shadow scale and different offsets; num is the shadow
-			// scale, num2 the vertical offset, num3 and num4 the left and right shadow shifts.
-			float num = (this._type == ResultLabel.TapeType.PURPLE) ? 1.13f : 1f;
-			int num2 = (this._type == ResultLabel.TapeType.PURPLE) ? -55 : -50;
-			int num3 = (this._type == ResultLabel.TapeType.PURPLE) ? 40 : 35;
-			int num4 = (this._type == ResultLabel.TapeType.PURPLE) ? -80 : -35;
-			SpriteResource reswawn = (this._type == ResultLabel.TapeType.PURPLE) ? CommonBundle.tape_purple : CommonBundle.tape_blue;
-			Sprite sprite = new Sprite(CommonBundle.tape_shadow);
-			sprite.parent = this;
-			sprite.position = DisplayObject.V(-sprite.width * num + (float)num3, (float)num2 * num);
-			sprite.scaleXY = num;
-			Sprite sprite2 = new Sprite(CommonBundle.tape_shadow);
+			// The purple tape uses a larger shadow scale and different offsets.
+			float shadowScale = (this._type == ResultLabel.TapeType.PURPLE) ? 1.13f : 1f;
+			int offsetY = (this._type == ResultLabel.TapeType.PURPLE) ? -55 : -50;
+			int leftShadowShift = (this._type == ResultLabel.TapeType.PURPLE) ? 40 : 35;
+			int rightShadowShift = (this._type == ResultLabel.TapeType.PURPLE) ? -80 : -35;
+			SpriteResource tapeResource = (this._type == ResultLabel.TapeType.PURPLE) ? CommonBundle.tape_purple : CommonBundle.tape_blue;
+			Sprite leftShadow = new Sprite(CommonBundle.tape_shadow);
+			leftShadow.parent = this;
+			leftShadow.position = DisplayObject.V(-leftShadow.width * shadowScale + (float)leftShadowShift, (float)offsetY * shadowScale);
+			leftShadow.scaleXY = shadowScale;
+			Sprite rightShadow = new Sprite(CommonBundle.tape_shadow);
 			// Negative scaleX mirrors the right-hand shadow, so its X is shifted by its own width
 			// to stay on the right side.
-			sprite2.scaleX = -1f * num;
-			sprite2.scaleY = num;
-			sprite2.parent = this;
-			sprite2.position = DisplayObject.V(sprite2.width * num + (float)num4, (float)num2 * num);
-			Sprite sprite3 = new Sprite(reswawn);
-			sprite3.parent = this;
-			sprite3.position = DisplayObject.V(-sprite3.width, (float)num2);
-			Sprite sprite4 = new Sprite(reswawn);
+			rightShadow.scaleX = -1f * shadowScale;
+			rightShadow.scaleY = shadowScale;
+			rightShadow.parent = this;
+			rightShadow.position = DisplayObject.V(rightShadow.width * shadowScale + (float)rightShadowShift, (float)offsetY * shadowScale);
+			Sprite leftTape = new Sprite(tapeResource);
+			leftTape.parent = this;
+			leftTape.position = DisplayObject.V(-leftTape.width, (float)offsetY);
+			Sprite rightTape = new Sprite(tapeResource);
 			// Mirrored copy of the left tape; with X = width it meets the left half at 0.
-			sprite4.scaleX = -1f;
-			sprite4.parent = this;
-			sprite4.position = DisplayObject.V(sprite4.width, (float)num2);
+			rightTape.scaleX = -1f;
+			rightTape.parent = this;
+			rightTape.position = DisplayObject.V(rightTape.width, (float)offsetY);
 			this._caption = new LimitedWidthTextField(AppFont.FONT_70);
 			this._caption.color = FontColor.YELLOW;
 			this._caption.text = AppControl.messages.greate;

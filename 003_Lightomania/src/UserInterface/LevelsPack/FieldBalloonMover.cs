@@ -38,14 +38,14 @@ namespace Lightomania.UserInterface.LevelsPack
 		{
 			// The phase is offset by the column, one full turn across all columns, and by the row,
 			// half a turn across all rows, so the buttons move as a wave.
-			double num = this._field.phase + (double)this._button.index.j / (double)this._field.colsCount * 2.0 * 3.1415926535897931 + (double)this._button.index.i / (double)this._field.rowsCount * 1.0 * 3.1415926535897931;
-			double num2 = 10.0 * Math.Cos (num);
-			double num3 = (double)this._fieldPosition.Y + num2 - (double)this._balloonPosition.Y;
-			float num4 = this._fieldPosition.X - this._balloonPosition.X;
+			double phase = this._field.phase + (double)this._button.index.j / (double)this._field.colsCount * 2.0 * Math.PI + (double)this._button.index.i / (double)this._field.rowsCount * 1.0 * Math.PI;
+			double bobOffset = 10.0 * Math.Cos (phase);
+			double deltaY = (double)this._fieldPosition.Y + bobOffset - (double)this._balloonPosition.Y;
+			float deltaX = this._fieldPosition.X - this._balloonPosition.X;
 			// Each frame moves 30% of the remaining distance toward the target, which eases the
 			// motion. For example, an offset of 10 moves 3 in one frame.
-			Vector2 vector = new Vector2 (num4 * 0.3f, (float)num3 * 0.3f);
-			this._button.position = this._balloonPosition + vector;
+			Vector2 step = new Vector2 (deltaX * 0.3f, (float)deltaY * 0.3f);
+			this._button.position = this._balloonPosition + step;
 		}
 	}
 }

@@ -72,7 +72,7 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			base.addedToStageEvent += new Action<DisplayObject>(this.onAddedToStage);
 			base.removedFromStageEvent += new Action<DisplayObject>(this.onRemovedFromStage);
 		}
-		private void onAddedToStage(DisplayObject obj)
+		private void onAddedToStage(DisplayObject sender)
 		{
 			// Input and frame updates are only hooked while on stage, so a detached list neither
 			// moves nor leaks handlers.
@@ -80,7 +80,7 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			Stage.input.pressEvent += new Action(this.onStagePress);
 			Stage.input.releaseEvent += new Action(this.onStageRelease);
 		}
-		private void onRemovedFromStage(DisplayObject obj)
+		private void onRemovedFromStage(DisplayObject sender)
 		{
 			Stage.enterFrameEvent -= new Action(this.onEnterFrame);
 			Stage.input.pressEvent -= new Action(this.onStagePress);
@@ -143,36 +143,36 @@ namespace Lightomania.UserInterface.Controls.Scroll
 		}
 		private void validateContainer()
 		{
-			float num = 0f;
-			foreach (DisplayObject current in this.items)
+			float contentSize = 0f;
+			foreach (DisplayObject item in this.items)
 			{
-				this.setItemPos(current, num);
-				num += this.getItemSize(current) + (float)this._itemsDistance;
+				this.setItemPos(item, contentSize);
+				contentSize += this.getItemSize(item) + (float)this._itemsDistance;
 			}
 			// Min position lets the last item reach the view end; when the content is shorter than
 			// the view it is 0, so there is no scrolling range.
-			this._containerMinPos = Math.Min(this.viewPos + this.viewSize - num, 0f);
+			this._containerMinPos = Math.Min(this.viewPos + this.viewSize - contentSize, 0f);
 			this._containerMaxPos = this.viewPos;
-			this._roller.validate(num);
+			this._roller.validate(contentSize);
 			this._isContainerValid = true;
 		}
 		private void doDragMove()
 		{
-			float containerPos = this.containerPos;
+			float prevContainerPos = this.containerPos;
 			this.moveTo(this.appMousePos - this._pressPositionDelta);
 			// Velocity is only sampled inside the bounds; while overscrolled it is zeroed so
 			// release does not fling further.
 			if (MathUtil.between(this.containerPos, this._containerMinPos, this._containerMaxPos))
 			{
-				float num = this.containerPos - containerPos;
-				if (Math.Abs(num) > Math.Abs(this._inertialSpeed))
+				float speed = this.containerPos - prevContainerPos;
+				if (Math.Abs(speed) > Math.Abs(this._inertialSpeed))
 				{
-					this._inertialSpeed = num;
+					this._inertialSpeed = speed;
 					return;
 				}
 				// Slower moves blend in at 15% per frame, while faster moves replace the speed at
 				// once, so a quick flick is kept.
-				this._inertialSpeed += 0.15f * (num - this._inertialSpeed);
+				this._inertialSpeed += 0.15f * (speed - this._inertialSpeed);
 				return;
 			}
 			else
@@ -229,13 +229,13 @@ namespace Lightomania.UserInterface.Controls.Scroll
 		{
 			// Moves 15% of the remaining distance each frame, snapping once the step is under 1 px
 			// to avoid an endless approach.
-			float num = 0.15f * (pos - this.containerPos);
-			if (Math.Abs(num) < 1f)
+			float step = 0.15f * (pos - this.containerPos);
+			if (Math.Abs(step) < 1f)
 			{
 				this.containerPos = pos;
 				return;
 			}
-			this.containerPos += num;
+			this.containerPos += step;
 		}
 		private void moveInertial()
 		{
@@ -248,26 +248,26 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			{
 				// Overscroll is resisted: dragging a full view size past the edge yields the 200
 				// px maximum, e.g. half a view gives 100.
-				float num = (pos - this._containerMaxPos) / this.viewSize;
-				float num2 = MathUtil.claimFloat(num, 0f, 1f) * 200f;
-				this.containerPos = this._containerMaxPos + num2;
+				float overRatio = (pos - this._containerMaxPos) / this.viewSize;
+				float overDistance = MathUtil.claimFloat(overRatio, 0f, 1f) * 200f;
+				this.containerPos = this._containerMaxPos + overDistance;
 				return;
 			}
 			if (pos < this._containerMinPos)
 			{
-				float num3 = (this._containerMinPos - pos) / this.viewSize;
-				float num4 = MathUtil.claimFloat(num3, 0f, 1f) * 200f;
-				this.containerPos = this._containerMinPos - num4;
+				float underRatio = (this._containerMinPos - pos) / this.viewSize;
+				float underDistance = MathUtil.claimFloat(underRatio, 0f, 1f) * 200f;
+				this.containerPos = this._containerMinPos - underDistance;
 				return;
 			}
 			this.containerPos = pos;
 		}
 		protected virtual void updateItemsVisibility()
 		{
-			foreach (DisplayObject current in this.items)
+			foreach (DisplayObject item in this.items)
 			{
 				// Visible only when the item's top-left corner is inside visibleRect.
-				current.visible = this.visibleRect.Contains(base.position + this.container.position + current.position);
+				item.visible = this.visibleRect.Contains(base.position + this.container.position + item.position);
 			}
 		}
 		public bool rollerActive
@@ -291,9 +291,9 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			{
 				return;
 			}
-			float num = this.getItemPos(value) + this.containerPos;
-			float num2 = num - (this.viewPos + 0.5f * this.viewSize);
-			this._targetPosition = this.containerPos - num2;
+			float itemPos = this.getItemPos(value) + this.containerPos;
+			float offsetFromCenter = itemPos - (this.viewPos + 0.5f * this.viewSize);
+			this._targetPosition = this.containerPos - offsetFromCenter;
 			if (this._targetPosition < this._containerMinPos)
 			{
 				this._targetPosition = this._containerMinPos;

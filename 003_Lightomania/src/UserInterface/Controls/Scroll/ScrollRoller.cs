@@ -43,9 +43,9 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			this._viewRect = viewRect;
 			this.initContent();
 			this.validate(scrollContainerHeight);
-			Vector2 vector = GeomUtil.getVertices(this._viewRect)[1];
+			Vector2 topRight = GeomUtil.getVertices(this._viewRect)[1];
 			// Pinned to the right edge of viewRect.
-			base.position = DisplayObject.V(vector.X - base.internalBounds.Width, vector.Y);
+			base.position = DisplayObject.V(topRight.X - base.internalBounds.Width, topRight.Y);
 			base.alpha = 0f;
 		}
 		private void initContent()
@@ -96,10 +96,9 @@ namespace Lightomania.UserInterface.Controls.Scroll
 			}
 			this._middlePart.visible = true;
 			this._middlePart.position = DisplayObject.V(0f, this._topPart.position.Y + this._topPart.internalBounds.Height);
-			float num = this._bottomPart.position.Y - this._topPart.position.Y - this._bottomPart.internalBounds.Height;
+			float middleLength = this._bottomPart.position.Y - this._topPart.position.Y - this._bottomPart.internalBounds.Height;
 			// Never shrinks the middle below its natural height.
-			float scaleY = Math.Max(1f, num / this._middlePart.internalBounds.Height);
-			this._middlePart.scaleY = scaleY;
+			this._middlePart.scaleY = Math.Max(1f, middleLength / this._middlePart.internalBounds.Height);
 		}
 		private void setEnds()
 		{
@@ -111,8 +110,7 @@ namespace Lightomania.UserInterface.Controls.Scroll
 		}
 		private bool overBounds()
 		{
-			Vector2 position = base.position;
-			return position.Y < (float)this._viewRect.Top || base.position.Y + (float)this._length > (float)this._viewRect.Bottom;
+			return base.position.Y < (float)this._viewRect.Top || base.position.Y + (float)this._length > (float)this._viewRect.Bottom;
 		}
 		public void refreshPosition(float containerDeltaPosition)
 		{
