@@ -8,15 +8,15 @@ namespace RallaTo.Common.Utils
 	{
 		public static DateTime Next(this DateTime from, DayOfWeek dayOfWeek)
 		{
-			int dayOfWeek2 = (int)from.DayOfWeek;
-			int num = (int)dayOfWeek;
+			int currentDay = (int)from.DayOfWeek;
+			int targetDay = (int)dayOfWeek;
 			// The result is always strictly after from. For example, Wednesday (3) asking for
 			// Monday (1) gives 1 + 7 - 3 = 5 days. Asking for the same weekday gives 7 days.
-			if (num <= dayOfWeek2)
+			if (targetDay <= currentDay)
 			{
-				num += 7;
+				targetDay += 7;
 			}
-			return from.AddDays((double)(num - dayOfWeek2));
+			return from.AddDays((double)(targetDay - currentDay));
 		}
 		public static DateTime fromUnixTime(this long seconds)
 		{
@@ -30,8 +30,7 @@ namespace RallaTo.Common.Utils
 			// Gives true Unix seconds only when dateTime holds UTC. The cast drops fractional
 			// seconds toward zero.
 			TimeSpan timeSpan = dateTime - new DateTime(1970, 1, 1);
-			long result = (long)timeSpan.TotalSeconds;
-			return result;
+			return (long)timeSpan.TotalSeconds;
 		}
 		public static bool olderThanUtc(this DateTime value, TimeSpan interval)
 		{

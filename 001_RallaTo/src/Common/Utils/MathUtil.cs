@@ -41,31 +41,31 @@ namespace RallaTo.Common.Utils
 		/// </summary>
 		public static int claimInt(this int value, int a, int b)
 		{
-			int num = (a >= b) ? b : a;
-			int num2 = (a <= b) ? b : a;
-			if (value < num)
+			int lower = (a >= b) ? b : a;
+			int upper = (a <= b) ? b : a;
+			if (value < lower)
 			{
-				return num;
+				return lower;
 			}
-			if (value > num2)
+			if (value > upper)
 			{
-				return num2;
+				return upper;
 			}
 			return value;
 		}
 		public static int claimInt(this float value, int a, int b)
 		{
-			int num = (a >= b) ? b : a;
-			int num2 = (a <= b) ? b : a;
+			int lower = (a >= b) ? b : a;
+			int upper = (a <= b) ? b : a;
 			// Compares before rounding, so out-of-range values return the exact bound. Values
 			// inside the range round to even: 2.5 gives 2.
-			if (value < (float)num)
+			if (value < (float)lower)
 			{
-				return num;
+				return lower;
 			}
-			if (value > (float)num2)
+			if (value > (float)upper)
 			{
-				return num2;
+				return upper;
 			}
 			return value.roundToInt();
 		}
@@ -76,16 +76,16 @@ namespace RallaTo.Common.Utils
 		}
 		public static float claimFloat(this float value, float a, float b)
 		{
-			float num = !(a < b) ? b : a;
-			float num2 = !(a > b) ? b : a;
+			float lower = !(a < b) ? b : a;
+			float upper = !(a > b) ? b : a;
 			// A NaN value passes through both comparisons and is returned unchanged.
-			if (value < num)
+			if (value < lower)
 			{
-				return num;
+				return lower;
 			}
-			if (value > num2)
+			if (value > upper)
 			{
-				return num2;
+				return upper;
 			}
 			return value;
 		}
@@ -95,9 +95,9 @@ namespace RallaTo.Common.Utils
 		}
 		public static double distance(double x1, double y1, double x2, double y2)
 		{
-			double num = x2 - x1;
-			double num2 = y2 - y1;
-			return Math.Sqrt(num * num + num2 * num2);
+			double dx = x2 - x1;
+			double dy = y2 - y1;
+			return Math.Sqrt(dx * dx + dy * dy);
 		}
 		public static bool between(this float value, float a, float b)
 		{
@@ -115,26 +115,26 @@ namespace RallaTo.Common.Utils
 		{
 			// % keeps the sign of the dividend, hence the following shift of negative angles into
 			// [0, 2π).
-			angle1 %= 6.2831853071795862;
-			angle2 %= 6.2831853071795862;
+			angle1 %= DOUBLE_PI;
+			angle2 %= DOUBLE_PI;
 			if (angle1 < 0.0)
 			{
-				angle1 += 6.2831853071795862;
+				angle1 += DOUBLE_PI;
 			}
 			if (angle2 < 0.0)
 			{
-				angle2 += 6.2831853071795862;
+				angle2 += DOUBLE_PI;
 			}
-			double num = angle2 - angle1;
-			if (num < -3.1415926535897931)
+			double diff = angle2 - angle1;
+			if (diff < -PI)
 			{
-				num += 6.2831853071795862;
+				diff += DOUBLE_PI;
 			}
-			if (num > 3.1415926535897931)
+			if (diff > PI)
 			{
-				num -= 6.2831853071795862;
+				diff -= DOUBLE_PI;
 			}
-			return num;
+			return diff;
 		}
 		public static float square(this float value)
 		{
@@ -149,11 +149,11 @@ namespace RallaTo.Common.Utils
 		}
 		public static float toRadians(this float value)
 		{
-			return (float)((double)value * 0.017453292519943295);
+			return (float)((double)value * TO_RADIANS);
 		}
 		public static double toRadians(this double value)
 		{
-			return value * 0.017453292519943295;
+			return value * TO_RADIANS;
 		}
 		public static int roundToInt(this double value)
 		{

@@ -10,11 +10,11 @@ namespace RallaTo.Common.Utils
 		/// </summary>
 		public static Rectangle union(this Rectangle rect1, Rectangle rect2)
 		{
-			int num = Math.Min(rect1.X, rect2.X);
-			int num2 = Math.Min(rect1.Y, rect2.Y);
-			int num3 = Math.Max(rect1.Right, rect2.Right);
-			int num4 = Math.Max(rect1.Bottom, rect2.Bottom);
-			return new Rectangle(num, num2, num3 - num, num4 - num2);
+			int left = Math.Min(rect1.X, rect2.X);
+			int top = Math.Min(rect1.Y, rect2.Y);
+			int right = Math.Max(rect1.Right, rect2.Right);
+			int bottom = Math.Max(rect1.Bottom, rect2.Bottom);
+			return new Rectangle(left, top, right - left, bottom - top);
 		}
 		/// <summary>
 		/// All bounds are read before result is written, so result may be the same variable as
@@ -22,14 +22,14 @@ namespace RallaTo.Common.Utils
 		/// </summary>
 		public static void union(ref Rectangle rect1, ref Rectangle rect2, out Rectangle result)
 		{
-			int num = Math.Min(rect1.X, rect2.X);
-			int num2 = Math.Min(rect1.Y, rect2.Y);
-			int num3 = Math.Max(rect1.Right, rect2.Right);
-			int num4 = Math.Max(rect1.Bottom, rect2.Bottom);
-			result.X = num;
-			result.Y = num2;
-			result.Width = num3 - num;
-			result.Height = num4 - num2;
+			int left = Math.Min(rect1.X, rect2.X);
+			int top = Math.Min(rect1.Y, rect2.Y);
+			int right = Math.Max(rect1.Right, rect2.Right);
+			int bottom = Math.Max(rect1.Bottom, rect2.Bottom);
+			result.X = left;
+			result.Y = top;
+			result.Width = right - left;
+			result.Height = bottom - top;
 		}
 	}
 }
