@@ -76,10 +76,10 @@ namespace RallaTo.Common.Utils
 			while (i > 1)
 			{
 				i--;
-				int num = RandomUtil.randomInt(0, i);
-				T t = array[num];
-				array[num] = array[i];
-				array[i] = t;
+				int index = RandomUtil.randomInt(0, i);
+				T value = array[index];
+				array[index] = array[i];
+				array[i] = value;
 			}
 		}
 	}

@@ -9,12 +9,12 @@ namespace RallaTo.Common.Utils
 	{
 		public static int Mult<T>(this IEnumerable<T> collection, Func<T, int> selector)
 		{
-			int num = 1;
+			int product = 1;
 			foreach (T current in collection)
 			{
-				num *= selector(current);
+				product *= selector(current);
 			}
-			return num;
+			return product;
 		}
 	}
 }

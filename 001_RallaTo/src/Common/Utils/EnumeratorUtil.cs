@@ -74,9 +74,9 @@ namespace RallaTo.Common.Utils
 		/// Lazy: nothing is read until the returned enumerator is advanced, and then it reads from
 		/// the same parent.
 		/// </summary>
-		public static IEnumerator<T> where<T>(this IEnumerator<T> enumerator, Predicate<T> contition)
+		public static IEnumerator<T> where<T>(this IEnumerator<T> enumerator, Predicate<T> condition)
 		{
-			return new WhereEnumerator<T>(enumerator, contition);
+			return new WhereEnumerator<T>(enumerator, condition);
 		}
 		public static IEnumerator<R> map<T, R>(this IEnumerator<T> enumerator, Func<T, R> mapper)
 		{
@@ -104,29 +104,29 @@ namespace RallaTo.Common.Utils
 			{
 				throw new ArgumentNullException();
 			}
-			// flag marks that the first value has been seen. Seeding with it instead of 0 keeps
+			// hasAny marks that the first value has been seen. Seeding with it instead of 0 keeps
 			// results right for all-negative input, such as -5 and -2 giving -2.
-			int num = 0;
-			bool flag = false;
+			int max = 0;
+			bool hasAny = false;
 			while (enumerator.MoveNext())
 			{
-				int num2 = selector(enumerator.Current);
-				if (flag)
+				int value = selector(enumerator.Current);
+				if (hasAny)
 				{
-					if (num2 > num)
+					if (value > max)
 					{
-						num = num2;
+						max = value;
 					}
 				}
 				else
 				{
-					num = num2;
-					flag = true;
+					max = value;
+					hasAny = true;
 				}
 			}
-			if (flag)
+			if (hasAny)
 			{
-				return num;
+				return max;
 			}
 			// Empty input throws instead of returning the 0 seed.
 			throw new EmptyCollectionError("Collection is empty");
@@ -140,27 +140,27 @@ namespace RallaTo.Common.Utils
 			{
 				throw new ArgumentNullException();
 			}
-			float num = 0f;
-			bool flag = false;
+			float max = 0f;
+			bool hasAny = false;
 			while (enumerator.MoveNext())
 			{
-				float num2 = selector(enumerator.Current);
-				if (flag)
+				float value = selector(enumerator.Current);
+				if (hasAny)
 				{
-					if (num2 > num)
+					if (value > max)
 					{
-						num = num2;
+						max = value;
 					}
 				}
 				else
 				{
-					num = num2;
-					flag = true;
+					max = value;
+					hasAny = true;
 				}
 			}
-			if (flag)
+			if (hasAny)
 			{
-				return num;
+				return max;
 			}
 			throw new EmptyCollectionError("Collection is empty");
 		}
@@ -173,27 +173,27 @@ namespace RallaTo.Common.Utils
 			{
 				throw new ArgumentNullException();
 			}
-			int num = 0;
-			bool flag = false;
+			int min = 0;
+			bool hasAny = false;
 			while (enumerator.MoveNext())
 			{
-				int num2 = selector(enumerator.Current);
-				if (flag)
+				int value = selector(enumerator.Current);
+				if (hasAny)
 				{
-					if (num2 < num)
+					if (value < min)
 					{
-						num = num2;
+						min = value;
 					}
 				}
 				else
 				{
-					num = num2;
-					flag = true;
+					min = value;
+					hasAny = true;
 				}
 			}
-			if (flag)
+			if (hasAny)
 			{
-				return num;
+				return min;
 			}
 			throw new EmptyCollectionError("Collection is empty");
 		}
@@ -206,27 +206,27 @@ namespace RallaTo.Common.Utils
 			{
 				throw new ArgumentNullException();
 			}
-			float num = 0f;
-			bool flag = false;
+			float min = 0f;
+			bool hasAny = false;
 			while (enumerator.MoveNext())
 			{
-				float num2 = selector(enumerator.Current);
-				if (flag)
+				float value = selector(enumerator.Current);
+				if (hasAny)
 				{
-					if (num2 < num)
+					if (value < min)
 					{
-						num = num2;
+						min = value;
 					}
 				}
 				else
 				{
-					num = num2;
-					flag = true;
+					min = value;
+					hasAny = true;
 				}
 			}
-			if (flag)
+			if (hasAny)
 			{
-				return num;
+				return min;
 			}
 			throw new EmptyCollectionError("Collection is empty");
 		}

@@ -94,9 +94,9 @@ namespace RallaTo.Common.Utils
 		}
 		public static T getRandomOrDefault<T>(this IList<T> list, Predicate<T> condition)
 		{
-			T t;
-			list.getRandomItem(condition, out t);
-			return t;
+			T item;
+			list.getRandomItem(condition, out item);
+			return item;
 		}
 		public static bool getRandomItem<T>(this IList<T> list, Predicate<T> condition, out T result)
 		{
@@ -107,22 +107,22 @@ namespace RallaTo.Common.Utils
 			}
 			// Starts at a random index and scans forward, wrapping at the end. The first match
 			// found is returned.
-			int num = RandomUtil.randomInt(0, list.Count - 1);
-			int num2 = num;
+			int startIndex = RandomUtil.randomInt(0, list.Count - 1);
+			int index = startIndex;
 			while (true)
 			{
-				if (condition(list[num2]))
+				if (condition(list[index]))
 				{
-					result = list[num2];
+					result = list[index];
 					return true;
 				}
-				num2++;
-				if (num2 == list.Count)
+				index++;
+				if (index == list.Count)
 				{
-					num2 = 0;
+					index = 0;
 				}
 				// Back at the start means every index was tested once with no match.
-				if (num2 == num)
+				if (index == startIndex)
 				{
 					result = default(T);
 					return false;
@@ -142,8 +142,7 @@ namespace RallaTo.Common.Utils
 		public static void removeSafe<T>(this IList<T> list, T item)
 		{
 			// Removes only the first equal item.
-			bool flag = list.Remove(item);
-			if (!flag)
+			if (!list.Remove(item))
 			{
 				throw new ItemNotFoundError("Item not fount");
 			}
@@ -153,14 +152,14 @@ namespace RallaTo.Common.Utils
 		/// </summary>
 		public static IList<T> shuffle<T>(this IList<T> list)
 		{
-			int num = list.Count;
-			while (num > 1)
+			int i = list.Count;
+			while (i > 1)
 			{
-				num--;
-				int index = RandomUtil.randomInt(0, num);
+				i--;
+				int index = RandomUtil.randomInt(0, i);
 				T value = list[index];
-				list[index] = list[num];
-				list[num] = value;
+				list[index] = list[i];
+				list[i] = value;
 			}
 			return list;
 		}
