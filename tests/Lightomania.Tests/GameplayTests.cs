@@ -141,6 +141,23 @@ namespace Lightomania.Tests {
 		}
 
 		[Fact]
+		public void aGroundedCharNearAScreenEdgeIsPushedBackOntoTheScreen() {
+			var loc = play(0, 3);
+			Assert.True(StartTests.waitFor(() => loc.charPurple.state == loc.charPurple.stayState, 5));
+			TestHost.run(() => {
+				var offset = loc.content.parent.position;
+				loc.charRed.position.vector = new Vector2(20 - offset.X, loc.charRed.position.vector.Y);
+				loc.charRed.body.applyPosition();
+				loc.charPurple.position.vector = new Vector2(Lightomania.Abstracts.AppContext.appSize.X - 20 - offset.X, loc.charPurple.position.vector.Y);
+				loc.charPurple.body.applyPosition();
+			});
+			TestHost.waitTicks(2);
+			var (left, right) = TestHost.run(() => (loc.charRed.body.linearVelocity, loc.charPurple.body.linearVelocity));
+			Assert.True(left.X > 250, left.ToString());
+			Assert.True(right.X < -250, right.ToString());
+		}
+
+		[Fact]
 		public void thePauseButtonStopsTheWorldResumesItAndItsPanelSkipsToTheNextLevel() {
 			TestHost.run(() => PackList.getLevelDataByNum(0, 2).locked = false);
 			var loc = play(0, 1);

@@ -30,11 +30,11 @@ namespace Lightomania.Location.Elements.Char.Components
                 if (vector.X < 40f)
                 {
                     // Only the horizontal velocity is replaced, so vertical motion is kept.
-                    this.moveOut(-300f);
+                    this.moveOut(300f);
                 }
                 if (vector.X > (AppContext.appSize.X - 40f))
                 {
-                    this.moveOut(300f);
+                    this.moveOut(-300f);
                 }
             }
         }
