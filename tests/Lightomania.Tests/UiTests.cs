@@ -109,6 +109,9 @@ namespace Lightomania.Tests {
 				Assert.Same(dialog, manager.activeWindow);
 				manager.hideDialog();
 				Assert.Same(next, manager.activeWindow);
+				// with no dialog left, hiding the last one does nothing
+				manager.hideDialog();
+				Assert.Same(next, manager.activeWindow);
 				Assert.Equal(new[] { next }, root.children);
 			});
 			Assert.Equal(new[] {

@@ -137,7 +137,10 @@ namespace RallaTo.UserInterface
 
         public void hideDialog()
         {
-            hideDialog(_dialogs.getLastItem());
+            if (dialogExists)
+            {
+                hideDialog(_dialogs.getLastItem());
+            }
         }
         
         public void hideDialog(WindowBase window)
